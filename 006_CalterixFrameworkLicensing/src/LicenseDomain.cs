@@ -9,6 +9,9 @@ namespace Calterix.Framework.Licensing
     Framework,
 
     /// <summary>Aplicación.</summary>
-    Application
+    Application,
+
+    /// <summary>Application whose unlock code is an RSA signature of the registration code; checked as Application.</summary>
+    SimpleSignature = Application
   }
 }

@@ -491,7 +491,7 @@ namespace Calterix.NetNotesAPI
 			bool success = true;
 
 			_libRootPath = this._libraryRootDirTextBox.Text.Trim();
-			_libRootPath = DirectoryManager.TrimLastBackwardSlash(_libRootPath);
+			_libRootPath = DirectoryManager.TrimTerminalBackSlash(_libRootPath);
 			// Trimming then re-adding one separator makes "C:\Notes" and "C:\Notes\" both become
 			// "C:\Notes\", which the library name is appended to directly when Create is clicked.
 			_libRootPath += DirectoryManager.DirectorySeparatorChar;

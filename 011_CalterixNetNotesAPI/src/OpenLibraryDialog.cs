@@ -301,7 +301,7 @@ namespace Calterix.NetNotesAPI
 
             // A trailing backslash is removed, so "C:\Notes\" and "C:\Notes" give one path for the
             // default and the recent list.
-            libraryPath = DirectoryManager.TrimLastBackwardSlash(libraryPath);// remove the last backward slash in the path
+            libraryPath = DirectoryManager.TrimTerminalBackSlash(libraryPath);// remove the last backward slash in the path
 
             string previousOpenedLibrary = String.Empty;
             if (((SaveHtmlDialog)this.Owner).CurrentLibraryNode != null)
