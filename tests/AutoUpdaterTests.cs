@@ -15,10 +15,7 @@ namespace Calterix.Tests
 			string app = Path.Combine(root, "app"), update = Path.Combine(root, "update");
 			Directory.CreateDirectory(Path.Combine(update, "sub"));
 			Directory.CreateDirectory(app);
-			// The program's own build output (tests/bin/<configuration>/net48 -> 001_.../bin/<configuration>/net48), with its .config.
-			string output = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
-			string configuration = Path.GetFileName(Path.GetDirectoryName(output));
-			string exe = Path.GetFullPath(Path.Combine(output, "../../../../001_CalterixAutoUpdater/bin", configuration, "net48/Calterix.AutoUpdater.exe"));
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calterix.AutoUpdater.exe");
 			foreach (string file in Directory.GetFiles(Path.GetDirectoryName(exe)))
 			{
 				File.Copy(file, Path.Combine(app, Path.GetFileName(file)));

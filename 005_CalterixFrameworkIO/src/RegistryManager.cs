@@ -43,9 +43,17 @@ namespace Calterix.Framework.IO
 		{
 			using (RegistryKey key = baseKey.OpenSubKey(parentPath, true))
 			{
-				if (key != null && Array.IndexOf(key.GetSubKeyNames(), childKeyName) >= 0)
+				if (key == null)
 				{
-					key.DeleteSubKeyTree(childKeyName);
+					return;
+				}
+				// Key names are case-insensitive.
+				foreach (string name in key.GetSubKeyNames())
+				{
+					if (string.Compare(name, childKeyName, true) == 0)
+					{
+						key.DeleteSubKeyTree(name);
+					}
 				}
 			}
 		}
