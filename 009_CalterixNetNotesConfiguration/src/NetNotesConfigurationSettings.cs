@@ -186,6 +186,22 @@ namespace Calterix.NetNotes.Configuration
 			get { return _windowsBaseKey;}
 			set { _windowsBaseKey	= value;}
 		}
+
+		/// <summary>
+		/// Gets the registry subkey, under WindowsBaseKey, of the environment options.
+		/// </summary>
+		public static string EnvironmentRegistryKey
+		{
+			get { return "Software\\Calterix\\Calterix NetNotes\\Environment"; }
+		}
+
+		/// <summary>
+		/// Gets the registry subkey, under WindowsBaseKey, of the content options.
+		/// </summary>
+		public static string ContentRegistryKey
+		{
+			get { return "Software\\Calterix\\Calterix NetNotes\\Content"; }
+		}
 		
 		/// <summary>
 		/// Gets the current library version.

@@ -247,6 +247,361 @@ namespace Calterix.NetNotes.Configuration
 		/// </summary>
 		public const string CompanyDNS						= "www.vendor.example";
 
+		/// <summary>
+		/// Indicator value "Y"
+		/// </summary>
+		public const string Yes				= "Y";
+
+		/// <summary>
+		/// Indicator value "N"
+		/// </summary>
+		public const string No				= "N";
+
+		/// <summary>
+		/// Separator of the HTML tag and attribute lists: "|"
+		/// </summary>
+		public const string HtmlPipe				= "|";
+
+		/// <summary>
+		/// Registry value name of the windows visual style
+		/// </summary>
+		public const string WindowsVisualStyle				= "WindowsVisualStyle";
+
+		/// <summary>
+		/// Registry value name of the language
+		/// </summary>
+		public const string Language				= "Language";
+
+		/// <summary>
+		/// Registry value name of the attachment default size
+		/// </summary>
+		public const string AttachmentDefaultSize				= "AttachmentDefaultSize";
+
+		/// <summary>
+		/// Registry value name of the attachment remind indicator
+		/// </summary>
+		public const string AttachmentRemindIndicator				= "AttachmentRemindIndicator";
+
+		/// <summary>
+		/// Registry value name of the default e-mail subject
+		/// </summary>
+		public const string Subject				= "Subject";
+
+		/// <summary>
+		/// Registry value name of the default e-mail body
+		/// </summary>
+		public const string Body				= "Body";
+
+		/// <summary>
+		/// Registry value name of the navigator width
+		/// </summary>
+		public const string NavigatorWidth				= "NavigatorWidth";
+
+		/// <summary>
+		/// Registry value name of the splash top-most indicator
+		/// </summary>
+		public const string SplashTopMostIndicator				= "SplashTopMostIndicator";
+
+		/// <summary>
+		/// Registry value name of the latest opened folder indicator
+		/// </summary>
+		public const string LatestOpenedFolderIndicator				= "LatestOpenedFolderIndicator";
+
+		/// <summary>
+		/// Registry value name of the default highlight color
+		/// </summary>
+		public const string DefaultHighLightColor				= "DefaultHighlightColor";
+
+		/// <summary>
+		/// Registry value name of the default text color
+		/// </summary>
+		public const string DefaultTextColor				= "DefaultTextColor";
+
+		/// <summary>
+		/// Registry value name of the default background color
+		/// </summary>
+		public const string DefaultBackgroudColor				= "DefaultBackgroudColor";
+
+		/// <summary>
+		/// Registry value name of the default new article name
+		/// </summary>
+		public const string DefaultNewArticleName				= "DefaultNewArticleName";
+
+		/// <summary>
+		/// Registry value name of the default recycle bin name
+		/// </summary>
+		public const string DefaultRecycleBinName				= "DefaultRecycleBinName";
+
+		/// <summary>
+		/// Registry value name of the default new folder name
+		/// </summary>
+		public const string DefaultNewFolderName				= "DefaultNewFolderName";
+
+		/// <summary>
+		/// Registry value name of the default archive root path
+		/// </summary>
+		public const string DefaultArchiveRootPath				= "DefaultArchiveRootPath";
+
+		/// <summary>
+		/// Registry value name of the default sort type
+		/// </summary>
+		public const string DefaultSortType				= "DefaultSortType";
+
+		/// <summary>
+		/// Registry value name of the default sort direction
+		/// </summary>
+		public const string DefaultSortDirection				= "DefaultSortDirection";
+
+		/// <summary>
+		/// Registry value name of the default library
+		/// </summary>
+		public const string DefaultLibrary				= "DefaultLibrary";
+
+		/// <summary>
+		/// Registry value name of the default search content size
+		/// </summary>
+		public const string DefaultSearchContentSize				= "DefaultSearchContentSize";
+
+		/// <summary>
+		/// Registry value name of the default search scopes
+		/// </summary>
+		public const string DefaultSearchScopes				= "DefaultSearchScopes";
+
+		/// <summary>
+		/// Registry value name of the default search match options
+		/// </summary>
+		public const string DefaultSearchMatchOptions				= "DefaultSearchMatchOptions";
+
+		/// <summary>
+		/// Registry value name of the content medium size
+		/// </summary>
+		public const string ContentMediumSize				= "ContentMediumSize";
+
+		/// <summary>
+		/// Registry value name of the show attachments list indicator
+		/// </summary>
+		public const string ShowAttachmentsListIndicator				= "ShowAttachmentsListIndicator";
+
+		/// <summary>
+		/// Registry value name of the script tag indicator
+		/// </summary>
+		public const string ScriptTagIndicator				= "ScriptTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the object tag indicator
+		/// </summary>
+		public const string ObjectTagIndicator				= "ObjectTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the noscript tag indicator
+		/// </summary>
+		public const string NoscriptTagIndicator				= "NoscriptTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the embed tag indicator
+		/// </summary>
+		public const string EmbedTagIndicator				= "EmbedTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the iframe tag indicator
+		/// </summary>
+		public const string IframeTagIndicator				= "IframeTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the frame tag indicator
+		/// </summary>
+		public const string FrameTagIndicator				= "FrameTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the frameset tag indicator
+		/// </summary>
+		public const string FramesetTagIndicator				= "FramesetTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the link tag indicator
+		/// </summary>
+		public const string LinkTagIndicator				= "LinkTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the style tag indicator
+		/// </summary>
+		public const string StyleTagIndicator				= "StyleTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the meta tag indicator
+		/// </summary>
+		public const string MetaTagIndicator				= "MetaTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the param tag indicator
+		/// </summary>
+		public const string ParamTagIndicator				= "ParamTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the doctype tag indicator
+		/// </summary>
+		public const string DoctypeTagIndicator				= "DoctypeTagIndicator";
+
+		/// <summary>
+		/// Registry value name of the style attribute indicator
+		/// </summary>
+		public const string StyleAttrIndicator				= "StyleAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the id attribute indicator
+		/// </summary>
+		public const string IdAttrIndicator				= "IdAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the class attribute indicator
+		/// </summary>
+		public const string ClassAttrIndicator				= "ClassAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onload attribute indicator
+		/// </summary>
+		public const string OnloadAttrIndicator				= "OnloadAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onclick attribute indicator
+		/// </summary>
+		public const string OnclickAttrIndicator				= "OnclickAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onscroll attribute indicator
+		/// </summary>
+		public const string OnscrollAttrIndicator				= "OnscrollAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onmouseout attribute indicator
+		/// </summary>
+		public const string OnmouseoutAttrIndicator				= "OnmouseoutAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onmouseover attribute indicator
+		/// </summary>
+		public const string OnmouseoverAttrIndicator				= "OnmouseoverAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onmouseup attribute indicator
+		/// </summary>
+		public const string OnmouseupAttrIndicator				= "OnmouseupAttrIndicator";
+
+		/// <summary>
+		/// Registry value name of the onmousedown attribute indicator
+		/// </summary>
+		public const string OnmousedownAttrIndicator				= "OnmousedownAttrIndicator";
+
+		/// <summary>
+		/// HTML tag "script"
+		/// </summary>
+		public const string ScriptTag				= "script";
+
+		/// <summary>
+		/// HTML tag "object"
+		/// </summary>
+		public const string ObjectTag				= "object";
+
+		/// <summary>
+		/// HTML tag "noscript"
+		/// </summary>
+		public const string NoscriptTag				= "noscript";
+
+		/// <summary>
+		/// HTML tag "embed"
+		/// </summary>
+		public const string EmbedTag				= "embed";
+
+		/// <summary>
+		/// HTML tag "iframe"
+		/// </summary>
+		public const string IframeTag				= "iframe";
+
+		/// <summary>
+		/// HTML tag "frame"
+		/// </summary>
+		public const string FrameTag				= "frame";
+
+		/// <summary>
+		/// HTML tag "frameset"
+		/// </summary>
+		public const string FramesetTag				= "frameset";
+
+		/// <summary>
+		/// HTML tag "link"
+		/// </summary>
+		public const string LinkTag				= "link";
+
+		/// <summary>
+		/// HTML tag "style"
+		/// </summary>
+		public const string StyleTag				= "style";
+
+		/// <summary>
+		/// HTML tag "meta"
+		/// </summary>
+		public const string MetaTag				= "meta";
+
+		/// <summary>
+		/// HTML tag "param"
+		/// </summary>
+		public const string ParamTag				= "param";
+
+		/// <summary>
+		/// HTML tag "!doctype"
+		/// </summary>
+		public const string DoctypeTag				= "!doctype";
+
+		/// <summary>
+		/// HTML attribute "style"
+		/// </summary>
+		public const string StyleAttr				= "style";
+
+		/// <summary>
+		/// HTML attribute "id"
+		/// </summary>
+		public const string IdAttr				= "id";
+
+		/// <summary>
+		/// HTML attribute "class"
+		/// </summary>
+		public const string ClassAttr				= "class";
+
+		/// <summary>
+		/// HTML attribute "onload"
+		/// </summary>
+		public const string OnloadAttr				= "onload";
+
+		/// <summary>
+		/// HTML attribute "onclick"
+		/// </summary>
+		public const string OnclickAttr				= "onclick";
+
+		/// <summary>
+		/// HTML attribute "onscroll"
+		/// </summary>
+		public const string OnscrollAttr				= "onscroll";
+
+		/// <summary>
+		/// HTML attribute "onmouseout"
+		/// </summary>
+		public const string OnmouseoutAttr				= "onmouseout";
+
+		/// <summary>
+		/// HTML attribute "onmouseover"
+		/// </summary>
+		public const string OnmouseoverAttr				= "onmouseover";
+
+		/// <summary>
+		/// HTML attribute "onmouseup"
+		/// </summary>
+		public const string OnmouseupAttr				= "onmouseup";
+
+		/// <summary>
+		/// HTML attribute "onmousedown"
+		/// </summary>
+		public const string OnmousedownAttr				= "onmousedown";
+
 		#endregion
 
 		#region Fields

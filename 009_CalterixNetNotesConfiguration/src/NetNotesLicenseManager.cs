@@ -50,7 +50,8 @@ namespace Calterix.NetNotes.Configuration
 		/// </summary>
 		public string ProductUnlockCode
 		{
-			get { return RegistryManager.RetrieveRegistry(NetNotesConfigurationSettings.WindowsBaseKey, "Software\\Calterix\\Calterix NetNotes", "ProductUnlockCode"); }
+			// A code never stored reads as empty (not null): the licence provider reads it with ToString().
+			get { return RegistryManager.RetrieveRegistry(NetNotesConfigurationSettings.WindowsBaseKey, "Software\\Calterix\\Calterix NetNotes", "ProductUnlockCode") ?? string.Empty; }
 			set { RegistryManager.PersistRegistryChange(NetNotesConfigurationSettings.WindowsBaseKey, "Software\\Calterix\\Calterix NetNotes", "ProductUnlockCode", value); }
 		}
 

@@ -430,14 +430,14 @@ namespace Calterix.NetNotes.Configuration
                 {
                     _defaultHighlightColor = RegistryManager.RetrieveRegistry(NetNotesConfigurationSettings.WindowsBaseKey
                                                                             , NetNotesConfigurationSettings.ContentRegistryKey
-                                                                            , NetNotesConstants.DefaultHighlightColor);
+                                                                            , NetNotesConstants.DefaultHighLightColor);
                     if (_defaultHighlightColor == null || _defaultHighlightColor.Length == 0)
                     {
                         // Default highlight color as an HTML hex string, magenta.
                         _defaultHighlightColor = "#FF00FF";
                         RegistryManager.PersistRegistryChange(NetNotesConfigurationSettings.WindowsBaseKey
                                                             , NetNotesConfigurationSettings.ContentRegistryKey
-                                                            , NetNotesConstants.DefaultHighlightColor
+                                                            , NetNotesConstants.DefaultHighLightColor
                                                             , _defaultHighlightColor);
                     }
                 }
@@ -861,7 +861,7 @@ namespace Calterix.NetNotes.Configuration
                                                                     , NetNotesConstants.DefaultSearchContentSize);
                     // Preset to Medium so that an empty registry value is stored as that default
                     // in the else branch below.
-                    _defaultSearchContentSize = (int)SearchContentSize.Medium;
+                    _defaultSearchContentSize = (int)ContentSizeOption.Medium;
                     if (defaultSearchContentSize != null && defaultSearchContentSize.Length > 0)
                     {
                         try
@@ -872,7 +872,7 @@ namespace Calterix.NetNotes.Configuration
                         }
                         catch
                         {
-                            _defaultSearchContentSize = (int)SearchContentSize.Medium;
+                            _defaultSearchContentSize = (int)ContentSizeOption.Medium;
                             RegistryManager.PersistRegistryChange(NetNotesConfigurationSettings.WindowsBaseKey
                                                                 , NetNotesConfigurationSettings.ContentRegistryKey
                                                                 , NetNotesConstants.DefaultSearchContentSize
@@ -911,8 +911,8 @@ namespace Calterix.NetNotes.Configuration
                     String defaultSearchScopes = RegistryManager.RetrieveRegistry(NetNotesConfigurationSettings.WindowsBaseKey
                                                                     , NetNotesConfigurationSettings.ContentRegistryKey
                                                                     , NetNotesConstants.DefaultSearchScopes);
-                    // Preset to Folders, the default stored when no value exists.
-                    _defaultSearchScopes = (int)SearchScopes.Folders;
+                    // Preset to Title (folder and article names), the default stored when no value exists.
+                    _defaultSearchScopes = (int)SearchScopes.Title;
                     if (defaultSearchScopes != null && defaultSearchScopes.Length > 0)
                     {
                         try
@@ -921,7 +921,7 @@ namespace Calterix.NetNotes.Configuration
                         }
                         catch
                         {
-                            _defaultSearchScopes = (int)SearchScopes.Folders;
+                            _defaultSearchScopes = (int)SearchScopes.Title;
                             RegistryManager.PersistRegistryChange(NetNotesConfigurationSettings.WindowsBaseKey
                                                                 , NetNotesConfigurationSettings.ContentRegistryKey
                                                                 , NetNotesConstants.DefaultSearchScopes

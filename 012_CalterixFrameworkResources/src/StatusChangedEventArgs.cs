@@ -17,6 +17,10 @@ namespace Calterix.Framework.Resources
 			}
 		}
 
+		public StatusChangedEventArgs()
+		{
+		}
+
 		public StatusChangedEventArgs(string message)
 		{
 			_message = message;

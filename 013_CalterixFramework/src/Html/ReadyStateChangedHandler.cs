@@ -1,0 +1,6 @@
+using System;
+
+namespace Calterix.Framework.Html
+{
+	public delegate void ReadyStateChangedHandler(object sender, ReadyStateChangedEventArgs e);
+}
