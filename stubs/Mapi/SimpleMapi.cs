@@ -99,7 +99,7 @@ namespace Mapi32
 			StringBuilder eml = new StringBuilder();
 			string to = Recipients(message, MAPI_TO);
 			string cc = Recipients(message, MAPI_CC);
-			eml.Append("Date: ").Append(DateTime.Now.ToString("r")).Append("\r\n");
+			eml.Append("Date: ").Append(DateTime.UtcNow.ToString("r")).Append("\r\n");
 			eml.Append("From: ").Append(Environment.UserName).Append("@localhost\r\n");
 			if (to.Length > 0)
 			{

@@ -295,15 +295,28 @@ namespace Calterix.Framework.Html
 
 		/// <summary>
 		/// Writes the HTML in DocumentEncoding, with the DefaultPreamble's byte order mark, and
-		/// shows what was written as the document at that path, with no unsaved changes.
+		/// shows what was written as the document at that path, with no unsaved changes (on the
+		/// control's thread when called from another).
 		/// </summary>
 		protected void WriteDocument(HtmlDocument html, string path)
 		{
 			Encoding encoding = new UTF8Encoding(_defaultPreamble != EncodingType.NONE);
 			html.Save(path, encoding);
-			bool designMode = _isDesignMode;
-			LoadDocument(html.DocumentNode.OuterHtml, path);
-			IsDesignMode = designMode;
+			string written = html.DocumentNode.OuterHtml;
+			MethodInvoker show = delegate
+			{
+				bool designMode = _isDesignMode;
+				LoadDocument(written, path);
+				IsDesignMode = designMode;
+			};
+			if (InvokeRequired)
+			{
+				Invoke(show);
+			}
+			else
+			{
+				show();
+			}
 		}
 
 		#endregion

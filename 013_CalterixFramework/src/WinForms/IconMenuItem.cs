@@ -14,6 +14,14 @@ namespace Calterix.Framework.WinForms
 		private const int Margin = 4;
 		private int _iconIndex = -1;
 
+		/// <summary>
+		/// The size is given through the MeasureItem event, which is the one Mono raises.
+		/// </summary>
+		public IconMenuItem()
+		{
+			MeasureItem += new MeasureItemEventHandler(IconMenuItem_MeasureItem);
+		}
+
 		public int IconIndex
 		{
 			get { return _iconIndex; }
@@ -63,9 +71,8 @@ namespace Calterix.Framework.WinForms
 			return System.ComponentModel.TypeDescriptor.GetConverter(typeof(Keys)).ConvertToString(keys);
 		}
 
-		protected override void OnMeasureItem(MeasureItemEventArgs e)
+		private void IconMenuItem_MeasureItem(object sender, MeasureItemEventArgs e)
 		{
-			base.OnMeasureItem(e);
 			if (Text == "-")
 			{
 				e.ItemHeight = 8;
@@ -79,12 +86,12 @@ namespace Calterix.Framework.WinForms
 				SizeF shortcutSize = e.Graphics.MeasureString(ShortcutText, font);
 				if (IsTopLevel)
 				{
-					e.ItemWidth = (int)textSize.Width;
+					e.ItemWidth = (int)textSize.Width + 2 * Margin;
 					e.ItemHeight = SystemInformation.MenuHeight;
 				}
 				else
 				{
-					e.ItemWidth = IconSize + 3 * Margin + (int)textSize.Width + (int)shortcutSize.Width + 4 * Margin;
+					e.ItemWidth = IconSize + 3 * Margin + (int)textSize.Width + (int)shortcutSize.Width + 2 * Margin;
 					e.ItemHeight = Math.Max(IconSize + Margin, (int)textSize.Height + Margin);
 				}
 			}
@@ -106,7 +113,7 @@ namespace Calterix.Framework.WinForms
 				return;
 			}
 
-			int textLeft = bounds.Left + (IsTopLevel ? 0 : IconSize + 3 * Margin);
+			int textLeft = bounds.Left + (IsTopLevel ? Margin : IconSize + 3 * Margin);
 			ImageList imageList = IconImageList;
 			if (!IsTopLevel && imageList != null && _iconIndex >= 0 && _iconIndex < imageList.Images.Count)
 			{
