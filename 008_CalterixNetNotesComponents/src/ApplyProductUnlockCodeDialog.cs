@@ -355,7 +355,7 @@ namespace Calterix.NetNotes.Components
 			// Ensure that this is windows XP or later
 			if ( Environment.OSVersion.Version.Major > 4 &&
 				Environment.OSVersion.Version.Minor > 0 &&
-				NetNotesOptionSettings.WindowsVisualStyle == (int)Calterix.Framework.WinForms.FlatStyle.XpStyle &&
+				NetNotesOptionSettings.WindowsVisualStyle == Calterix.Framework.IO.WindowsVisualStyle.WindowsXP &&
 				FileManager.Exists(Application.ExecutablePath + ".manifest") )
 			{
 				for ( int i = 0; i < this.Controls.Count; i ++ )

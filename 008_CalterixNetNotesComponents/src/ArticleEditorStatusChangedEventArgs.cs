@@ -1,5 +1,5 @@
 using System;
-using Calterix.Framework.Common;
+using Calterix.Framework.Resources;
 
 namespace Calterix.NetNotes.Components
 {

@@ -58,6 +58,9 @@ namespace Calterix.NetNotes.Components
                         case "Link":
                             _type = AttachmentType.Link;
                             break;
+                        case "File":
+                            _type = AttachmentType.File;
+                            break;
                         default:
                             throw new Exception("Unsupported attachment type: " + attachmentXmlNode.Attributes["type"].Value);
                     }
@@ -84,8 +87,7 @@ namespace Calterix.NetNotes.Components
                 case "4.1":
                 case "4.0":
                     attachmentElement = xmlDom.CreateElement("attachment");
-                    // Writes the enum name, which the reading constructor accepts only for Image
-                    // and Link.
+                    // Writes the enum name, which the reading constructor reads back.
                     attachmentElement.SetAttribute("type", _type.ToString());
                     XmlElement attachmentNameElement = xmlDom.CreateElement("name");
                     XmlText textnode = xmlDom.CreateTextNode(Name);

@@ -7,7 +7,6 @@ using System.Threading;
 
 using Calterix.Framework.IO;
 using Calterix.Framework.WinForms;
-using Calterix.Framework.Compression;
 using Calterix.Framework.Resources;
 
 using Calterix.NetNotes;

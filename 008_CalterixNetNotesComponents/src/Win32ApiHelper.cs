@@ -11,22 +11,22 @@ namespace Calterix.NetNotes.Components
 	{
 		#region DllImport
 
-		[DllImport( "urlmon.dll", CharSet=CharSet.Auto )]
-			public static extern UInt32 URLDownloadToFile(
+		// urlmon.dll is missing on these machines: the stand-in in stubs/Urlmon does the download.
+			public static UInt32 URLDownloadToFile(
 			IntPtr pCaller,
 			string szURL,
 			string szFileName,
 			UInt32 dwReserved,
-			IBindStatusCallback lpfnCB );
+			IBindStatusCallback lpfnCB ) { return UrlmonStandIn.URLDownloadToFile(pCaller, szURL, szFileName, dwReserved, lpfnCB); }
 
-		[DllImport( "urlmon.dll", CharSet=CharSet.Auto )]
-			public static extern UInt32 URLDownloadToCacheFile(
+		// The cache file's name is written into szFileName, so it is a buffer, not a string.
+			public static UInt32 URLDownloadToCacheFile(
 			IntPtr pCaller,
 			string szURL,
-			string szFileName,
+			System.Text.StringBuilder szFileName,
 			UInt32 dwBufLength,
 			UInt32 dwReserved,
-			IBindStatusCallback lpfnCB );
+			IBindStatusCallback lpfnCB ) { return UrlmonStandIn.URLDownloadToCacheFile(pCaller, szURL, szFileName, dwBufLength, dwReserved, lpfnCB); }
 
 		#endregion
 

@@ -9,7 +9,7 @@ using Mshtml;
 namespace Calterix.Framework.Html
 {
 	/// <summary>
-	/// The look of a new document: colours and font, and whether the editor applies them.
+	/// The colours and font the editor shows a document in (Enabled is only kept).
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class HtmlComposeSettings
