@@ -341,6 +341,7 @@ namespace Calterix.DevAssistant
                 // The path goes into Tag before SaveResourceHistory runs. Saving calls
                 // Tag.ToString() on every node, so a node without a Tag would stop the save.
                 neutralResourceNode.Tag = selectedFile;
+                new ResourceWriter(selectedFile).Close();
                 SaveResourceHistory();
 
                 // Auto open node and edit
@@ -373,6 +374,7 @@ namespace Calterix.DevAssistant
             // culture. For example, the Tag "C:\Res\Strings.resources" with the name "Strings" and
             // the culture "en-CA" gives "C:\Res\Strings.en-CA.resources".
             languageSpecificNode.Tag = string.Format("{0}{1}.{2}.resources", filePath.Substring(0, filePath.LastIndexOf(DirectoryManager.DirectorySeparatorChar) + 1), filename, languageSpecificNode.Text);
+            new ResourceWriter(languageSpecificNode.Tag.ToString()).Close();
 
             SaveResourceHistory();
 

@@ -610,14 +610,14 @@ namespace Calterix.DevAssistant
 						
 						if(sameDirNode == null)
 						{
-							sameDirNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.SameDirectoryImages, sameDirName);
+							sameDirNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.Folder, sameDirName);
 							sameDirNode.Tag = sameDirPath;
 							_thumbnailNavigatorTreeView.Nodes.Add(sameDirNode);
 						}
 					}
 					
 					string imageName = imagePath.Substring(imagePath.LastIndexOf(DirectoryManager.DirectorySeparatorChar) + 1);
-					ThumbnailTreeNode imageNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.ThumbnailImage, imageName);
+					ThumbnailTreeNode imageNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.OriginalImage, imageName);
 					imageNode.Tag = imagePath;
 					sameDirNode.AddNode(imageNode);	
 				}  
@@ -689,7 +689,7 @@ namespace Calterix.DevAssistant
 				// selected or saved to history again.
 				if(folderNode == null)
 				{
-					folderNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.SameDirectoryImages, folderName);
+					folderNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.Folder, folderName);
 					folderNode.Tag = selectedPath;
 					_thumbnailNavigatorTreeView.Nodes.Add(folderNode);
 					LoadImageNode(folderNode);

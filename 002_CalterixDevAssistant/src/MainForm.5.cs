@@ -151,7 +151,7 @@ namespace Calterix.DevAssistant
                     }
 
                     // Delete the selected node
-                    _resourceNavigatorTreeView.Nodes.Remove(_selectedThumbnailNode);
+                    _selectedThumbnailNode.Remove();
 
                     // Automatically update the history
                     if (result == DialogResult.Yes)
@@ -380,7 +380,7 @@ namespace Calterix.DevAssistant
 
                                     // The label reuses the stored attribute text, so a thumbnail
                                     // saved as 120 by 90 shows as "120x90".
-                                    ThumbnailTreeNode treeThumbNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.ThumbnailInstance,
+                                    ThumbnailTreeNode treeThumbNode = new ThumbnailTreeNode(ThumbnailTreeNodeType.ThumbnailImage,
                                         thumbNode.Attributes["width"].Value + "x" + thumbNode.Attributes["height"].Value);
                                     treeThumbNode.Tag = thumbPath;
                                     treeThumbNode.ImageWidth = width;

@@ -51,12 +51,13 @@ namespace Calterix.DevAssistant
 					// The new library replaces whatever tree was shown. The Tag holds its path for
 					// later saves.
 					this._regexNavigatorTreeView.Nodes.Clear();
+					this._regexNavigatorTreeView.Tag = libraryPath;
 					this._regexNavigatorTreeView.Nodes.Add(regexLibraryNode);
 					this._regexNavigatorTreeView.SelectedNode = regexLibraryNode;
 					// The loaded flag is set so that LoadRegexLibrary does not reload over this
 					// new library.
 					this._regexLibraryLoaded = true;
-					this._regexNavigatorTreeView.Tag = libraryPath;
+					this._regexLibraryNode = regexLibraryNode;
 
 					DevAssistantConfigurationSettings.LastOpenedRegexLibrary = libraryPath;
 					// A library whose path is exactly equal to the default library path, compared
@@ -717,6 +718,7 @@ namespace Calterix.DevAssistant
 				this._regexNavigatorTreeView.Nodes.Clear();
 				// If the file is missing, the tree stays empty but the flag and the Tag are still
 				// set. A later save then targets this path.
+				this._regexNavigatorTreeView.Tag = regexLibraryPath;
 				if (FileManager.Exists(regexLibraryPath))
 				{
 					//create the Regular Expression Library node
@@ -742,7 +744,6 @@ namespace Calterix.DevAssistant
 					this._regexLibraryNode = regexLibraryNode;
 				}
 				this._regexLibraryLoaded = true;
-				this._regexNavigatorTreeView.Tag = regexLibraryPath;
 			}
 		}//LoadRegexLibrary
 

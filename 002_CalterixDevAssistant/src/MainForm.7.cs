@@ -12,6 +12,7 @@ using Calterix.Framework.AutoUpdate;
 using Calterix.Framework.Common;
 using Calterix.Framework.IO;
 using Calterix.Framework.Mail;
+using Calterix.Framework.Resources;
 using Calterix.Framework.WinForms;
 using Calterix.DevAssistant.Components;
 using Calterix.DevAssistant.Configuration;
@@ -49,13 +50,13 @@ namespace Calterix.DevAssistant
 		/// </summary>
 		private void _newFolderRegexToolBarCtxMenuItem_Click(object sender, System.EventArgs e)
 		{
-			this._newRegexToolBarButton.ImageIndex = 0;
+			this._newRegexToolBarButton.ImageIndex = 1;
 			this._newRegexToolBarButton.ToolTipText = DevAssistantConfigurationSettings.ResourceManager.GetString("ToolTip.NewFolderRegex");
 		}
 
 		private void _newRegexRegexToolBarCtxMenuItem_Click(object sender, System.EventArgs e)
 		{
-			this._newRegexToolBarButton.ImageIndex = 1;
+			this._newRegexToolBarButton.ImageIndex = 0;
 			this._newRegexToolBarButton.ToolTipText = DevAssistantConfigurationSettings.ResourceManager.GetString("ToolTip.NewRegexRegex");
 		}
 
@@ -356,6 +357,9 @@ namespace Calterix.DevAssistant
 
 			_autoUpdater = new ApplicationUpdateManager();				
 			_autoUpdater.UpdateAvailable += new UpdaterActionEventHandler(_autoUpdater_UpdateAvailable);
+			_autoUpdater.DownloadStarted += new UpdaterActionEventHandler(_autoUpdater_DownloadStarted);
+			_autoUpdater.DownloadCompleted += new UpdaterActionEventHandler(_autoUpdater_DownloadCompleted);
+			_autoUpdater.FilesValidated += new UpdaterActionEventHandler(_autoUpdater_FilesValidated);
 
 			// Create the thread and bootstrap our ApplicationUpdater.
 			_autoUpdaterThread = new Thread(new ThreadStart(_autoUpdater.Start));

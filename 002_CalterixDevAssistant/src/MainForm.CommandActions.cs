@@ -357,13 +357,13 @@ namespace Calterix.DevAssistant
 
 				if (_selectedResourceNode.IsNeutralResource)
 				{
-					// The new name is built as "<dir>\<newName>.resource". A language node's name
-					// becomes "<parent>.<newName>.resource".
-					newFileName = string.Format("{0}{1}.resource", Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar, newName);				
+					// The new name is built as "<dir>\<newName>.resources". A language node's name
+					// becomes "<parent>.<newName>.resources".
+					newFileName = string.Format("{0}{1}.resources", Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar, newName);				
 				}
 				else
 				{
-					newFileName = string.Format("{0}{1}.{2}.resource", Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar, _selectedResourceNode.Parent.Text, newName);
+					newFileName = string.Format("{0}{1}.{2}.resources", Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar, _selectedResourceNode.Parent.Text, newName);
 				}
 
 				// The list's current entries are written to the new file, and then the old file is
@@ -404,11 +404,11 @@ namespace Calterix.DevAssistant
 				if (_selectedResourceNode.IsNeutralResource)
 				{
 					// Renaming a neutral node moves each child language file to
-					// "<newNeutral>.<lang>.resource" so the grouping by base name still holds.
+					// "<newNeutral>.<lang>.resources" so the grouping by base name still holds.
 					foreach (ResourceTreeNode node in _selectedResourceNode.Nodes)
 					{
 						fileName = node.Tag.ToString();
-						newFileName = string.Format("{0}{1}.{2}.resource", Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar, _selectedResourceNode.Text, node.Text);
+						newFileName = string.Format("{0}{1}.{2}.resources", Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar, _selectedResourceNode.Text, node.Text);
 						
 						FileManager.Move(fileName, newFileName);
 						node.Tag = newFileName;

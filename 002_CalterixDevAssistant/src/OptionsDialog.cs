@@ -240,7 +240,7 @@ namespace Calterix.DevAssistant
             // executable.
             if (Environment.OSVersion.Version.Major > 4 &&
                 Environment.OSVersion.Version.Minor > 0 &&
-                DevAssistantOptionSettings.WindowsVisualStyle == (int) UIVisualStyle.Windows_XP &&
+                DevAssistantOptionSettings.WindowsVisualStyle == WindowsVisualStyle.WindowsXP &&
                 FileManager.Exists(Application.ExecutablePath + ".manifest"))
             {
                 for (int index = 0; index < this.Controls.Count; index++)
@@ -889,9 +889,9 @@ namespace Calterix.DevAssistant
                 // because the indexer looks up by that name. For example, a stored "Foo Bar" shows
                 // the text loaded from "ComboBox.FooBar".
                 this._cbbLanguage.Text = this._supportedLanguages[DevAssistantOptionSettings.Language].ToString();
-                UIVisualStyle visualStyle = (UIVisualStyle) DevAssistantOptionSettings.WindowsVisualStyle;
-                this._traditioanlRadioButton.Checked = (visualStyle == UIVisualStyle.Windows_Traditional);
-                this._xpRadioButton.Checked = (visualStyle == UIVisualStyle.Windows_XP);
+                int visualStyle = DevAssistantOptionSettings.WindowsVisualStyle;
+                this._traditioanlRadioButton.Checked = (visualStyle != WindowsVisualStyle.WindowsXP);
+                this._xpRadioButton.Checked = (visualStyle == WindowsVisualStyle.WindowsXP);
                 this._isLanguagePanelLoaded = true;
             }
         }
@@ -1005,18 +1005,18 @@ namespace Calterix.DevAssistant
 
             // Any state other than Traditional checked is stored as XP, including the case where
             // neither button is checked.
-            UIVisualStyle visualStyle = UIVisualStyle.Windows_Traditional;
+            int visualStyle = 0;
             if (this._traditioanlRadioButton.Checked)
             {
-                visualStyle = UIVisualStyle.Windows_Traditional;
+                visualStyle = 0;
             }
             else
             {
-                visualStyle = UIVisualStyle.Windows_XP;
+                visualStyle = WindowsVisualStyle.WindowsXP;
             }
-            if (DevAssistantOptionSettings.WindowsVisualStyle != (int) visualStyle)
+            if (DevAssistantOptionSettings.WindowsVisualStyle != visualStyle)
             {
-                DevAssistantOptionSettings.WindowsVisualStyle = (int) visualStyle;
+                DevAssistantOptionSettings.WindowsVisualStyle = visualStyle;
             }
         }
 

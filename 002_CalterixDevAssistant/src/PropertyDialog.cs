@@ -141,7 +141,7 @@ namespace Calterix.DevAssistant
 			if ((System.Environment.OSVersion.Version.Major > 4) && (System.Environment.OSVersion.Version.Minor > 0))
 			{
 				// Requires the XP style option and a manifest file next to the executable.
-				if (DevAssistantOptionSettings.WindowsVisualStyle ==  WindowsVisualStyle.XPStyle && FileManager.Exists(Application.ExecutablePath + ".manifest"))
+				if (DevAssistantOptionSettings.WindowsVisualStyle ==  WindowsVisualStyle.WindowsXP && FileManager.Exists(Application.ExecutablePath + ".manifest"))
 				{
 					for (int i = 0; i < this.Controls.Count; i = i + 1)
 					{
@@ -586,7 +586,7 @@ namespace Calterix.DevAssistant
 					case ResourceTreeNodeType.NeutralResource:
 						this._ptbIcon.Image = DevAssistantConfigurationSettings.ResourceManager.GetObject("Image.NeutralResource") as Image;
 						break;
-					case ResourceTreeNodeType.LanguageSpecific:
+					case ResourceTreeNodeType.LanguageSpecificResource:
 						this._ptbIcon.Image = DevAssistantConfigurationSettings.ResourceManager.GetObject("Image.LanguageSpecific") as Image;
 						break;
 				}

@@ -275,6 +275,7 @@ namespace Calterix.DevAssistant
 			this._wholeWordCheckBox.Size = new System.Drawing.Size(216, 23);
 			this._wholeWordCheckBox.TabIndex = 5;
 			this._wholeWordCheckBox.Text = "Match whole word only";
+			this._wholeWordCheckBox.CheckedChanged += new System.EventHandler(this._wholeWordCheckBox_CheckedChanged);
 			// 
 			// _matchCaseCheckBox
 			// 
@@ -283,6 +284,7 @@ namespace Calterix.DevAssistant
 			this._matchCaseCheckBox.Size = new System.Drawing.Size(168, 24);
 			this._matchCaseCheckBox.TabIndex = 4;
 			this._matchCaseCheckBox.Text = "Match case";
+			this._matchCaseCheckBox.CheckedChanged += new System.EventHandler(this._matchCaseCheckBox_CheckedChanged);
 			// 
 			// _serachOptionsGroupBox
 			// 

@@ -31,7 +31,7 @@ namespace Calterix.NetNotes
 		private System.Windows.Forms.Label _questionLabel;
 
 		private System.ComponentModel.Container components = null;
-		private HtmlDocument _article = new HtmlDocument();
+		private Calterix.Framework.Html.HtmlDocument _article = new Calterix.Framework.Html.HtmlDocument();
 		private NavigatorTreeNode _articleNode = null;
 		private IHTMLAnchorElement _attachmentLink = null;
 		private Thread _downloadThread = null;
@@ -244,7 +244,8 @@ namespace Calterix.NetNotes
 			try
 			{
 				string url = _attachmentLink.href;
-				string tempfile = new string(' ', 1024);
+				// URLDownloadToCacheFile writes the cache file's name into this buffer.
+				System.Text.StringBuilder tempfileBuffer = new System.Text.StringBuilder(1024);
 
 				IntPtr pUnk;
 				Guid riid = new Guid ("79eac9c1-baf9-11ce-8c82-00aa004ba90b");
@@ -267,18 +268,15 @@ namespace Calterix.NetNotes
 				int retVal = (int)Win32ApiHelper.URLDownloadToCacheFile(
 					System.IntPtr.Zero,                      // null for IUnknown caller
 					url,                                     // URL to open
-					tempfile,                                // Name of target file
-					(uint)tempfile.Length,                   // Size of file name buffer
+					tempfileBuffer,                          // Name of target file
+					(uint)tempfileBuffer.Capacity,           // Size of file name buffer
 					0,                                       // Reserved, specify 0
 					this);                                   // IBindStatusCallback interface
 
 				// URL was downloaded successfully
 				if (retVal == 0)
 				{							
-					tempfile = tempfile.TrimEnd('\0');
-					// Trailing NULs are stripped, then one more character is dropped. If nothing
-					// is left, Substring throws, and the outer catch reports failure.
-					tempfile = tempfile.Substring(0, tempfile.Length - 1);
+					string tempfile = tempfileBuffer.ToString().TrimEnd('\0');
 					// Separators are unified so LastIndexOf finds the name, e.g. "C:/x/y/a.pdf"
 					// gives "a.pdf".
 					tempfile = tempfile.Replace("/", DirectoryManager.DirectorySeparatorChar);

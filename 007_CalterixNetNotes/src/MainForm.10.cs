@@ -14,6 +14,7 @@ using System.Security.Principal;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using Calterix.Framework.Common;
+using Calterix.Framework.Resources;
 using Calterix.Framework.AutoUpdate;
 using Calterix.Framework.IO;
 using Calterix.Framework.Html;
@@ -493,7 +494,7 @@ namespace Calterix.NetNotes
         {
             System.Version osVersion = System.Environment.OSVersion.Version;
             if (osVersion.Major > 4 && osVersion.Minor > 0 
-                && NetNotesOptionSettings.WindowsVisualStyle == (int)WindowsVisualStyle.XPStyle 
+                && NetNotesOptionSettings.WindowsVisualStyle == (int)WindowsVisualStyle.WindowsXP 
                 && Calterix.Framework.IO.FileManager.Exists(Application.ExecutablePath + ".manifest"))
             {
                 for (int i = 0; i < this.Controls.Count; i++)

@@ -34,21 +34,21 @@ namespace Calterix.NetNotes
 			// search in
 			SearchOptions searchMatchOptions = (SearchOptions)NetNotesOptionSettings.DefaultSearchMatchOptions;
 			// Each check box is on only when all bits of its flag are set in the stored options.
-			_matchCaseCheckBox.Checked = (((int)searchMatchOptions & (int)SearchOptions.NET_NOTES_SEARCH_OPTIONS_MATCH_CASE) == (int)SearchOptions.NET_NOTES_SEARCH_OPTIONS_MATCH_CASE);
-			_wholeWordCheckBox.Checked = (((int)searchMatchOptions & (int)SearchOptions.NET_NOTES_SEARCH_OPTIONS_WHOLE_WORD) == (int)SearchOptions.NET_NOTES_SEARCH_OPTIONS_WHOLE_WORD);
+			_matchCaseCheckBox.Checked = (((int)searchMatchOptions & (int)SearchOptions.MatchCase) == (int)SearchOptions.MatchCase);
+			_wholeWordCheckBox.Checked = (((int)searchMatchOptions & (int)SearchOptions.WholeWord) == (int)SearchOptions.WholeWord);
       
 			SearchScopes searchScopes = (SearchScopes)NetNotesOptionSettings.DefaultSearchScopes;
-			_contentCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_CONTENT) == (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_CONTENT);
-			_titleCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_TITLE) == (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_TITLE);
-			_keywordsCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_KEYWORDS) == (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_KEYWORDS);
-			_commentsCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_COMMENTS) == (int)SearchScopes.NET_NOTES_SEARCH_SCOPES_COMMENTS);
+			_contentCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.Content) == (int)SearchScopes.Content);
+			_titleCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.Title) == (int)SearchScopes.Title);
+			_keywordsCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.Keywords) == (int)SearchScopes.Keywords);
+			_commentsCheckBox.Checked = (((int)searchScopes & (int)SearchScopes.Comments) == (int)SearchScopes.Comments);
       
 			ContentSizeOption searchContentSize = (ContentSizeOption)NetNotesOptionSettings.DefaultSearchContentSize;
 			// At most one radio button is checked; if the stored value matches none of them, all
 			// stay unchecked.
-			_allSizesRadioButton.Checked = (searchContentSize == ContentSizeOption.SEARCH_CONTENT_SIZE_NOLIMIT);
-			_mediumSizeRadioButton.Checked = (searchContentSize == ContentSizeOption.SEARCH_CONTENT_SIZE_MEDIUM);
-			_largeSizeRadioButton.Checked = (searchContentSize == ContentSizeOption.SEARCH_CONTENT_SIZE_LARGE);
+			_allSizesRadioButton.Checked = (searchContentSize == ContentSizeOption.AllSizes);
+			_mediumSizeRadioButton.Checked = (searchContentSize == ContentSizeOption.Medium);
+			_largeSizeRadioButton.Checked = (searchContentSize == ContentSizeOption.Large);
 		}
 
 		/// <summary>
@@ -289,7 +289,7 @@ namespace Calterix.NetNotes
 						{
 							// A library with no recycle bin gets one with a fresh GUID id. The bin
 							// is saved together with the library.
-							recycleBinNode = new NavigatorTreeNode(Guid.NewGuid().ToString(), NavigatorTreeNodeType.RECYCLE_BIN, recycleBinName);
+							recycleBinNode = new NavigatorTreeNode(Guid.NewGuid().ToString(), NavigatorTreeNodeType.RecycleBin, recycleBinName);
 							_currentLibraryNode.AddNode(recycleBinNode, false, false);
 							_currentLibraryNode.Save();
 							recycleBinNode.Save();

@@ -105,7 +105,7 @@ namespace Calterix.NetNotes
                                             MessageBoxButtons.OK,
                                             MessageBoxIcon.Warning);
                         }
-                        else if (to.Type != NavigatorTreeNodeType.ArticleNode)
+                        else if (to.Type != NavigatorTreeNodeType.Article)
                         {
                             // The move only happens when the drag began with the left button, as
                             // recorded in ItemDrag; for other buttons only the folder summaries
@@ -483,7 +483,7 @@ namespace Calterix.NetNotes
                             // A collapsed node with no children shows no expand button, so a
                             // placeholder article is added to keep it expandable; the reload on
                             // the next expand replaces it.
-                            watchedNode.AddNode(new NavigatorTreeNode(DateTime.Now.ToString(), NavigatorTreeNodeType.ArticleNode, "TempArticle"));
+                            watchedNode.AddNode(new NavigatorTreeNode(DateTime.Now.ToString(), NavigatorTreeNodeType.Article, "TempArticle"));
                         }
 
                         if (_articleEditor.IsEditMode)
@@ -507,7 +507,7 @@ namespace Calterix.NetNotes
                             {
                                 if (changedNode.Nodes.Count == 0)
                                 {
-                                    changedNode.AddNode(new NavigatorTreeNode(DateTime.Now.ToString(), NavigatorTreeNodeType.ArticleNode, "TempArticle"));
+                                    changedNode.AddNode(new NavigatorTreeNode(DateTime.Now.ToString(), NavigatorTreeNodeType.Article, "TempArticle"));
                                 }
                                 // When the open article or folder lies under the changed folder,
                                 // edit mode is left and the selection moves to the folder, because
@@ -530,7 +530,7 @@ namespace Calterix.NetNotes
                             watchedNode.IsLoaded = false;
                             if (watchedNode.Nodes.Count == 0)
                             {
-                                watchedNode.AddNode(new NavigatorTreeNode(DateTime.Now.ToString(), NavigatorTreeNodeType.ArticleNode, "TempArticle"));
+                                watchedNode.AddNode(new NavigatorTreeNode(DateTime.Now.ToString(), NavigatorTreeNodeType.Article, "TempArticle"));
                             }
                             if (_articleEditor.IsEditMode)
                             {

@@ -15,11 +15,6 @@ using Calterix.NetNotes.Resources;
 using Calterix.NetNotes.Components;
 
 using Calterix.Framework.Common;
-using Calterix.Framework.Common.Web;
-using Calterix.Framework.Common.Principal;
-using Calterix.Framework.Common.Security;
-using Calterix.Framework.Common.Licensing;
-using Calterix.Framework.Common.GlobalizationAndRegionalization;
 using Calterix.Framework.IO;
 using Calterix.Framework.Html;
 using Calterix.Framework.Log;
@@ -529,13 +524,13 @@ namespace Calterix.NetNotes
 				// Create the root directory
 				NavigatorTreeNode libraryNode = new NavigatorTreeNode(
 					Guid.NewGuid().ToString(),
-					NavigatorTreeNodeType.RootFolder,
+					NavigatorTreeNodeType.Library,
 					libraryName);
 
 				// Create RecycleBin directory
 				NavigatorTreeNode recycleBinFolderNode = new NavigatorTreeNode(
 					Guid.NewGuid().ToString(), 
-					NavigatorTreeNodeType.RecycleBinFolder, 
+					NavigatorTreeNodeType.RecycleBin, 
 					NetNotesOptionSettings.DefaultRecycleBinName);
 				// The recycle bin is attached as the first child of every new library root.
 				libraryNode.AddNode(recycleBinFolderNode, false, false);

@@ -14,6 +14,7 @@ using System.Xml;
 
 using Calterix.Framework.AutoUpdate;
 using Calterix.Framework.Common;
+using Calterix.Framework.Resources;
 using Calterix.Framework.IO;
 
 using Calterix.NetNotes.Components;

@@ -189,7 +189,7 @@ namespace Calterix.NetNotes
                     }
 
                     // The status text is cleared before the tree is changed.
-                    statusChangedHandler.Invoke(_currentSelectedNode, new Framework.Common.StatusChangedEventArgs(string.Empty));
+                    statusChangedHandler.Invoke(_currentSelectedNode, new Framework.Resources.StatusChangedEventArgs(string.Empty));
 
                     _trvNavigator.BeginUpdate();
 
@@ -307,7 +307,7 @@ namespace Calterix.NetNotes
 					return;
 				}
 
-				statusChangedHandler.Invoke(_currentSelectedNode, new Framework.Common.StatusChangedEventArgs(string.Empty));
+				statusChangedHandler.Invoke(_currentSelectedNode, new Framework.Resources.StatusChangedEventArgs(string.Empty));
 
 				Cursor.Current = Cursors.WaitCursor;
 				_trvNavigator.BeginUpdate();
@@ -405,7 +405,7 @@ namespace Calterix.NetNotes
 
 			SaveLatestOpenedFolder();
 
-			statusChangedHandler.Invoke(this, new Framework.Common.StatusChangedEventArgs(string.Empty));
+			statusChangedHandler.Invoke(this, new Framework.Resources.StatusChangedEventArgs(string.Empty));
 
 			using(OpenLibraryDialog dlg = new OpenLibraryDialog())
 			{

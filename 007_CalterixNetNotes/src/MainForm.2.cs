@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using Calterix.Framework.Licensing.Exceptions;
 
 using Calterix.NetNotes.Components;
 using Calterix.NetNotes.Configuration;

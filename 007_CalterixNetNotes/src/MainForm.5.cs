@@ -12,8 +12,6 @@ using Calterix.Framework.Resources;
 using Calterix.Framework.Licensing;
 using Calterix.Framework.AutoUpdate;
 using Calterix.Framework.WinForms;
-using Calterix.Framework.WinForms.Dialogs;
-using Calterix.Framework.WinForms.Controls;
 using Calterix.Framework.IO;
 using Calterix.NetNotes.Components;
 using Calterix.NetNotes.Configuration;
@@ -641,7 +639,7 @@ namespace Calterix.NetNotes {
                 }
                 if (_wholeWordCheckBox.Checked)
                 {
-                    searchOptions |= SearchOptions.MatchByWholeWord;
+                    searchOptions |= SearchOptions.WholeWord;
                 }
 
                 SearchScopes searchScopes = SearchScopes.None;
@@ -662,7 +660,7 @@ namespace Calterix.NetNotes {
                     searchScopes |= SearchScopes.Comments;
                 }
 
-                ContentSizeOption contentSizeOption = ContentSizeOption.Small;
+                ContentSizeOption contentSizeOption = ContentSizeOption.AllSizes;
                 if (_mediumSizeRadioButton.Checked)
                 {
                     contentSizeOption = ContentSizeOption.Medium;
@@ -810,7 +808,7 @@ namespace Calterix.NetNotes {
 
                     if (!isFound)
                     {
-                        if (isContentSelected && node.ContentContains(_lookForTextBox.Text.Trim(), matchCase, wholeWord, ContentSizeOption.Small))
+                        if (isContentSelected && node.ContentContains(_lookForTextBox.Text.Trim(), matchCase, wholeWord, ContentSizeOption.AllSizes))
                         {
                             isFound = true;
                         }

@@ -12,9 +12,8 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 
 using Calterix.Framework;
-using Calterix.Framework.Globalization;
 using Calterix.Framework.Common;
-using Calterix.Framework.Components;
+using Calterix.Framework.Resources;
 using Calterix.Framework.Drawing;
 using Calterix.Framework.Log;
 using Calterix.Framework.WinForms;
@@ -23,19 +22,9 @@ namespace Calterix.NetNotes
 {
 	using Calterix.Framework.AutoUpdate;
 	using Calterix.Framework.Html;
-	using Calterix.Framework.Html.DataProvider;
-	using Calterix.Framework.Html.Tags;
 	using Calterix.Framework.IO;
 	using Calterix.Framework.Licensing;
 	using Calterix.Framework.Mail;
-	using Calterix.Framework.Properties;
-	using Calterix.Framework.Security;
-	using Calterix.Framework.Settings;
-	using Calterix.Framework.WinForms.ApplicationBlocks.ExceptionManagement;
-	using Calterix.Framework.WinForms.Dialogs;
-	using Calterix.Framework.WinForms.Html.Dialogs;
-	using Properties = Calterix.Framework.Properties;
-	using Common = Calterix.NetNotes.Common;
 	using Calterix.NetNotes.Components;
 	using Calterix.NetNotes.Configuration;
 

@@ -59,7 +59,7 @@ namespace Calterix.NetNotes
 								// attempt, even one that stays under both thresholds.
 								EnableRegistrationMenuItem();
 
-								int thresholdValue1 = NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue1;
+								int thresholdValue1 = (int)NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue1;
 								// The cap keeps the reminder threshold at or below 69 whatever the
 								// static license holds, so a license value of 150 still starts
 								// reminders at 69 articles.
@@ -67,7 +67,7 @@ namespace Calterix.NetNotes
 								{
 									thresholdValue1 = 69;
 								}
-								int thresholdValue2 = NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
+								int thresholdValue2 = (int)NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
 								// The hard limit is capped the same way, so a license value of 200
 								// still blocks saving at 100 articles.
 								if (thresholdValue2 > 100)
@@ -280,7 +280,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the command.</param>
 		public void ExecuteViewSortByNameACommand(Command cmd) 
 		{
-			SortNavigator(SortType.SortByName, System.DirectoryServices.SortDirection.Ascending); 
+			SortNavigator(SortType.ByName, System.DirectoryServices.SortDirection.Ascending); 
 		}
 
 		// -------------------------------------------
@@ -293,7 +293,7 @@ namespace Calterix.NetNotes
 		{
 			// Each sort command is checked only when both the sort type and the direction match,
 			// so at most one of the six sort commands shows as checked.
-			cmd.Checked = (NavigatorTreeNode.SortType == SortType.SortByName 
+			cmd.Checked = (NavigatorTreeNode.SortType == SortType.ByName 
 				&& NavigatorTreeNode.SortDirection == System.DirectoryServices.SortDirection.Ascending);
 		}
 
@@ -305,7 +305,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the command.</param>
 		public void ExecuteViewSortByNameDCommand(Command cmd) 
 		{ 
-			SortNavigator(SortType.SortByName, System.DirectoryServices.SortDirection.Descending); 
+			SortNavigator(SortType.ByName, System.DirectoryServices.SortDirection.Descending); 
 		}
 
 		// -------------------------------------------
@@ -316,7 +316,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the view.</param>
 		public void UpdateViewSortByNameDCommand(Command cmd)
 		{
-			cmd.Checked = (NavigatorTreeNode.SortType == SortType.SortByName 
+			cmd.Checked = (NavigatorTreeNode.SortType == SortType.ByName 
 				&& NavigatorTreeNode.SortDirection == System.DirectoryServices.SortDirection.Descending);
 		}
 
@@ -328,7 +328,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the command.</param>
 		public void ExecuteViewSortByTimeACommand(Command cmd) 
 		{ 
-			SortNavigator(SortType.SortByTime, System.DirectoryServices.SortDirection.Ascending); 
+			SortNavigator(SortType.ByDateTime, System.DirectoryServices.SortDirection.Ascending); 
 		}
 
 		// -------------------------------------------
@@ -339,7 +339,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the view.</param>
 		public void UpdateViewSortByTimeACommand(Command cmd)
 		{
-			cmd.Checked = (NavigatorTreeNode.SortType == SortType.SortByTime 
+			cmd.Checked = (NavigatorTreeNode.SortType == SortType.ByDateTime 
 				&& NavigatorTreeNode.SortDirection == System.DirectoryServices.SortDirection.Ascending);
 		}
 
@@ -351,7 +351,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the command.</param>
 		public void ExecuteViewSortByTimeDCommand(Command cmd) 
 		{ 
-			SortNavigator(SortType.SortByTime, System.DirectoryServices.SortDirection.Descending); 
+			SortNavigator(SortType.ByDateTime, System.DirectoryServices.SortDirection.Descending); 
 		}
 
 		// -------------------------------------------
@@ -362,7 +362,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the view.</param>
 		public void UpdateViewSortByTimeDCommand(Command cmd)
 		{
-			cmd.Checked = (NavigatorTreeNode.SortType == SortType.SortByTime 
+			cmd.Checked = (NavigatorTreeNode.SortType == SortType.ByDateTime 
 				&& NavigatorTreeNode.SortDirection == System.DirectoryServices.SortDirection.Descending);
 		}
 
@@ -374,7 +374,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the command.</param>
 		public void ExecuteViewSortByRatingACommand(Command cmd) 
 		{ 
-			SortNavigator(SortType.SortByRating, System.DirectoryServices.SortDirection.Ascending); 
+			SortNavigator(SortType.ByRating, System.DirectoryServices.SortDirection.Ascending); 
 		}
 
 		// -------------------------------------------
@@ -385,7 +385,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the view.</param>
 		public void UpdateViewSortByRatingACommand(Command cmd)
 		{
-			cmd.Checked = (NavigatorTreeNode.SortType == SortType.SortByRating 
+			cmd.Checked = (NavigatorTreeNode.SortType == SortType.ByRating 
 				&& NavigatorTreeNode.SortDirection == System.DirectoryServices.SortDirection.Ascending);
 		}
 
@@ -397,7 +397,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the command.</param>
 		public void ExecuteViewSortByRatingDCommand(Command cmd) 
 		{ 
-			SortNavigator(SortType.SortByRating, System.DirectoryServices.SortDirection.Descending); 
+			SortNavigator(SortType.ByRating, System.DirectoryServices.SortDirection.Descending); 
 		}
 
 		// -------------------------------------------
@@ -408,7 +408,7 @@ namespace Calterix.NetNotes
 		/// <param name="cmd">Object that defines the view.</param>
 		public void UpdateViewSortByRatingDCommand(Command cmd)
 		{
-			cmd.Checked = (NavigatorTreeNode.SortType == SortType.SortByRating 
+			cmd.Checked = (NavigatorTreeNode.SortType == SortType.ByRating 
 				&& NavigatorTreeNode.SortDirection == System.DirectoryServices.SortDirection.Descending);
 		}
 		

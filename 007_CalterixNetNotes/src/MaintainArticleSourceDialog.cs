@@ -316,20 +316,14 @@ namespace Calterix.NetNotes {
 					if(imgName != null && imgName.IndexOf("CalterixNetNotes") >= 0) {
 						attachmentNameArray.Add(imgName);
 					} else {
-						// A 1024-character string serves as the output buffer for the cache file
-						// path, and its length is passed as the buffer size.
-						string lpszFileName = new string(' ',1024);
-						int ret = Win32ApiHelper.URLDownloadToCacheFile(
-							IntPtr.Zero,imgSrc,lpszFileName,(uint)lpszFileName.Length,0,null);
+						// URLDownloadToCacheFile writes the cache file's path into this buffer.
+						System.Text.StringBuilder lpszFileNameBuffer = new System.Text.StringBuilder(1024);
+						int ret = (int)Win32ApiHelper.URLDownloadToCacheFile(
+							IntPtr.Zero,imgSrc,lpszFileNameBuffer,(uint)lpszFileNameBuffer.Capacity,0,null);
 						// A zero result means the download succeeded. On any other result the
 						// image is left untouched.
 						if(ret == 0) {
-							// An empty trim set removes white space, which strips the unused
-							// padding of the buffer. The null written after the path is not white
-							// space and stays.
-							lpszFileName = lpszFileName.TrimEnd(new char[]{});
-							// Drops that trailing null, leaving only the path.
-							lpszFileName = lpszFileName.Substring(0,lpszFileName.Length - 1);
+							string lpszFileName = lpszFileNameBuffer.ToString().TrimEnd('\0');
 							lpszFileName = lpszFileName.Replace("/",DirectoryManager.DirectorySeparatorChar);
 							// Takes the text after the last separator. With no separator,
 							// LastIndexOf gives -1 and the whole string is kept, so

@@ -114,7 +114,7 @@ namespace Calterix.NetNotes
       //  only change to XP style if the OS is Windows XP
       if ( System.Environment.OSVersion.Version.Major > 4 &&
         System.Environment.OSVersion.Version.Minor > 0 &&
-        NetNotesOptionSettings.WindowsVisualStyle == NetNotesVisualStyle.LikeWindowsXP &&
+        NetNotesOptionSettings.WindowsVisualStyle == WindowsVisualStyle.WindowsXP &&
         FileManager.Exists(Application.ExecutablePath + ".manifest") )
       {
         for(int i = 0; i < this.Controls.Count; i++)

@@ -165,7 +165,7 @@ namespace Calterix.NetNotes
 			// executable must also be present.
 			if (Environment.OSVersion.Version.Major > 4   &&
 				Environment.OSVersion.Version.Minor > 0   &&
-				Configuration.NetNotesOptionSettings.WindowsVisualStyle == Configuration.VisualStyle.UseWindowsXP &&
+				Configuration.NetNotesOptionSettings.WindowsVisualStyle == WindowsVisualStyle.WindowsXP &&
 				FileManager.Exists(Application.ExecutablePath + ".manifest"))
 			{
 				for (int i = 0; i < Controls.Count; i++)
@@ -784,7 +784,7 @@ namespace Calterix.NetNotes
 				case Components.NavigatorTreeNodeType.Folder:
 					this._ptbIcon.Image = (Image)Configuration.NetNotesConfigurationSettings.ResourceManager.GetObject("Image.FolderProperty");
 					break;
-				case Components.NavigatorTreeNodeType.Root:
+				case Components.NavigatorTreeNodeType.Library:
 					this._ptbIcon.Image = (Image)Configuration.NetNotesConfigurationSettings.ResourceManager.GetObject("Image.LibraryProperty");
 					break;
 				case Components.NavigatorTreeNodeType.RecycleBin:

@@ -63,7 +63,7 @@ namespace Calterix.NetNotes
 			Version osVersion = Environment.OSVersion.Version;
 			if (osVersion.Major > 5 || (osVersion.Major == 5 && osVersion.Minor >= 1))			// Windows XP or later
 			{
-				if (NetNotesOptionSettings.WindowsVisualStyle == (int)enumWindowsVisualStyle.WinXPExtensions)
+				if (NetNotesOptionSettings.WindowsVisualStyle == (int)WindowsVisualStyle.WindowsXP)
 				{
 					if (FileManager.Exists(Application.ExecutablePath + ".manifest"))
 					{

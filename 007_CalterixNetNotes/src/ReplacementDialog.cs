@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using Calterix.Framework.Common.Utilities;
 using Calterix.NetNotes.Configuration;
 using Calterix.NetNotes.Components;
 using Calterix.Framework.IO;

@@ -407,13 +407,13 @@ namespace Calterix.NetNotes
 							// Trial limits are capped. For example, static values 80 and 150
 							// become 69 and 100: at 75 articles the reminder appears and the save
 							// goes on, and at 100 the save is refused.
-							int threshold1 = Calterix.NetNotes.Configuration.NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue1;
+							int threshold1 = (int)Calterix.NetNotes.Configuration.NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue1;
 							if(threshold1 > 69)
 							{
 								threshold1 = 69;
 							}
 
-							int threshold2 = Calterix.NetNotes.Configuration.NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
+							int threshold2 = (int)Calterix.NetNotes.Configuration.NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
 							if(threshold2 > 100)
 							{
 								threshold2 = 100;

@@ -70,7 +70,7 @@ namespace Calterix.NetNotes
 			// A manifest beside the executable and the XP option are also required.
 			if(System.Environment.OSVersion.Version.Major > 4 &&
 				System.Environment.OSVersion.Version.Minor > 0 &&
-				NetNotesOptionSettings.WindowsVisualStyle == (int)SystemVisualStyle.Xp &&	FileManager.Exists(Application.ExecutablePath + ".manifest"))
+				NetNotesOptionSettings.WindowsVisualStyle == (int)WindowsVisualStyle.WindowsXP &&	FileManager.Exists(Application.ExecutablePath + ".manifest"))
 			{
 				for(int j = 0;j < Controls.Count;j++)
 				{

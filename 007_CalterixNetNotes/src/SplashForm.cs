@@ -87,7 +87,7 @@ namespace Calterix.NetNotes
 		{
 			if(System.Environment.OSVersion.Version.Major > 4 &&
 				System.Environment.OSVersion.Version.Minor > 0 &&
-				NetNotesOptionSettings.WindowsVisualStyle == (int)SystemVisualStyle.Xp &&	FileManager.Exists(Application.ExecutablePath + ".manifest"))
+				NetNotesOptionSettings.WindowsVisualStyle == (int)WindowsVisualStyle.WindowsXP &&	FileManager.Exists(Application.ExecutablePath + ".manifest"))
 			{
 				for(int j = 0;j < Controls.Count;j++)
 				{

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using System.Web;
-using License = Calterix.Framework.Licensing.License;
 using Calterix.NetNotes.Configuration;
 using Calterix.NetNotes.Components;
 using Calterix.Framework.Resources;

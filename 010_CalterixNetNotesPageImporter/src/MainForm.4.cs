@@ -14,7 +14,7 @@ using Calterix.Framework.Html;
 using Calterix.NetNotes.Components;
 using Calterix.NetNotes.Configuration;
 
-using ResourceManager = Calterix.Framework.Resources.ApplicationResourceManager;
+using Calterix.Framework.Resources;
 
 namespace Calterix.NetNotes.PageImporter
 {

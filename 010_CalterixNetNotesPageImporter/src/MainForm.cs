@@ -179,7 +179,7 @@ namespace Calterix.NetNotes.PageImporter
 				clipboardData = string.Empty;
 			}
 
-			HtmlDocument	doc = new HtmlDocument();
+			Calterix.Framework.Html.HtmlDocument	doc = new Calterix.Framework.Html.HtmlDocument();
 			doc.LoadHtml( clipboardData );
 
 			// Cleaning runs before the address rewriting, so the queries below only see what is
@@ -287,7 +287,7 @@ namespace Calterix.NetNotes.PageImporter
 			// only draws themed buttons when visual styles are loaded through it.
 			if ( Environment.OSVersion.Version.Major > 4 
 				&& Environment.OSVersion.Version.Minor > 0 
-				&& NetNotesOptionSettings.WindowsVisualStyle == (int)Calterix.NetNotes.Configuration.VisualStyle.Xp
+				&& NetNotesOptionSettings.WindowsVisualStyle == WindowsVisualStyle.WindowsXP
 				&& FileManager.Exists( Application.ExecutablePath + ".manifest" ) )
 			{
 				for ( int i = 0; i < this.Controls.Count; i++ )
@@ -534,7 +534,7 @@ namespace Calterix.NetNotes.PageImporter
                 	{
                 		// A missing recycle bin gets a fresh GUID. The library is saved before the
                 		// bin so that the index lists the new child.
-                		recycleBin = new NavigatorTreeNode( Guid.NewGuid().ToString(), NavigatorTreeNodeType.Default, realName );
+                		recycleBin = new NavigatorTreeNode( Guid.NewGuid().ToString(), NavigatorTreeNodeType.RecycleBin, realName );
                 		_currentLibraryNode.AddNode( recycleBin, false, false );
 
                 		_currentLibraryNode.Save();

@@ -49,10 +49,11 @@ namespace Calterix.NetNotesAPI
 		
 		private void PopulateRegularExpression()
 		{
-			// The root must start with a drive such as "C:\" or with "\\". Each segment is "." or
+			// The root must start with a drive such as "C:\", with "\\" or with "/" (Unix), segments
+			// separated by "\" or "/". Each segment is "." or
 			// "..", or does not start or end with a dot or space.
 			_libRootPathRegularExpressionValidator.ValidationExpression = 
-				@"^(([a-zA-Z]:|\\)\\)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\)?)*$";
+				@"^(([a-zA-Z]:|\\)\\|/)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\|/)?)*$";
 
 			// A single folder name with no separators that does not start or end with a dot or
 			// space: "Work" passes, "Work." and "a\b" fail. This replaces the path-style
@@ -445,11 +446,11 @@ namespace Calterix.NetNotesAPI
 
 			NavigatorTreeNode libRootNode = 
 				new NavigatorTreeNode(Guid.NewGuid().ToString(), 
-				NavigatorTreeNodeType.FileFolder, this._libraryNameTextBox.Text);
+				NavigatorTreeNodeType.Library, this._libraryNameTextBox.Text);
 
 			NavigatorTreeNode recycleFolderNode =
 				new NavigatorTreeNode(Guid.NewGuid().ToString(), 
-				NavigatorTreeNodeType.RecycleNode, 
+				NavigatorTreeNodeType.RecycleBin, 
 				NetNotesOptionSettings.DefaultRecycleBinName);
 
 			libRootNode.Nodes.Add(recycleFolderNode);

@@ -61,11 +61,11 @@ namespace Calterix.NetNotesAPI
 
         private void PopulateRegularExpression()
         {
-            // The path must start at a root, either "C:\" or "\\". Segments are ".", "..", or
+            // The path must start at a root, "C:\", "\\" or "/" (Unix). Segments are ".", "..", or
             // names without \ / : * ? " | < >, not starting with a dot or space and not ending in
             // one. "C:\Notes\Work" and "\\server\share" match; "Notes\Work" and "C:" do not. This
             // runs after InitializeComponent, so this value is the one in effect.
-            _libraryPathRegularExpressionValidator.ValidationExpression = @"^(([a-zA-Z]:|\\)\\)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\)?)*$";
+            _libraryPathRegularExpressionValidator.ValidationExpression = @"^(([a-zA-Z]:|\\)\\|/)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\|/)?)*$";
         }
 
         private void ChangeSize()

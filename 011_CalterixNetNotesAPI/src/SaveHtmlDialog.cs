@@ -10,6 +10,7 @@ using Calterix.Framework.Common;
 using Calterix.Framework.WinForms;
 using Calterix.Framework.IO;
 using Calterix.Framework.Html;
+using Calterix.Framework.Resources;
 using Calterix.NetNotes.Configuration;
 using Calterix.NetNotes.Components;
 
@@ -320,7 +321,7 @@ namespace Calterix.NetNotesAPI
             {
               // A load failure is ignored here; the IsWrong check below decides whether the folder
               // is selected.
-              lastOpenedFolderNode.LoadChildNodes(false,true,false);
+              lastOpenedFolderNode.LoadChildNodes(false, false, true, false);
             }
             catch
             {
@@ -411,7 +412,7 @@ namespace Calterix.NetNotesAPI
         try
         {
           // A failure loading the bin's children is ignored so the library still opens.
-          this._recycleBinNode.LoadChildNodes(false, true, false);
+          this._recycleBinNode.LoadChildNodes(false, false, true, false);
         }
         catch
         {
@@ -666,7 +667,7 @@ namespace Calterix.NetNotesAPI
       this._articleEditor.DefaultComposeSettings.Enabled = false;
       this._articleEditor.DefaultComposeSettings.ForeColor = System.Drawing.Color.Black;
       this._articleEditor.Dock = System.Windows.Forms.DockStyle.Fill;
-      this._articleEditor.DocumentEncoding = Calterix.Framework.WebBrowser.EncodingType.GB2312;
+      this._articleEditor.DocumentEncoding = Calterix.Framework.Html.EncodingType.UNICODE_UTF8;
       this._articleEditor.IsEditMode = true;
       this._articleEditor.Location = new System.Drawing.Point(0, 0);
       this._articleEditor.Name = "_articleEditor";
@@ -682,7 +683,7 @@ namespace Calterix.NetNotesAPI
       this._articleEditor.Size = new System.Drawing.Size(752, 431);
       this._articleEditor.TabIndex = 0;
       this._articleEditor.Url = "";
-      this._articleEditor.ReadyStateChanged += new Calterix.Framework.WebBrowser.ReadyStateChangedHandler(this._articleEditor_ReadyStateChanged);
+      this._articleEditor.ReadyStateChanged += new Calterix.Framework.Html.ReadyStateChangedHandler(this._articleEditor_ReadyStateChanged);
       this._articleEditor.MouseUp += new System.Windows.Forms.MouseEventHandler(this._articleEditor_MouseUp);
       this._articleEditor.KeyUp += new System.Windows.Forms.KeyEventHandler(this._articleEditor_KeyUp);
       // 
@@ -1458,7 +1459,7 @@ namespace Calterix.NetNotesAPI
         int tmpThresholdValue2 = (int)NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
         if (tmpThresholdValue2 > 100) tmpThresholdValue2 = 100;
 
-        int currentArtilceNumber = this._currentLibraryNode.TotalArticleNumber;
+        int currentArtilceNumber = this._currentLibraryNode.CountArticleNode(true, tmpThresholdValue2);
         NetNotesConfigurationSettings.ShowRemindDlgNum = currentArtilceNumber;
 
         if (currentArtilceNumber >= tmpThresholdValue2)
@@ -1486,7 +1487,7 @@ namespace Calterix.NetNotesAPI
       if (!node.IsArticle)
       {
         // Load children nodes to maintain history files in those folders 
-        node.LoadChildNodes(false, false, false);
+        node.LoadChildNodes(false, false, false, false);
 
         // Path is derived from Text, so it is read once before and once after the assignment.
         string oldPath = node.Path;
@@ -1570,7 +1571,7 @@ namespace Calterix.NetNotesAPI
         this._navigatorTreeView.BeginUpdate();
         try
         {
-          node.LoadChildNodes(false, true, false);
+          node.LoadChildNodes(false, false, true, false);
           this._navigatorTreeView.EndUpdate();
         }
         catch
@@ -1790,12 +1791,12 @@ namespace Calterix.NetNotesAPI
                 }
                 if (!this._navigatorTreeView.SelectedNode.IsExpanded)
                 {
-                  node.LoadChildNodes(false, true, false);
+                  node.LoadChildNodes(false, false, true, false);
                   node.Expand();
                 }
                 else
                 {
-                  node.LoadChildNodes(false, true, false);
+                  node.LoadChildNodes(false, false, true, false);
                 }
               }
               catch (Exception exception)
@@ -2110,7 +2111,7 @@ namespace Calterix.NetNotesAPI
                 int tmpThresholdValue2 = (int)NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
                 if (tmpThresholdValue2 > 100) tmpThresholdValue2 = 100;
 
-                int currentArtilceNumber = this._currentLibraryNode.TotalArticleNumber;
+                int currentArtilceNumber = this._currentLibraryNode.CountArticleNode(true, tmpThresholdValue2);
                 NetNotesConfigurationSettings.ShowRemindDlgNum = currentArtilceNumber;
                 
                 if (currentArtilceNumber >= tmpThresholdValue2)
@@ -2142,7 +2143,7 @@ namespace Calterix.NetNotesAPI
                 // Marked unloaded and reloaded so DetermineUnusedNodeName sees the folder's
                 // current children.
                 node.IsLoaded = false;
-                node.LoadChildNodes(false,false,false);
+                node.LoadChildNodes(false, false, false, false);
               }
               catch (Exception exc)
               {
@@ -2162,7 +2163,7 @@ namespace Calterix.NetNotesAPI
               this._newAritcleNode = new NavigatorTreeNode(Guid.NewGuid().ToString(), 
                 NavigatorTreeNodeType.Article, unusedName);
               this._newAritcleNode.Keywords = this._keywordsTextBox.Text.Trim();
-              this._newAritcleNode.Url = this._addressTextBox.Text.Trim();
+              this._newAritcleNode.Uri = this._addressTextBox.Text.Trim();
               node.Nodes.Add(this._newAritcleNode);
               this._navigatorTreeView.EndUpdate();
 
@@ -2260,7 +2261,7 @@ namespace Calterix.NetNotesAPI
       this._recycleBinNode = _currentLibraryNode.GetRecycleBinNode();
       try
       {
-        this._recycleBinNode.LoadChildNodes(false, true, false);
+        this._recycleBinNode.LoadChildNodes(false, false, true, false);
       }
       catch
       {
@@ -2412,7 +2413,7 @@ namespace Calterix.NetNotesAPI
         // the prefix written here.
         this.MarkSelectedAttachments();
         articleSaved = this._articleEditor.SaveAsInDesignMode(
-          filePath,
+          this._newAritcleNode,
           this.ConcatRemovalHtmlTags(),
           this.ConcatRemovalHtmlAttributes(),
           "CalterixNetNotes",
@@ -2500,9 +2501,6 @@ namespace Calterix.NetNotesAPI
             this._navigatorTreeView.EndUpdate();
           }
         }
-
-        // Clean up after saving
-        this._articleEditor.CleanUpAferSaving();
 
         // Show latest content
         this.Close();
@@ -2794,7 +2792,7 @@ namespace Calterix.NetNotesAPI
       {
         // Ensure sub nodes are loaded
         this._currentSelectedNode.IsLoaded = false;
-        this._currentSelectedNode.LoadChildNodes(false, true, false);
+        this._currentSelectedNode.LoadChildNodes(false, false, true, false);
 
         unusedFolderName = this._currentSelectedNode.DetermineUnusedNodeName(
           NetNotesOptionSettings.DefaultNewFolderName);
@@ -2940,7 +2938,7 @@ namespace Calterix.NetNotesAPI
       {
         this._navigatorTreeView.BeginUpdate();
         // Children are loaded first because ExpandAll only expands nodes already in the tree.
-        node.LoadChildNodes(true, true, false);
+        node.LoadChildNodes(true, false, true, false);
         node.ExpandAll();
         this._navigatorTreeView.EndUpdate();
       }
@@ -2978,7 +2976,7 @@ namespace Calterix.NetNotesAPI
       // command available.
       if (this._articleEditor.Document != null)
       {
-        cmd.Enabled = this._articleEditor.Document.hasFocus() && this._articleEditor.IsCommandEnabled("cut");
+        cmd.Enabled = this._articleEditor.HtmlDocument4.hasFocus() && this._articleEditor.IsCommandEnabled("cut");
       }
       else
       {
@@ -2995,7 +2993,7 @@ namespace Calterix.NetNotesAPI
     {
       if (this._articleEditor.Document != null)
       {
-        cmd.Enabled = this._articleEditor.Document.hasFocus() && this._articleEditor.IsCommandEnabled("copy");
+        cmd.Enabled = this._articleEditor.HtmlDocument4.hasFocus() && this._articleEditor.IsCommandEnabled("copy");
       }
       else
       {
@@ -3012,7 +3010,7 @@ namespace Calterix.NetNotesAPI
     {
       if (this._articleEditor.Document != null)
       {
-        cmd.Enabled = this._articleEditor.Document.hasFocus() && this._articleEditor.IsCommandEnabled("paste");
+        cmd.Enabled = this._articleEditor.HtmlDocument4.hasFocus() && this._articleEditor.IsCommandEnabled("paste");
       }
       else
       {
@@ -3048,9 +3046,9 @@ namespace Calterix.NetNotesAPI
     {
       string message = "";
       string caption = "";
-      if (this._articleEditor.Document.selection != null)
+      if (this._articleEditor.Document.GetSelection() != null)
       {
-        mshtml.IHTMLTxtRange range = (mshtml.IHTMLTxtRange)this._articleEditor.Document.selection.createRange();
+        Calterix.Framework.Html.IHTMLTxtRange range = (Calterix.Framework.Html.IHTMLTxtRange)this._articleEditor.Document.GetSelection().createRange();
         if (range != null && range.text != null && range.text != string.Empty)
         {
           if(range.text.Length > 100)
@@ -3098,13 +3096,13 @@ namespace Calterix.NetNotesAPI
 
       if (!this._inProgress)
       {
-        if(this._articleEditor.IsEditMode && this._articleEditor.Document != null && this._articleEditor.Document.hasFocus())
+        if(this._articleEditor.IsEditMode && this._articleEditor.Document != null && this._articleEditor.HtmlDocument4.hasFocus())
         {
-          if (this._articleEditor.Document.selection != null)
+          if (this._articleEditor.Document.GetSelection() != null)
           {
             try
             {
-              mshtml.IHTMLTxtRange range = (mshtml.IHTMLTxtRange)this._articleEditor.Document.selection.createRange();
+              Calterix.Framework.Html.IHTMLTxtRange range = (Calterix.Framework.Html.IHTMLTxtRange)this._articleEditor.Document.GetSelection().createRange();
               if (range != null && range.text != null && range.text != string.Empty)
               {
                 cmd.Enabled = true;
@@ -3244,13 +3242,13 @@ namespace Calterix.NetNotesAPI
       {
         if (this._articleEditor.Document != null)
         {
-          foreach (mshtml.IHTMLElement item in this._articleEditor.Document.links)
+          foreach (Calterix.Framework.Html.IHTMLElement item in this._articleEditor.Document.GetLinks())
           {
             try
             {
-              if (item is mshtml.HTMLAnchorElementClass)
+              if (item is Calterix.Framework.Html.IHTMLAnchorElement)
               {
-                mshtml.HTMLAnchorElementClass link = item as HTMLAnchorElementClass;
+                Calterix.Framework.Html.IHTMLAnchorElement link = item as Calterix.Framework.Html.IHTMLAnchorElement;
                 string url = System.Web.HttpUtility.HtmlDecode(System.Web.HttpUtility.UrlDecode(link.href));
                 if (url != null && url != string.Empty && url.IndexOf("mailto:") < 0 && 
                   url.IndexOf("MAILTO:") < 0 && url.LastIndexOf("/") != url.Length - 1
@@ -3339,9 +3337,9 @@ namespace Calterix.NetNotesAPI
     /// The link list is rebuilt each time the editor becomes ready, for example after switching
     /// between whole page and selection.
     /// </summary>
-    private void _articleEditor_ReadyStateChanged(object sender, Calterix.Framework.WebBrowser.ReadyStateChangedEventArgs e)
+    private void _articleEditor_ReadyStateChanged(object sender, Calterix.Framework.Html.ReadyStateChangedEventArgs e)
     {
-      if (e.IsReady)
+      if (e.ReadyState == "complete")
       {
         if (this._articleEditor.IsEditMode)
         {
@@ -3724,16 +3722,16 @@ namespace Calterix.NetNotesAPI
     /// </summary>
     private void MarkSelectedAttachments()
     {
-      foreach (mshtml.IHTMLElement item in this._articleEditor.Document.links)
+      foreach (Calterix.Framework.Html.IHTMLElement item in this._articleEditor.Document.GetLinks())
       {
-        if (item is mshtml.HTMLAnchorElementClass)
+        if (item is Calterix.Framework.Html.IHTMLAnchorElement)
         {
-          mshtml.HTMLAnchorElementClass link = item as HTMLAnchorElementClass;
+          Calterix.Framework.Html.IHTMLAnchorElement link = item as Calterix.Framework.Html.IHTMLAnchorElement;
           // Decoded exactly as in PopulateLinkListView, so it compares equal to the URL column.
           string url = System.Web.HttpUtility.HtmlDecode(System.Web.HttpUtility.UrlDecode(link.href));
           if (item.innerText != null && item.innerText != string.Empty && this.AttachmentIsCheked(item.innerText, url))
           {
-            link.name = "CalterixNetNotes" + Guid.NewGuid().ToString();
+            link.put_name("CalterixNetNotes" + Guid.NewGuid().ToString());
           }
         }
       }

@@ -17,6 +17,7 @@ namespace Calterix.Framework.WinForms
 		private ErrorIconAlignment _iconAlignment = ErrorIconAlignment.MiddleRight;
 		private ErrorProvider _errorProvider = new ErrorProvider();
 		private bool _isValid = true;
+		private Form _closingForm;
 
 		public Control ControlToValidate
 		{
@@ -102,10 +103,28 @@ namespace Calterix.Framework.WinForms
 
 		private void ControlToValidate_Validating(object sender, CancelEventArgs e)
 		{
+			Form form = _controlToValidate.FindForm();
+			if (form != null && form != _closingForm)
+			{
+				_closingForm = form;
+				form.FormClosing += new FormClosingEventHandler(Form_FormClosing);
+			}
 			Validate();
 			if (!_isValid)
 			{
 				e.Cancel = true;
+			}
+		}
+
+		/// <summary>
+		/// Mono validates the active control when a modal dialog closes and cancels the close when
+		/// that fails; .NET closes a modal dialog without validating, which the dialogs' Cancel buttons rely on.
+		/// </summary>
+		private void Form_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.Cancel && _closingForm.Modal && !_isValid)
+			{
+				e.Cancel = false;
 			}
 		}
 
