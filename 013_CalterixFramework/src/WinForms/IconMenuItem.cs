@@ -79,7 +79,8 @@ namespace Calterix.Framework.WinForms
 				e.ItemWidth = 0;
 				return;
 			}
-			string text = Text.Replace("&", "");
+			// Mono keeps a null Text as null; .NET reads it back as an empty string.
+			string text = (Text == null ? "" : Text).Replace("&", "");
 			using (Font font = new Font(SystemInformation.MenuFont, FontStyle.Regular))
 			{
 				SizeF textSize = e.Graphics.MeasureString(text, font);
