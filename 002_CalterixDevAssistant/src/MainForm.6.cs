@@ -483,7 +483,7 @@ namespace Calterix.DevAssistant
 
 				if (!foundIt)//if the Regex node name doen't match, we should try to find it in the Regex description context
 				{
-					stringMatch = currRegex.Match(currRegexNode.RegexDescription);
+					stringMatch = currRegex.Match(currRegexNode.RegexDescription ?? string.Empty);
 					foundIt = stringMatch.Success;
 				}
 

@@ -122,12 +122,12 @@ namespace Calterix.DevAssistant
                     "Label.DefaultRegexLib");
             this._defaultRegexLibRegularExpressionValidator.ErrorMessage = DevAssistantConfigurationSettings.ResourceManager.GetString(
                     "Message.DefaultRegexLibInvalid");
-            // Accepts an optional "X:\" or "\\" prefix, then backslash-separated names. No name
+            // Accepts an optional "X:\", "\\" or "/" prefix, then names separated by "\" or "/". No name
             // may contain \ / : * ? " | < >. A folder part may be "." or "..", but it must not
             // otherwise start or end with a dot or a space. For example, "C:\lib\my.regexlib" and
             // "lib\my.regexlib" match, while "C:/lib/x" and "lib.\x" do not. The pattern needs at
             // least one character, so it does not match an empty string.
-            this._defaultRegexLibRegularExpressionValidator.ValidationExpression = @"^(([a-zA-Z]:|\\)\\)?(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))\\)*[^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?$";
+            this._defaultRegexLibRegularExpressionValidator.ValidationExpression = @"^(([a-zA-Z]:|\\)\\|/)?(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))[\\/])*[^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?$";
             this._dimensionGroupBox.Text = DevAssistantConfigurationSettings.ResourceManager.GetString(
                     "GroupBox.ThumbnailDefaultDimension");
             this._widthLabel.Text = DevAssistantConfigurationSettings.ResourceManager.GetString(

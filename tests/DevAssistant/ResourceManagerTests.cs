@@ -1,0 +1,81 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Resources;
+using System.Windows.Forms;
+using Calterix.DevAssistant;
+using Calterix.DevAssistant.Components;
+using Xunit;
+
+namespace Calterix.Tests
+{
+	public class ResourceManagerTests : DevAssistantTestBase
+	{
+		private static Hashtable Read(string path)
+		{
+			Hashtable items = new Hashtable();
+			using (ResourceReader reader = new ResourceReader(path))
+			{
+				foreach (DictionaryEntry entry in reader)
+				{
+					items[entry.Key] = entry.Value;
+				}
+			}
+			return items;
+		}
+
+		/// <summary>
+		/// A resource file with one string, opened in the Resource Manager's tree and selected.
+		/// </summary>
+		private MainForm OpenStrings(string path)
+		{
+			using (ResourceWriter writer = new ResourceWriter(path))
+			{
+				writer.AddResource("Title", "Hello world");
+			}
+			MainForm form = Start("Resource Manager");
+			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
+			tree.Nodes.Clear();
+			ResourceTreeNode node = new ResourceTreeNode(ResourceTreeNodeType.NeutralResource, "Strings");
+			node.Tag = path;
+			tree.Nodes.Add(node);
+			tree.SelectedNode = node;
+			return form;
+		}
+
+		[Fact]
+		public void SaveWritesTheEditedListAndRenameKeepsTheResourcesExtension()
+		{
+			MainForm form = OpenStrings(Root + "Strings.resources");
+			ListView items = Get<ListView>(form, "_resourceDetailListView");
+			Assert.Single(items.Items);
+
+			Call(form, "ExecuteAddStringCommand", new object[] { null });
+			Get<TextBox>(form, "_stringResourceTextBox").Text = "Added value";
+			Call(form, "ExecuteSaveResourceCommand", new object[] { null });
+
+			Hashtable saved = Read(Root + "Strings.resources");
+			Assert.Equal("Hello world", saved["Title"]);
+			Assert.Equal("Added value", saved["[name]"]);
+
+			form.RenameCurrentSelectedResourceNode("Texts");
+
+			Assert.False(File.Exists(Root + "Strings.resources"));
+			Assert.Equal(2, Read(Root + "Texts.resources").Count);
+			Assert.Equal(Root + "Texts.resources", Get<TreeView>(form, "_resourceNavigatorTreeView").Nodes[0].Tag);
+		}
+
+		[Fact]
+		public void FindMatchesNamesAndStringValuesLiterallyWithCaseAndWholeWordOptions()
+		{
+			MainForm form = OpenStrings(Root + "Strings.resources");
+			Func<string, RichTextBoxFinds, int> find = (text, options) => (int)Call(form, "FindNextInCurrentResourceFile", text, 0, options);
+
+			Assert.Equal(0, find("hello", RichTextBoxFinds.None));
+			Assert.Equal(-1, find("hello", RichTextBoxFinds.MatchCase));
+			Assert.Equal(-1, find("Hell", RichTextBoxFinds.WholeWord));
+			Assert.Equal(0, find("world", RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase));
+			Assert.Equal(-1, find("w.rld", RichTextBoxFinds.None));
+		}
+	}
+}
