@@ -62,7 +62,7 @@ namespace Calterix.Framework.IO
 
 		public static bool IsFilePathValid(string path)
 		{
-			return DirectoryManager.IsDirectoryPathValid(path) && IsNameValid(Path.GetFileName(path));
+			return path != null && path.IndexOfAny(Path.GetInvalidPathChars()) < 0 && IsNameValid(Path.GetFileName(path));
 		}
 
 		public static void ValidateFileName(string name)

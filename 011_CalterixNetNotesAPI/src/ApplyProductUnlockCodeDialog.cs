@@ -129,7 +129,7 @@ namespace Calterix.NetNotesAPI
 			// both are checked first.
 			if ((System.Environment.OSVersion.Version.Major > 4)
 				&& (System.Environment.OSVersion.Version.Minor > 0)
-				&& (NetNotesOptionSettings.WindowsVisualStyle == WindowsVisualStyle.WindowsXP)
+				&& (NetNotesOptionSettings.WindowsVisualStyle == WindowsVisualStyle.Visual)
 				&& FileManager.Exists(System.Windows.Forms.Application.ExecutablePath + ".manifest"))
 			{
 				for (int i = 0; i < this.Controls.Count; i++)

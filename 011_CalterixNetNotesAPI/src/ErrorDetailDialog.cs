@@ -90,7 +90,7 @@ namespace Calterix.NetNotesAPI
 			// setting must also be XP, and a manifest file must sit beside the executable.
 			if( Environment.OSVersion.Version.Major > 4 &&
 				Environment.OSVersion.Version.Minor > 0 &&
-				NetNotesOptionSettings.WindowsVisualStyle == WindowsVisualStyle.WindowsXP && 
+				NetNotesOptionSettings.WindowsVisualStyle == (Int32)WindowsVisualStyle.XP && 
 				FileManager.Exists( Application.ExecutablePath + ".manifest" ) )
 			{
 				for( Int32 firstCounter = 0; firstCounter < this.Controls.Count; firstCounter++ )

@@ -454,6 +454,7 @@ namespace Calterix.NetNotesAPI
 				NetNotesOptionSettings.DefaultRecycleBinName);
 
 			libRootNode.Nodes.Add(recycleFolderNode);
+			libRootNode.LibraryRootPath = this._libRootPath;
 
 			NetNotesConfigurationSettings.PersisentRecentOpenedLibrary(libPathName);
 			((SaveHtmlDialog)this.Owner).LoadLibrary(this._libRootPath, libRootNode);

@@ -1459,7 +1459,7 @@ namespace Calterix.NetNotesAPI
         int tmpThresholdValue2 = (int)NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
         if (tmpThresholdValue2 > 100) tmpThresholdValue2 = 100;
 
-        int currentArtilceNumber = this._currentLibraryNode.CountArticleNode(true, tmpThresholdValue2);
+        int currentArtilceNumber = this._currentLibraryNode.CountArticleNode(true);
         NetNotesConfigurationSettings.ShowRemindDlgNum = currentArtilceNumber;
 
         if (currentArtilceNumber >= tmpThresholdValue2)
@@ -2111,7 +2111,7 @@ namespace Calterix.NetNotesAPI
                 int tmpThresholdValue2 = (int)NetNotesConfigurationSettings.LicenseManager.StaticLicense.ThresholdValue2;
                 if (tmpThresholdValue2 > 100) tmpThresholdValue2 = 100;
 
-                int currentArtilceNumber = this._currentLibraryNode.CountArticleNode(true, tmpThresholdValue2);
+                int currentArtilceNumber = this._currentLibraryNode.CountArticleNode(true);
                 NetNotesConfigurationSettings.ShowRemindDlgNum = currentArtilceNumber;
                 
                 if (currentArtilceNumber >= tmpThresholdValue2)

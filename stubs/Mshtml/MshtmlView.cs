@@ -111,6 +111,10 @@ namespace Mshtml
 					Text = "";
 					return;
 				}
+				if (!Font.Equals(_document.DefaultFont))
+				{
+					Font = _document.DefaultFont;
+				}
 				string text = _document.Text;
 				_modelToDisplay = new int[text.Length + 1];
 				StringBuilder display = new StringBuilder();
@@ -171,7 +175,9 @@ namespace Mshtml
 					}
 				}
 				_modelToDisplay[text.Length] = display.Length;
-				Text = display.ToString();
+				// The fonts and colours go in with the text as one RTF document: formatting each piece
+				// through the selection lays the whole text out again each time.
+				Rtf = ToRtf(display.ToString(), pieces);
 				foreach (object[] piece in pieces)
 				{
 					Format((TextRun)piece[0], (int)piece[1], (int)piece[2]);
@@ -185,17 +191,90 @@ namespace Mshtml
 			}
 		}
 
+		private string ToRtf(string display, List<object[]> pieces)
+		{
+			List<string> fonts = new List<string>();
+			List<Color> colors = new List<Color>();
+			StringBuilder body = new StringBuilder();
+			int position = 0;
+			foreach (object[] piece in pieces)
+			{
+				TextRun run = (TextRun)piece[0];
+				AppendRtfText(body, display, position, (int)piece[1], Font, ForeColor, fonts, colors);
+				Color color = _document.ColorOf(run.Node, "color", "color");
+				Font font = new Font(_document.FontFace(run.Node), _document.FontPoints(run.Node), _document.StyleOf(run.Node));
+				AppendRtfText(body, display, (int)piece[1], (int)piece[2], font, color.IsEmpty ? ForeColor : color, fonts, colors);
+				position = (int)piece[2];
+			}
+			AppendRtfText(body, display, position, display.Length, Font, ForeColor, fonts, colors);
+			StringBuilder rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl");
+			for (int i = 0; i < fonts.Count; i++)
+			{
+				rtf.Append(@"{\f").Append(i).Append(' ').Append(fonts[i]).Append(";}");
+			}
+			rtf.Append(@"}{\colortbl ;");
+			foreach (Color color in colors)
+			{
+				rtf.AppendFormat(@"\red{0}\green{1}\blue{2};", color.R, color.G, color.B);
+			}
+			return rtf.Append('}').Append(body).Append('}').ToString();
+		}
+
+		private static void AppendRtfText(StringBuilder rtf, string display, int start, int end, Font font, Color color, List<string> fonts, List<Color> colors)
+		{
+			if (start >= end)
+			{
+				return;
+			}
+			if (!fonts.Contains(font.Name))
+			{
+				fonts.Add(font.Name);
+			}
+			if (!colors.Contains(color))
+			{
+				colors.Add(color);
+			}
+			rtf.AppendFormat(@"\plain\f{0}\fs{1}\cf{2}", fonts.IndexOf(font.Name), (int)Math.Round(font.SizeInPoints * 2), colors.IndexOf(color) + 1);
+			rtf.Append(font.Bold ? @"\b" : "").Append(font.Italic ? @"\i" : "").Append(font.Underline ? @"\ul" : "").Append(font.Strikeout ? @"\strike" : "").Append(' ');
+			for (int i = start; i < end; i++)
+			{
+				char c = display[i];
+				if (c == '\\' || c == '{' || c == '}')
+				{
+					rtf.Append('\\').Append(c);
+				}
+				else if (c == '\n')
+				{
+					rtf.Append(@"\par ");
+				}
+				else if (c > 127)
+				{
+					rtf.Append(@"\u").Append((int)(short)c).Append('?');
+				}
+				else
+				{
+					rtf.Append(c);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gives a piece the background colour and alignment, which the RTF text leaves out.
+		/// </summary>
 		private void Format(TextRun run, int start, int end)
 		{
-			Select(start, end - start);
 			try
 			{
-				SelectionFont = new Font(_document.FontFace(run.Node), _document.FontPoints(run.Node), _document.StyleOf(run.Node));
-				Color color = _document.ColorOf(run.Node, "color", "color");
-				SelectionColor = color.IsEmpty ? ForeColor : color;
 				Color back = _document.ColorOf(run.Node, null, "background-color");
-				SelectionBackColor = back.IsEmpty ? BackColor : back;
 				string align = MshtmlDocument.Inherited(run.Node, "align", "text-align");
+				// Each selection change lays the whole text out again: only what differs from the
+				// control's own format is set.
+				if (back.IsEmpty && align != "center" && align != "right")
+				{
+					return;
+				}
+				Select(start, end - start);
+				SelectionBackColor = back.IsEmpty ? BackColor : back;
 				SelectionAlignment = align == "center" ? HorizontalAlignment.Center : (align == "right" ? HorizontalAlignment.Right : HorizontalAlignment.Left);
 			}
 			catch (Exception)
