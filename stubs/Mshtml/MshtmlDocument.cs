@@ -1004,7 +1004,9 @@ namespace Mshtml
 		/// </summary>
 		internal string Resolve(string href)
 		{
-			if (href == null || href.Length == 0 || _url.Length == 0 || href.IndexOf(':') > 1 || href.StartsWith("#") || href.StartsWith("/") || href.StartsWith("\\"))
+			// "/x.png" is a local path beside a file, and the site's root beside a web page.
+			bool web = _url.IndexOf("://") > 0 && !_url.StartsWith("file:");
+			if (href == null || href.Length == 0 || _url.Length == 0 || href.IndexOf(':') > 1 || href.StartsWith("#") || (href.StartsWith("/") && !web) || href.StartsWith("\\"))
 			{
 				return href;
 			}
