@@ -61,10 +61,10 @@ namespace Calterix.NetNotes.Components
 
 		private void PopulateRegularExpression()
 		{
-			// A root is either a drive ("C:\") or a leading "\\". It is followed by segments that
+			// A root is either a drive ("C:\"), a leading "\\" or, on this machine, "/". It is followed by segments that
 			// are ".", "..", or names with none of \/:*?"|<> and no leading or trailing dot or
 			// space. A final backslash is optional. "C:\Backup\" matches; "Backup" does not.
-			this._archiveRootPathRegularExpressionValidator.ValidationExpression = @"^(([a-zA-Z]:|\\)\\)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\)?)*$";
+			this._archiveRootPathRegularExpressionValidator.ValidationExpression = @"^((([a-zA-Z]:|\\)\\)|/)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\|/)?)*$";
 			// The name is one allowed character, or a longer name not starting or ending with a
 			// dot or space. "Notes.zip" matches and ".zip" does not. No ".zip" extension is
 			// required.

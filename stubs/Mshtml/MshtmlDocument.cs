@@ -466,6 +466,8 @@ namespace Mshtml
 				anchor = _dom.CreateTextNode(Encode(lines[i]));
 				lineBreak.ParentNode.InsertAfter(anchor, lineBreak);
 			}
+			// InsertTextNode read the runs before the new node was there.
+			Invalidate();
 			SetSelection(start + text.Length, start + text.Length);
 			OnChanged();
 		}

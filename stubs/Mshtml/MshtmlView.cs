@@ -193,8 +193,8 @@ namespace Mshtml
 
 		private string ToRtf(string display, List<object[]> pieces)
 		{
-			List<string> fonts = new List<string>();
-			List<Color> colors = new List<Color>();
+			List<string> fonts = new List<string>(new string[] { Font.Name });
+			List<Color> colors = new List<Color>(new Color[] { ForeColor });
 			StringBuilder body = new StringBuilder();
 			int position = 0;
 			foreach (object[] piece in pieces)
