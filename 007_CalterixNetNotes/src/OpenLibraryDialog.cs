@@ -49,7 +49,7 @@ namespace Calterix.NetNotes
     private void PopulateRegularExpression()
     {
       //  Explanation:
-      //  if starts with "[a-z]:\" or "\", it must be followed by any number of folders/subfolders with "\" in between
+      //  if starts with "[a-z]:\" or "\" (or "/" on this machine), it must be followed by any number of folders/subfolders with "\" (or "/") in between
       //  folder/subfolder name follows rules,
       //    it may be "." or ".."
       //    it cannot contain "\" 
@@ -66,7 +66,7 @@ namespace Calterix.NetNotes
       //    it permits any other character found in unicode. 
       //    end of explanation
       _libraryPathRegularExpressionValidator.ValidationExpression = 
-        @"^(([a-zA-Z]:|\\)\\)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\)?)*$";      
+        @"^((([a-zA-Z]:|\\)\\)|/)(((\.)|(\.\.)|([^\\/:\*\?\u0022\|<>\. ](([^\\/:\*\?\u0022\|<>\. ])|([^\\/:\*\?\u0022\|<>]*[^\\/:\*\?\u0022\|<>\. ]))?))(\\|/)?)*$";      
     }
 
 

@@ -502,7 +502,6 @@ namespace Calterix.NetNotes
             // 
             // _okButton
             // 
-            this._okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this._okButton.Location = new System.Drawing.Point(484, 12);
             this._okButton.Name = "_okButton";
             this._okButton.Size = new System.Drawing.Size(110, 28);
@@ -512,7 +511,6 @@ namespace Calterix.NetNotes
             // 
             // _cancelButton
             // 
-            this._cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this._cancelButton.CausesValidation = false;
             this._cancelButton.Location = new System.Drawing.Point(603, 12);
             this._cancelButton.Name = "_cancelButton";

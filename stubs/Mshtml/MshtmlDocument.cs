@@ -524,6 +524,11 @@ namespace Mshtml
 		internal bool ExecCommand(string command, object value, int start, int end)
 		{
 			string name = command.ToLower();
+			if ((name == "fontname" || name == "fontsize") && HasFont(start, end, name == "fontname", Convert.ToString(value)))
+			{
+				// The text already has that font: the document stays as it is.
+				return true;
+			}
 			RecordUndo();
 			switch (name)
 			{
@@ -568,6 +573,18 @@ namespace Mshtml
 					return false;
 			}
 			OnChanged();
+			return true;
+		}
+
+		private bool HasFont(int start, int end, bool fontName, string value)
+		{
+			foreach (TextRun run in RunsIn(start, end))
+			{
+				if (fontName ? string.Compare(FontFace(run.Node), value, true) != 0 : FontSize(run.Node).ToString() != value)
+				{
+					return false;
+				}
+			}
 			return true;
 		}
 

@@ -31,8 +31,8 @@ namespace Calterix.Tests
 			SortedList cultures = new SortedList();
 			cultures["en"] = "English";
 			SetStatic(typeof(NetNotesConfigurationSettings), "_supportedCultures", cultures);
-			// Each MainForm registers its commands anew; a fresh manager holds only the last one's.
-			SetStatic(typeof(NetNotesConfigurationSettings), "_commandManager", null);
+			// The recent libraries are cached from the registry: read them from this test's key.
+			SetStatic(typeof(NetNotesConfigurationSettings), "_recentOpenedLibraries", null);
 		}
 
 		public void Dispose()
@@ -56,6 +56,9 @@ namespace Calterix.Tests
 			MainForm form = new MainForm();
 			_forms.Add(form);
 			form.Show();
+			// A window manager activates the shown window (Xvfb alone does not): while it is
+			// active the library watcher leaves the program's own writes alone.
+			Call(form, "OnActivated", EventArgs.Empty);
 			Application.DoEvents();
 			return form;
 		}
@@ -132,6 +135,43 @@ namespace Calterix.Tests
 		private static void SetStatic(Type type, string name, object value)
 		{
 			type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+		}
+
+		/// <summary>
+		/// Acts on the first dialog of type T that comes up while it is in use, as a user would.
+		/// </summary>
+		protected sealed class WhenShown<T> : IDisposable where T : Form
+		{
+			private readonly Timer _timer = new Timer();
+			private readonly Action<T> _action;
+			public bool Done;
+
+			public WhenShown(Action<T> action)
+			{
+				_action = action;
+				_timer.Interval = 50;
+				_timer.Tick += new EventHandler(Tick);
+				_timer.Start();
+			}
+
+			private void Tick(object sender, EventArgs e)
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is T && form.Visible && !Done)
+					{
+						Done = true;
+						_timer.Stop();
+						_action((T)form);
+						return;
+					}
+				}
+			}
+
+			public void Dispose()
+			{
+				_timer.Dispose();
+			}
 		}
 
 		/// <summary>

@@ -572,25 +572,25 @@ namespace Calterix.Framework.Html
 		}
 
 		/// <summary>
-		/// Sets the font of the selection, or of the whole document when nothing is selected.
+		/// Sets the font of the selection (of the text at the caret when nothing is selected), as
+		/// the other formatting commands do; the font that the text already has changes nothing.
 		/// </summary>
 		public void SetSelectionFontName(string name)
 		{
 			if (_document != null)
 			{
-				_document.ExecCommand("FontName", name, SelectionStart == SelectionEnd ? 0 : SelectionStart, SelectionStart == SelectionEnd ? _document.Text.Length : SelectionEnd);
+				_document.ExecCommand("FontName", name, SelectionStart, SelectionEnd);
 			}
 		}
 
 		/// <summary>
-		/// Sets the HTML font size (1 to 7) of the selection, or of the whole document when
-		/// nothing is selected.
+		/// Sets the HTML font size (1 to 7) of the selection, as SetSelectionFontName does.
 		/// </summary>
 		public void SetSelectionFontSize(int size)
 		{
 			if (_document != null)
 			{
-				_document.ExecCommand("FontSize", size, SelectionStart == SelectionEnd ? 0 : SelectionStart, SelectionStart == SelectionEnd ? _document.Text.Length : SelectionEnd);
+				_document.ExecCommand("FontSize", size, SelectionStart, SelectionEnd);
 			}
 		}
 
