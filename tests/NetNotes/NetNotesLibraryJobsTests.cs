@@ -155,9 +155,11 @@ namespace Calterix.Tests
 			Assert.Contains("Changed text of Diary", saved.Replace("<b>", "").Replace("</b>", "").Replace("<strong>", "").Replace("</strong>", ""));
 			Assert.True(saved.Contains("<b>") || saved.Contains("<strong>") || saved.Contains("bold"));
 
-			using (new Answer(DialogResult.No))
+			using (Answer no = new Answer(DialogResult.No))
 			{
 				form.Close();
+				// Saved: nothing is left to ask about.
+				Assert.Empty(no.Texts);
 			}
 			MainForm again = Start();
 			Select(again, Find(again, "Work/Notes/Diary"));
