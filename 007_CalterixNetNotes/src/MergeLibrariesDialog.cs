@@ -838,6 +838,13 @@ namespace Calterix.NetNotes
 					if (treeNode.IsWrong == true)
 						treeNode.IsLoaded = false;
 					treeNode.LoadChildNodes(false, false, true, false);
+					// A folder shows that it can be expanded (and its content dragged) only once its
+					// own child nodes are read; one that can't be read stays marked as wrong.
+					foreach (NavigatorTreeNode childNode in treeNode.Nodes)
+					{
+						try { childNode.LoadChildNodes(false, false, true, false); }
+						catch (Exception) { }
+					}
 				}
 				catch (Exception exception)
 				{
@@ -892,6 +899,13 @@ namespace Calterix.NetNotes
 					if (treeNode.IsWrong == true)
 						treeNode.IsLoaded = false;
 					treeNode.LoadChildNodes(false, false, true, false);
+					// A folder shows that it can be expanded (and its content dragged) only once its
+					// own child nodes are read; one that can't be read stays marked as wrong.
+					foreach (NavigatorTreeNode childNode in treeNode.Nodes)
+					{
+						try { childNode.LoadChildNodes(false, false, true, false); }
+						catch (Exception) { }
+					}
 				}
 				catch (Exception exception)
 				{

@@ -103,6 +103,10 @@ namespace Calterix.Tests
 				// Dragged with the left button: the folder is copied onto the target library.
 				TreeView target = (TreeView)Field(dialog, "_toLibraryTreeView");
 				NavigatorTreeNode notes = ((NavigatorTreeNode)((TreeView)Field(dialog, "_fromLibraryTreeView")).Nodes[0]).FindNodeByName("Notes", false);
+				// Expanding the library reads its folders' content: a folder can be expanded in turn.
+				notes.Parent.Collapse();
+				notes.Parent.Expand();
+				Assert.Equal(2, notes.Nodes.Count);
 				typeof(MergeLibrariesDialog).GetField("_mouseButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dialog, MouseButtons.Left);
 				Rectangle bounds = target.Nodes[0].Bounds;
 				Point screen = target.PointToScreen(new Point(bounds.Left + 2, bounds.Top + bounds.Height / 2));
