@@ -310,6 +310,8 @@ namespace Mshtml
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			_mousePoint = new Point(e.X, e.Y);
+			// Mono selects a double-clicked word without raising SelectionChanged.
+			OnSelectionChanged(EventArgs.Empty);
 			base.OnMouseUp(e);
 		}
 
