@@ -9,7 +9,12 @@ using Calterix.Framework.WinForms;
 using Calterix.NetNotes.Configuration;
 using Calterix.NetNotes.Components;
 
+// The PageImporter builds this dialog too, in its own namespace, so that its own MainForm owns it.
+#if PAGE_IMPORTER
+namespace Calterix.NetNotes.PageImporter
+#else
 namespace Calterix.NetNotes
+#endif
 {
 	public class NewLibraryDialog : System.Windows.Forms.Form
 	{

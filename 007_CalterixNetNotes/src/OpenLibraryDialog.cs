@@ -8,7 +8,12 @@ using Calterix.Framework.WinForms;
 using Calterix.NetNotes.Components;
 using Calterix.NetNotes.Configuration;
 
+// The PageImporter builds this dialog too, in its own namespace, so that its own MainForm owns it.
+#if PAGE_IMPORTER
+namespace Calterix.NetNotes.PageImporter
+#else
 namespace Calterix.NetNotes
+#endif
 {
 	/// <summary>
 	/// Summary description for OpenLibraryDialog.

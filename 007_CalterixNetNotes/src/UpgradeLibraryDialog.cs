@@ -13,7 +13,12 @@ using Calterix.Framework.IO;
 using Calterix.Framework.WinForms;
 using Calterix.Framework.Drawing;
 
+// The PageImporter builds this dialog too, in its own namespace, so that its own MainForm owns it.
+#if PAGE_IMPORTER
+namespace Calterix.NetNotes.PageImporter
+#else
 namespace Calterix.NetNotes
+#endif
 {
 	/// <summary>
 	/// Upgrade a library to the current library version.
