@@ -151,30 +151,6 @@ namespace Calterix.Tests
 			return (string)document.GetType().GetProperty("OuterHtml").GetValue(document, null);
 		}
 
-		/// <summary>
-		/// Runs the action while acting in the first dialog of type T it shows, as a user would
-		/// (with T = Form: the first message box).
-		/// </summary>
-		internal static void WhenShown<T>(Action<T> act, Action run) where T : Form
-		{
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form dialog in Application.OpenForms)
-				{
-					if (dialog is T && dialog.Visible && (typeof(T) != typeof(Form) || dialog.GetType().Name == "MessageBoxForm"))
-					{
-						timer.Stop();
-						act((T)dialog);
-						return;
-					}
-				}
-			};
-			timer.Start();
-			try { run(); } finally { timer.Dispose(); }
-		}
-
 		[Fact]
 		public void StartCleansThePageAndMakesItsAddressesAbsolute()
 		{
@@ -241,12 +217,15 @@ namespace Calterix.Tests
 		public void CreatesANewLibraryFromItsDialog()
 		{
 			MainForm form = Start();
-			WhenShown<NewLibraryDialog>(dialog =>
+			using (new DialogDriver<NewLibraryDialog>(dialog =>
 			{
 				Field<TextBox>(dialog, "_libraryRootDirTextBox").Text = Root;
 				Field<TextBox>(dialog, "_libraryNameTextBox").Text = "Made";
 				Field<Button>(dialog, "_createButton").PerformClick();
-			}, () => Run(form, "NewLibraryCommand"));
+			}))
+			{
+				Run(form, "NewLibraryCommand");
+			}
 			Assert.Equal(Root + "Made", form.CurrentLibraryNode.Path);
 			Assert.True(File.Exists(Root + "Made/NetNotes.sxml"));
 			Assert.True(Directory.Exists(Root + "Made/Recycle Bin"));
@@ -257,11 +236,14 @@ namespace Calterix.Tests
 		{
 			string other = MakeLibrary("Other");
 			MainForm form = Start();
-			WhenShown<OpenLibraryDialog>(dialog =>
+			using (new DialogDriver<OpenLibraryDialog>(dialog =>
 			{
 				Field<TextBox>(dialog, "_libraryPathTextBox").Text = other;
 				Field<Button>(dialog, "_openButton").PerformClick();
-			}, () => Run(form, "OpenLibraryCommand"));
+			}))
+			{
+				Run(form, "OpenLibraryCommand");
+			}
 			Assert.Equal(other, form.CurrentLibraryNode.Path);
 			Assert.Equal(other, NetNotesConfigurationSettings.LatestOpenedLibrary);
 		}
@@ -283,7 +265,10 @@ namespace Calterix.Tests
 
 			tree.SelectedNode = folder;
 			tree.Focus();
-			WhenShown<Form>(box => box.DialogResult = DialogResult.Yes, () => Run(form, "DeleteContentsCommand"));
+			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+			{
+				Run(form, "DeleteContentsCommand");
+			}
 			Assert.False(Directory.Exists(Root + "Lib/Renamed"));
 			Assert.True(Directory.Exists(Root + "Lib/Recycle Bin/Renamed"));
 		}

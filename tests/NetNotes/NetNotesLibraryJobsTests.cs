@@ -34,13 +34,13 @@ namespace Calterix.Tests
 		{
 			OpenAtStart(MakeLibrary("Work"));
 			NetNotesConfigurationSettings.ShowRemindDlgNum = 69;
-			using (WhenShown<RemindRegistrationDialog> reminder = new WhenShown<RemindRegistrationDialog>(delegate(RemindRegistrationDialog dialog)
+			using (DialogDriver<RemindRegistrationDialog> reminder = new DialogDriver<RemindRegistrationDialog>(delegate(RemindRegistrationDialog dialog)
 				{
 					Call(dialog, "_evaluateButton_Click", dialog, EventArgs.Empty);
 				}))
 			{
 				Start();
-				Assert.True(reminder.Done);
+				Assert.True(reminder.Shown);
 			}
 		}
 
@@ -49,10 +49,10 @@ namespace Calterix.Tests
 		{
 			MainForm form;
 			using (new Answer(DialogResult.No))
-			using (WhenShown<OpenLibraryDialog> open = new WhenShown<OpenLibraryDialog>(delegate(OpenLibraryDialog dialog) { dialog.Close(); }))
+			using (DialogDriver<OpenLibraryDialog> open = new DialogDriver<OpenLibraryDialog>(delegate(OpenLibraryDialog dialog) { dialog.Close(); }))
 			{
 				form = Start();
-				Assert.True(open.Done);
+				Assert.True(open.Shown);
 			}
 			Assert.Equal(Path.Combine(Environment.CurrentDirectory, "MyNotes"), form.CurrentLibraryNode.Path);
 			Assert.NotNull(Find(form, "MyNotes/Welcome/Read me"));
@@ -63,7 +63,7 @@ namespace Calterix.Tests
 		{
 			MainForm form;
 			using (Answer yes = new Answer(DialogResult.Yes))
-			using (WhenShown<NewLibraryDialog> create = new WhenShown<NewLibraryDialog>(delegate(NewLibraryDialog dialog)
+			using (DialogDriver<NewLibraryDialog> create = new DialogDriver<NewLibraryDialog>(delegate(NewLibraryDialog dialog)
 				{
 					((TextBox)Field(dialog, "_libraryRootDirTextBox")).Text = Root;
 					((TextBox)Field(dialog, "_libraryNameTextBox")).Text = "Fresh";
@@ -71,7 +71,7 @@ namespace Calterix.Tests
 				}))
 			{
 				form = Start();
-				Assert.True(create.Done);
+				Assert.True(create.Shown);
 				Assert.Single(yes.Texts);
 			}
 

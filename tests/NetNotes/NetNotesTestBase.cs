@@ -138,43 +138,6 @@ namespace Calterix.Tests
 		}
 
 		/// <summary>
-		/// Acts on the first dialog of type T that comes up while it is in use, as a user would.
-		/// </summary>
-		protected sealed class WhenShown<T> : IDisposable where T : Form
-		{
-			private readonly Timer _timer = new Timer();
-			private readonly Action<T> _action;
-			public bool Done;
-
-			public WhenShown(Action<T> action)
-			{
-				_action = action;
-				_timer.Interval = 50;
-				_timer.Tick += new EventHandler(Tick);
-				_timer.Start();
-			}
-
-			private void Tick(object sender, EventArgs e)
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (form is T && form.Visible && !Done)
-					{
-						Done = true;
-						_timer.Stop();
-						_action((T)form);
-						return;
-					}
-				}
-			}
-
-			public void Dispose()
-			{
-				_timer.Dispose();
-			}
-		}
-
-		/// <summary>
 		/// Answers the message boxes that come up while it is in use (as a user clicking the
 		/// button), and keeps their texts.
 		/// </summary>

@@ -23,7 +23,7 @@ namespace Calterix.Tests
 			Start();
 			try
 			{
-				using (WhenShown<OptionsDialog> options = new WhenShown<OptionsDialog>(delegate(OptionsDialog dialog)
+				using (DialogDriver<OptionsDialog> options = new DialogDriver<OptionsDialog>(delegate(OptionsDialog dialog)
 					{
 						TreeView pages = (TreeView)Field(dialog, "_optionsTreeView");
 						foreach (TreeNode category in pages.Nodes)
@@ -42,7 +42,7 @@ namespace Calterix.Tests
 					}))
 				{
 					Run("Options");
-					Assert.True(options.Done);
+					Assert.True(options.Shown);
 				}
 
 				Assert.Equal(0, NetNotesOptionSettings.WindowsVisualStyle);
