@@ -10,7 +10,15 @@ using Calterix.Framework.WinForms;
 using Calterix.NetNotes.Configuration;
 using Calterix.NetNotes.Components;
 
+// NetNotes (symbol NETNOTES) and the PageImporter (PAGE_IMPORTER) build this dialog too, in their own
+// namespace, so that their own MainForm owns it and creates the library.
+#if NETNOTES
+namespace Calterix.NetNotes
+#elif PAGE_IMPORTER
+namespace Calterix.NetNotes.PageImporter
+#else
 namespace Calterix.NetNotesAPI
+#endif
 {
 	public class NewLibraryDialog : System.Windows.Forms.Form
 	{
@@ -444,6 +452,9 @@ namespace Calterix.NetNotesAPI
 				NetNotesOptionSettings.DefaultLibrary = libPathName;
 			}
 
+#if NETNOTES || PAGE_IMPORTER
+			((MainForm)this.Owner).CreateLibrary(this._libRootPath, this._libraryNameTextBox.Text);
+#else
 			NavigatorTreeNode libRootNode = 
 				new NavigatorTreeNode(Guid.NewGuid().ToString(), 
 				NavigatorTreeNodeType.Library, this._libraryNameTextBox.Text);
@@ -460,6 +471,7 @@ namespace Calterix.NetNotesAPI
 			((SaveHtmlDialog)this.Owner).LoadLibrary(this._libRootPath, libRootNode);
 			libRootNode.Save();
 			recycleFolderNode.Save();
+#endif
 		}
 
 		private void _txtLibraryName_TextChanged(object sender, System.EventArgs e)
