@@ -29,7 +29,6 @@ namespace Calterix.Tests
 				HttpUtility.UrlEncode(Path.Combine(app, "App.exe")), HttpUtility.UrlEncode(update + "/")));
 			start.UseShellExecute = false;
 			start.RedirectStandardError = true;
-			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			using (Process process = Process.Start(start))
 			{
 				// The form stays open with its Start button once the copy is done.

@@ -544,7 +544,7 @@ namespace Calterix.NetNotes
 
 			// Any trailing backslash is trimmed before one separator is appended, so _archivePath
 			// ends with the separator.
-			_archivePath			= DirectoryManager.TrimTerminalBackSlash(_pathTextBox.Text.Trim());
+			_archivePath			= DirectoryManager.TrimLastBackwardSlash(_pathTextBox.Text.Trim());
 			_archivePath			+= DirectoryManager.DirectorySeparatorChar;
 
 			string	_message		= "";

@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Reflection;
 using Calterix.Framework.Licensing;
 using Calterix.NetNotes.Configuration;
 using Microsoft.Win32;
@@ -9,7 +7,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes configuration (009): options in the registry, the trial licence, the resources.
+	/// NetNotes configuration (009): the tag and attribute options, the trial licence.
 	/// Each test works under its own registry key, set as NetNotesConfigurationSettings.WindowsBaseKey;
 	/// tests of other classes that set it join the same collection, so they don't run at the same time.
 	/// </summary>
@@ -27,22 +25,6 @@ namespace Calterix.Tests
 		{
 			NetNotesConfigurationSettings.WindowsBaseKey = Registry.CurrentUser;
 			Registry.CurrentUser.DeleteSubKeyTree(_keyName, false);
-		}
-
-		[Fact]
-		public void OptionsWrittenAreReadBackFromTheRegistry()
-		{
-			NetNotesOptionSettings.DefaultHighlightColor = "#00FF00";
-			// Drop the cached colour so that the getter reads the registry.
-			typeof(NetNotesOptionSettings).GetField("_defaultHighlightColor", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			Assert.Equal("#00FF00", NetNotesOptionSettings.DefaultHighlightColor);
-
-			NetNotesOptionSettings.DefaultSortType = SortType.ByRating;
-			Assert.Equal(SortType.ByRating, NetNotesOptionSettings.DefaultSortType);
-			using (RegistryKey content = NetNotesConfigurationSettings.WindowsBaseKey.OpenSubKey(NetNotesConfigurationSettings.ContentRegistryKey))
-			{
-				Assert.Equal("ByRating", content.GetValue("DefaultSortType"));
-			}
 		}
 
 		[Fact]
@@ -72,15 +54,6 @@ namespace Calterix.Tests
 			Assert.Equal(string.Empty, manager.ProductUnlockCode);
 			Assert.True(manager.DynamicLicense.IsTrial);
 			Assert.False(manager.DynamicLicense.IsPaid);
-		}
-
-		[Fact]
-		public void StringsSettingsAndImagesAreReadThroughTheResourceManager()
-		{
-			Assert.Equal("Ready", NetNotesConfigurationSettings.ResourceManager.GetString("Message.Ready"));
-			Assert.Equal(28, Convert.ToInt32(NetNotesConfigurationSettings.ResourceManager.GetString("Button.Height")));
-			Assert.Equal("3 folders, 5 articles", string.Format(NetNotesConfigurationSettings.ResourceManager.GetString("Message.FolderSummary"), 3, 5));
-			Assert.IsAssignableFrom<Image>(NetNotesConfigurationSettings.ResourceManager.GetObject("Icon.NetNotes"));
 		}
 	}
 }

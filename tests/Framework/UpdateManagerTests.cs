@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Security.Cryptography;
+using System.Threading;
+using System.Windows.Forms;
 using Calterix.Framework.AutoUpdate;
 using Xunit;
 
@@ -9,48 +11,54 @@ namespace Calterix.Tests
 {
 	public class UpdateManagerTests
 	{
+		// The test's App.config names the application "App", this manifest and the download folder UpdateDir.
+		private static readonly string Root = Path.GetFullPath("UpdateServer");
+		private static readonly string Download = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateDir");
+
 		[Theory]
-		[InlineData("2.1.0.0", true)]
-		[InlineData("2.0.0.0", false)]
-		[InlineData("1.9.5.0", false)]
-		public void OnlyANewerVersionIsAnUpdate(string available, bool newer)
+		[InlineData(true)]
+		[InlineData(false)]
+		public void OnlyANewerVersionIsDownloadedIntoTempDirAndValidated(bool newer)
 		{
-			ApplicationUpdateManager manager = new ApplicationUpdateManager(new UpdaterConfiguration(), new Version(2, 0, 0, 0));
-			ServerInformation information = ServerInformation.Parse(string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"http://127.0.0.1/App/{0}/\" />", available));
-
-			Assert.Equal(newer, manager.IsNewer(information));
-		}
-
-		[Fact]
-		public void NewerVersionIsDownloadedIntoTempDirAndValidated()
-		{
-			string root = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"));
-			string server = Path.Combine(root, "server", "2.1.0.0");
-			string client = Path.Combine(root, "client");
+			Version current = new Version(Application.ProductVersion);
+			string available = (newer ? new Version(current.Major + 1, 0, 0, 0) : current).ToString();
+			string server = Path.Combine(Root, available);
 			Directory.CreateDirectory(Path.Combine(server, "bin"));
-			Directory.CreateDirectory(client);
 			File.WriteAllText(Path.Combine(server, "App.exe"), "new program");
 			File.WriteAllText(Path.Combine(server, "bin", "Lib.dll"), "new library");
-			string manifest = Path.Combine(root, "server", "manifest.xml");
-			File.WriteAllText(manifest, string.Format("<manifest application=\"App\" version=\"2.1.0.0\" downloadUrl=\"{0}\">{1}{2}</manifest>",
-				new Uri(server + "/").AbsoluteUri, FileEntry(server, "App.exe"), FileEntry(server, "bin/Lib.dll")));
+			File.WriteAllText(Path.Combine(Root, "manifest.xml"), string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"{1}\">{2}{3}</manifest>",
+				available, new Uri(server + "/").AbsoluteUri, FileEntry(server, "App.exe"), FileEntry(server, "bin/Lib.dll")));
 
-			UpdaterConfiguration configuration = new UpdaterConfiguration();
-			configuration.Add(new ApplicationConfiguration("App", new ClientConfiguration(client, "UpdateDir"), new ServerConfiguration(new Uri(manifest).AbsoluteUri, 1)));
-			ApplicationUpdateManager manager = new ApplicationUpdateManager(configuration, new Version(2, 0, 0, 0));
+			ApplicationUpdateManager manager = new ApplicationUpdateManager();
 			ArrayList events = new ArrayList();
 			manager.UpdateAvailable += delegate(object sender, UpdaterActionEventArgs e) { events.Add("available " + e.ServerInformation.AvailableVersion); };
 			manager.DownloadStarted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("started"); };
 			manager.DownloadCompleted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("completed"); };
 			manager.FilesValidated += delegate(object sender, UpdaterActionEventArgs e) { events.Add("validated " + e.ApplicationName); manager.Stop(); };
 
-			manager.Start();
+			// Start checks at once, then waits for the next check until Stop.
+			Thread thread = new Thread(manager.Start);
+			thread.Start();
+			if (!thread.Join(newer ? 60000 : 3000))
+			{
+				manager.Stop();
+				thread.Join();
+			}
 
-			Assert.Equal(new object[] { "available 2.1.0.0", "started", "completed", "validated App" }, events.ToArray());
-			string tempDir = Path.Combine(client, manager.UpdaterConfiguration["App"].Client.TempDir);
-			Assert.Equal("new program", File.ReadAllText(Path.Combine(tempDir, "App.exe")));
-			Assert.Equal("new library", File.ReadAllText(Path.Combine(tempDir, "bin", "Lib.dll")));
-			Directory.Delete(root, true);
+			// Other tests' programs read the same settings: they find no manifest.
+			Directory.Delete(Root, true);
+			if (newer)
+			{
+				Assert.Equal(new object[] { "available " + available, "started", "completed", "validated App" }, events.ToArray());
+				Assert.Equal("new program", File.ReadAllText(Path.Combine(Download, "App.exe")));
+				Assert.Equal("new library", File.ReadAllText(Path.Combine(Download, "bin", "Lib.dll")));
+				Directory.Delete(Download, true);
+			}
+			else
+			{
+				Assert.Empty(events);
+				Assert.False(Directory.Exists(Download));
+			}
 		}
 
 		private static string FileEntry(string folder, string name)

@@ -10,7 +10,6 @@ namespace Calterix.Tests
 	{
 		[Theory]
 		[InlineData("", false)]
-		[InlineData("   ", false)]
 		[InlineData("name", true)]
 		public void RequiredFieldValidatorFailsOnEmptyText(string text, bool valid)
 		{

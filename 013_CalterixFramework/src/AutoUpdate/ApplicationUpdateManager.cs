@@ -3,13 +3,10 @@ using System.Collections;
 using System.Configuration;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-
-[assembly: InternalsVisibleTo("Calterix.Tests")]
 
 namespace Calterix.Framework.AutoUpdate
 {
