@@ -263,6 +263,7 @@ namespace Calterix.NetNotes.Components
 			// the new instance starts while this one is shutting down.
 			if (_restartCheckBox.Checked)
 				System.Diagnostics.Process.Start(Application.ExecutablePath);
+			Environment.Exit(0);
 		}
 
 		private void _sendErrorButton_Click(object sender, System.EventArgs e)
@@ -291,6 +292,7 @@ namespace Calterix.NetNotes.Components
 			// to the mail client.
 			if (_restartCheckBox.Checked)
 				System.Diagnostics.Process.Start(Application.ExecutablePath);
+			Environment.Exit(0);
 		}
 
 		private void _showErrorDetailLinkLabel_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
