@@ -75,7 +75,7 @@ namespace Calterix.Framework.IO
 
 		public static void ValidateFilePath(string path)
 		{
-			if (!IsFilePathValid(path))
+			if (path != string.Empty && !IsFilePathValid(path))
 			{
 				throw new InvalidFileNameException(path);
 			}

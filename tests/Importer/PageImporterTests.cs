@@ -184,6 +184,20 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
+		public void AnEmptyTitleIsRefusedAsEmpty()
+		{
+			MainForm form = Start();
+			Select(Field<TreeView>(form, "_navigatorTreeView"), "Notes");
+			Field<TextBox>(form, "_titleTextBox").Text = " ";
+			string message = null;
+			using (new DialogDriver<Form>(box => message = Field<string>(box, "msgbox_text"), "MessageBoxForm"))
+			{
+				Field<Button>(form, "_saveButton").PerformClick();
+			}
+			Assert.Equal(NetNotesConfigurationSettings.ResourceManager.GetString("Message.EmptyArticleName"), message);
+		}
+
+		[Fact]
 		public void TheTickedTagsAndAttributesAreNotSaved()
 		{
 			MainForm form = Start();
