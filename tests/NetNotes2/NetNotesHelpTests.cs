@@ -108,6 +108,16 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
+		public void TheToolBarMenuTickFollowsTheToolBar()
+		{
+			MainForm form = StartWork();
+			MenuItem item = (MenuItem)Field(form, "_toolBarMainMenuItem");
+			item.PerformClick();
+			Assert.False(((Control)Field(form, "_mainToolBar")).Visible);
+			Assert.False(item.Checked);
+		}
+
+		[Fact]
 		public void AnUnexpectedErrorIsShownInTheErrorReport()
 		{
 			StartWork();

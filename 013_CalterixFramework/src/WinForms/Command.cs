@@ -84,13 +84,17 @@ namespace Calterix.Framework.WinForms
 		}
 
 		/// <summary>
-		/// Runs the execute handler with this command.
+		/// Runs the execute handler with this command, then its manager's status handlers.
 		/// </summary>
 		public void Execute()
 		{
 			if (_execute != null)
 			{
 				_execute(this);
+			}
+			if (_manager != null)
+			{
+				_manager.UpdateCommandStatus();
 			}
 		}
 
