@@ -80,9 +80,20 @@ namespace Mshtml
 			}
 		}
 
+		/// <summary>
+		/// Like MSHTML's single-threaded document, the view is laid out on its own thread
+		/// whichever thread changed the document.
+		/// </summary>
 		private void DocumentChanged(object sender, EventArgs e)
 		{
-			Render();
+			if (InvokeRequired)
+			{
+				Invoke(new MethodInvoker(Render));
+			}
+			else
+			{
+				Render();
+			}
 		}
 
 		private int ToModel(int display)

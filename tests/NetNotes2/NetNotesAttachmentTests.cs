@@ -30,10 +30,15 @@ namespace Calterix.Tests
 			return form;
 		}
 
+		private static RichTextBox View(MainForm form)
+		{
+			return (RichTextBox)typeof(Calterix.Framework.Html.WinHtmlEditor).GetField("_view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.ArticleEditor);
+		}
+
 		/// <summary>Clicks on the text in the article (the mouse is released over it).</summary>
 		private static void ClickOn(MainForm form, string text)
 		{
-			RichTextBox view = (RichTextBox)typeof(Calterix.Framework.Html.WinHtmlEditor).GetField("_view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.ArticleEditor);
+			RichTextBox view = View(form);
 			System.Drawing.Point point = view.GetPositionFromCharIndex(view.Text.IndexOf(text) + 1);
 			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X + 1, point.Y + 2, 0) });
 		}
@@ -89,6 +94,9 @@ namespace Calterix.Tests
 			{
 				MainForm form = StartWithArticle("<a href=\"http://127.0.0.1:18765/files/paper.txt\">paper</a>");
 				ClickOn(form, "paper");
+				// The editor's view is shown again from its own thread, not the download's.
+				bool otherThread = false;
+				View(form).Invalidated += delegate { otherThread |= View(form).InvokeRequired; };
 				using (new Answer(DialogResult.OK))
 				using (new DialogDriver<DownloadAttachmentDialog>(delegate(DownloadAttachmentDialog dialog)
 				{
@@ -103,7 +111,9 @@ namespace Calterix.Tests
 				{
 					Run("SaveAttachmentAs");
 				}
+				Assert.False(otherThread);
 				Assert.Equal("remote data", File.ReadAllText(Path.Combine(_library, "Notes/Beta/paper.txt")));
+				Assert.Contains("href=\"Beta/paper.txt\"", File.ReadAllText(Path.Combine(_library, "Notes/Beta.htm")));
 				Assert.Equal(AttachmentType.File, AttachmentAfterRestart(form).AttachmentType);
 			}
 			finally
