@@ -270,22 +270,21 @@ namespace Mshtml
 		}
 
 		/// <summary>
-		/// Gives a piece the background colour and alignment, which the RTF text leaves out.
+		/// Gives a piece the alignment, which the RTF text leaves out (background colours are not
+		/// shown: Mono's RichTextBox fails to draw them on long texts).
 		/// </summary>
 		private void Format(TextRun run, int start, int end)
 		{
 			try
 			{
-				Color back = _document.ColorOf(run.Node, null, "background-color");
 				string align = MshtmlDocument.Inherited(run.Node, "align", "text-align");
 				// Each selection change lays the whole text out again: only what differs from the
 				// control's own format is set.
-				if (back.IsEmpty && align != "center" && align != "right")
+				if (align != "center" && align != "right")
 				{
 					return;
 				}
 				Select(start, end - start);
-				SelectionBackColor = back.IsEmpty ? BackColor : back;
 				SelectionAlignment = align == "center" ? HorizontalAlignment.Center : (align == "right" ? HorizontalAlignment.Right : HorizontalAlignment.Left);
 			}
 			catch (Exception)
