@@ -1412,10 +1412,11 @@ namespace Calterix.NetNotes.Components
 				}
 				Raise(_findingStatusHandler, new object[] { child, new StatusChangedEventArgs(child.RelativePath) });
 				child._matchesForFind = new ArrayList();
-				if (((scopes & SearchScopes.Title) == SearchScopes.Title && child.TitleContains(text, matchCase, wholeWord))
+				// The content goes first, so that its matches are kept whatever else matches.
+				if (((scopes & SearchScopes.Content) == SearchScopes.Content && child.ContentContains(text, matchCase, wholeWord, sizeOption))
+					|| ((scopes & SearchScopes.Title) == SearchScopes.Title && child.TitleContains(text, matchCase, wholeWord))
 					|| ((scopes & SearchScopes.Keywords) == SearchScopes.Keywords && child.KeywordsContains(text, matchCase, wholeWord))
-					|| ((scopes & SearchScopes.Comments) == SearchScopes.Comments && child.CommentsContains(text, matchCase, wholeWord))
-					|| ((scopes & SearchScopes.Content) == SearchScopes.Content && child.ContentContains(text, matchCase, wholeWord, sizeOption)))
+					|| ((scopes & SearchScopes.Comments) == SearchScopes.Comments && child.CommentsContains(text, matchCase, wholeWord)))
 				{
 					found.Add(child);
 					Raise(_nodeFoundHandler, new object[] { child, EventArgs.Empty });

@@ -80,14 +80,15 @@ namespace Calterix.Tests
 		public void AFoundArticleOpensWithItsHitsHighlighted()
 		{
 			MainForm form = StartSearch("Alpha", "Beta");
-			Tick(form, "content", "", "", "");
-			ListView results = Search(form, "of beta");
+			// The title matches too: the hits in the text are still highlighted.
+			Tick(form, "content", "title", "", "");
+			ListView results = Search(form, "beta");
 			results.Items[0].Selected = true;
 			Call(form, "_searchResultsListView_DoubleClick", results, EventArgs.Empty);
 			Application.DoEvents();
 			Assert.Equal("Beta", form.CurrentSelectedNode.Text);
 			string html = (string)form.ArticleEditor.HtmlDocument2.GetType().GetProperty("OuterHtml").GetValue(form.ArticleEditor.HtmlDocument2, null);
-			Assert.Matches("background[^>]*>of Beta<", html);
+			Assert.Matches("background[^>]*>Beta<", html);
 		}
 
 		[Fact]
