@@ -130,6 +130,8 @@ namespace Calterix.Tests
 			Run("NewArticle");
 			Assert.True(File.Exists(Path.Combine(path, "Notes/New Page.htm")));
 			Assert.Equal("New Page", form.CurrentSelectedNode.Text);
+			// Its name is open to be typed.
+			Assert.True(form.CurrentSelectedNode.IsEditing);
 			Assert.True(form.ArticleEditor.IsEditMode);
 			NavigatorTreeNode reopened = new NavigatorTreeNode(path).FindNodeByName("Notes", false);
 			reopened.LoadChildNodes(false, false, true, false);

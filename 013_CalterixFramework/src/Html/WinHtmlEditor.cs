@@ -222,7 +222,8 @@ namespace Calterix.Framework.Html
 
 		/// <summary>
 		/// Shows the HTML as the document at the location; ReadyStateChanged reports "complete"
-		/// once the caller's work is done (at once when the control has no window yet).
+		/// once the caller's work is done (at once when the control has no window yet), unless
+		/// another load has replaced the document by then.
 		/// </summary>
 		protected void LoadDocument(string html, string url)
 		{
@@ -241,7 +242,14 @@ namespace Calterix.Framework.Html
 			_readyState = "complete";
 			if (IsHandleCreated)
 			{
-				BeginInvoke(new ReadyStateChangedHandler(OnReadyStateChanged), new object[] { this, new ReadyStateChangedEventArgs("complete") });
+				MshtmlDocument document = _document;
+				BeginInvoke(new MethodInvoker(delegate
+				{
+					if (_document == document)
+					{
+						OnReadyStateChanged(this, new ReadyStateChangedEventArgs("complete"));
+					}
+				}));
 			}
 			else
 			{
