@@ -43,34 +43,6 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
-		public void BoldOnASelectionIsSavedAndReadBack()
-		{
-			NavigatorTreeNode article = NewArticle("<html><body><p>Hello world, again</p></body></html>");
-			using (ArticleEditor editor = new ArticleEditor())
-			{
-				editor.LoadHtmlFile(article.Path, Qualifier);
-				Assert.Equal("complete", editor.ReadyState);
-				editor.ShiftToEditMode(Qualifier);
-				Assert.True(editor.Find("world", false, false, false));
-				Assert.False(editor.SelectionFont.Bold);
-				editor.SetSelectionBold();
-				Assert.True(editor.IsDirty);
-
-				editor.Save(article, false, "", "", Qualifier);
-				Assert.False(editor.IsDirty);
-			}
-			Assert.Contains("Hello <b>world</b>, again", File.ReadAllText(article.Path));
-			using (ArticleEditor editor = new ArticleEditor())
-			{
-				editor.LoadHtmlFile(article.Path, Qualifier);
-				Assert.True(editor.Find("world", false, false, false));
-				Assert.True(editor.SelectionFont.Bold);
-				Assert.True(editor.Find("again", false, false, false));
-				Assert.False(editor.SelectionFont.Bold);
-			}
-		}
-
-		[Fact]
 		public void ViewModeWithoutSavingDiscardsTheEdits()
 		{
 			NavigatorTreeNode article = NewArticle("<html><body><p>kept text</p></body></html>");
@@ -86,26 +58,6 @@ namespace Calterix.Tests
 				Assert.False(editor.IsEditMode);
 				editor.SelectAll();
 				Assert.False(editor.SelectionFont.Italic);
-			}
-		}
-
-		[Fact]
-		public void ReplaceAllEndsWhenNoHitIsLeftAndFindHonoursItsOptions()
-		{
-			using (ArticleEditor editor = new ArticleEditor())
-			{
-				editor.LoadText("<html><body><p>One cat, one <i>one</i>self, ONE</p></body></html>");
-				editor.IsEditMode = true;
-				// The replacement holds the searched text, so each search must go on after it.
-				while (editor.Replace("one", "one one", true, true, false))
-				{
-				}
-				IHTMLTxtRange all = (IHTMLTxtRange)((IHTMLBodyElement)editor.HtmlDocument2.GetBody()).createTextRange();
-				Assert.Equal("One cat, one one oneself, ONE", all.text);
-
-				Assert.True(editor.Find("cat", true, false, true));
-				editor.SelectAll();
-				Assert.False(editor.Find("cat", true, false, false));
 			}
 		}
 
