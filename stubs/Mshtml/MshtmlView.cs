@@ -186,6 +186,8 @@ namespace Mshtml
 					}
 				}
 				_modelToDisplay[text.Length] = display.Length;
+				// Mono's RichTextBox fails to draw a text put in while its selection lay further on.
+				Select(0, 0);
 				// The fonts and colours go in with the text as one RTF document: formatting each piece
 				// through the selection lays the whole text out again each time.
 				Rtf = ToRtf(display.ToString(), pieces);
