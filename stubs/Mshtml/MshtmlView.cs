@@ -16,6 +16,7 @@ namespace Mshtml
 		private MshtmlDocument _document;
 		private bool _editable;
 		private bool _rendering;
+		private bool _renderPending;
 		private List<int> _displayToModel = new List<int>();
 		private int[] _modelToDisplay = new int[1];
 		private Point _mousePoint = Point.Empty;
@@ -82,7 +83,8 @@ namespace Mshtml
 
 		/// <summary>
 		/// Like MSHTML's single-threaded document, the view is laid out on its own thread
-		/// whichever thread changed the document.
+		/// whichever thread changed the document; on that thread, once for the changes made
+		/// before it goes back to its messages.
 		/// </summary>
 		private void DocumentChanged(object sender, EventArgs e)
 		{
@@ -90,9 +92,14 @@ namespace Mshtml
 			{
 				Invoke(new MethodInvoker(Render));
 			}
-			else
+			else if (!IsHandleCreated)
 			{
 				Render();
+			}
+			else if (!_renderPending)
+			{
+				_renderPending = true;
+				BeginInvoke(new MethodInvoker(Render));
 			}
 		}
 
@@ -112,6 +119,7 @@ namespace Mshtml
 		/// </summary>
 		public void Render()
 		{
+			_renderPending = false;
 			_rendering = true;
 			try
 			{
