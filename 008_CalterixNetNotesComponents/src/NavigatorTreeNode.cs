@@ -1470,8 +1470,9 @@ namespace Calterix.NetNotes.Components
 
 		/// <summary>
 		/// Searches the article's text (its HTML without the tags). Medium takes articles up to
-		/// ContentMediumSize KB, Large the bigger ones; any other option takes all sizes. The
-		/// matches are kept in MatchesForFind.
+		/// ContentMediumSize KB, Large the bigger ones; any other option takes all sizes.
+		/// MatchesForFind keeps the first match of each text found (the editor highlights all
+		/// the hits of each).
 		/// </summary>
 		public bool ContentContains(string text, bool matchCase, bool wholeWord, ContentSizeOption sizeOption)
 		{
@@ -1493,7 +1494,16 @@ namespace Calterix.NetNotes.Components
 			}
 			content = HttpUtility.HtmlDecode(Regex.Replace(content, "<[^>]*>", " "));
 			MatchCollection matches = Matches(content, text, matchCase, wholeWord);
-			_matchesForFind = new ArrayList(matches);
+			_matchesForFind = new ArrayList();
+			ArrayList texts = new ArrayList();
+			foreach (Match match in matches)
+			{
+				if (!texts.Contains(match.Value))
+				{
+					texts.Add(match.Value);
+					_matchesForFind.Add(match);
+				}
+			}
 			return matches.Count > 0;
 		}
 
