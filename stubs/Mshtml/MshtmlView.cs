@@ -281,7 +281,7 @@ namespace Mshtml
 
 		/// <summary>
 		/// Gives a piece the alignment, which the RTF text leaves out (background colours are not
-		/// shown: Mono's RichTextBox fails to draw them on long texts).
+		/// shown: each highlighted hit of a long article would lay the text out again).
 		/// </summary>
 		private void Format(TextRun run, int start, int end)
 		{
