@@ -11,22 +11,59 @@ namespace Calterix.Tests
 {
 	public class UpdateManagerTests
 	{
-		// The test's App.config names the application "App", this manifest and the download folder UpdateDir.
-		private static readonly string Root = Path.GetFullPath("UpdateServer");
-		private static readonly string Download = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateDir");
-
 		[Theory]
 		[InlineData(true)]
 		[InlineData(false)]
 		public void OnlyANewerVersionIsDownloadedIntoTempDirAndValidated(bool newer)
 		{
+			// The updater reads a program's appSettings: it runs in a domain of its own, with this configuration.
+			string root = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			string config = Path.Combine(root, "App.config");
+			File.WriteAllText(config, string.Format("<configuration><appSettings><add key=\"UpdaterApplicationName\" value=\"App\" />" +
+				"<add key=\"UpdaterServerManifest\" value=\"{0}\" /><add key=\"UpdaterTempDir\" value=\"{1}\" /></appSettings></configuration>",
+				new Uri(Path.Combine(root, "manifest.xml")).AbsoluteUri, Path.Combine(root, "UpdateDir")));
+			AppDomainSetup setup = new AppDomainSetup();
+			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+			setup.ConfigurationFile = config;
+			AppDomain domain = AppDomain.CreateDomain("Updater", null, setup);
+			try
+			{
+				domain.SetData("root", root);
+				domain.SetData("newer", newer);
+				domain.DoCallBack(new CrossAppDomainDelegate(CheckForUpdate));
+				string available = (string)domain.GetData("available");
+				string download = Path.Combine(root, "UpdateDir");
+				if (newer)
+				{
+					Assert.Equal(new string[] { "available " + available, "started", "completed", "validated App" }, (string[])domain.GetData("events"));
+					Assert.Equal("new program", File.ReadAllText(Path.Combine(download, "App.exe")));
+					Assert.Equal("new library", File.ReadAllText(Path.Combine(download, "bin", "Lib.dll")));
+				}
+				else
+				{
+					Assert.Empty((string[])domain.GetData("events"));
+					Assert.False(Directory.Exists(download));
+				}
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Directory.Delete(root, true);
+			}
+		}
+
+		private static void CheckForUpdate()
+		{
+			string root = (string)AppDomain.CurrentDomain.GetData("root");
+			bool newer = (bool)AppDomain.CurrentDomain.GetData("newer");
 			Version current = new Version(Application.ProductVersion);
 			string available = (newer ? new Version(current.Major + 1, 0, 0, 0) : current).ToString();
-			string server = Path.Combine(Root, available);
+			string server = Path.Combine(root, available);
 			Directory.CreateDirectory(Path.Combine(server, "bin"));
 			File.WriteAllText(Path.Combine(server, "App.exe"), "new program");
 			File.WriteAllText(Path.Combine(server, "bin", "Lib.dll"), "new library");
-			File.WriteAllText(Path.Combine(Root, "manifest.xml"), string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"{1}\">{2}{3}</manifest>",
+			File.WriteAllText(Path.Combine(root, "manifest.xml"), string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"{1}\">{2}{3}</manifest>",
 				available, new Uri(server + "/").AbsoluteUri, FileEntry(server, "App.exe"), FileEntry(server, "bin/Lib.dll")));
 
 			ApplicationUpdateManager manager = new ApplicationUpdateManager();
@@ -44,21 +81,8 @@ namespace Calterix.Tests
 				manager.Stop();
 				thread.Join();
 			}
-
-			// Other tests' programs read the same settings: they find no manifest.
-			Directory.Delete(Root, true);
-			if (newer)
-			{
-				Assert.Equal(new object[] { "available " + available, "started", "completed", "validated App" }, events.ToArray());
-				Assert.Equal("new program", File.ReadAllText(Path.Combine(Download, "App.exe")));
-				Assert.Equal("new library", File.ReadAllText(Path.Combine(Download, "bin", "Lib.dll")));
-				Directory.Delete(Download, true);
-			}
-			else
-			{
-				Assert.Empty(events);
-				Assert.False(Directory.Exists(Download));
-			}
+			AppDomain.CurrentDomain.SetData("available", available);
+			AppDomain.CurrentDomain.SetData("events", (string[])events.ToArray(typeof(string)));
 		}
 
 		private static string FileEntry(string folder, string name)
