@@ -586,9 +586,12 @@ namespace Calterix.DevAssistant
 				else
 				{
 					item.Text = newTextInNameColumn;
-					item.SubItems[1].Text = regex.Replace(oldTextInValueColumn, _replaceWith);
-					// Tag mirrors the value so later searches see the replaced text.
-					item.Tag  = item.SubItems[1].Text;
+					if(item.Tag is string)
+					{
+						item.SubItems[1].Text = regex.Replace(oldTextInValueColumn, _replaceWith);
+						// Tag mirrors the value so later searches see the replaced text.
+						item.Tag  = item.SubItems[1].Text;
+					}
 
 					// Flags the owner as modified and re-runs its selection handler only when
 					// either column actually changed.
