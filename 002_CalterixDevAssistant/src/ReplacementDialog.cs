@@ -515,8 +515,10 @@ namespace Calterix.DevAssistant
 
 		private void _txtOldValue_TextChanged(object sender, System.EventArgs e)
 		{
-			// A new find text restarts the match count but leaves the search window where it is.
+			// A new find text restarts the match count and the search over the whole list.
 			_matchCount = 0;
+			_searchStart     = 0;
+			_searchEndIndex  = _resourceDetailListView.Items.Count-1;
 
 			if(_txtOldValue.Text.Trim() != String.Empty)
 			{
