@@ -503,7 +503,7 @@ namespace Calterix.DevAssistant
 						FileManager.Delete(_selectedResourceNode.Tag.ToString());
 					}
 
-					_resourceNavigatorTreeView.Nodes.Remove((TreeNode)_selectedResourceNode);
+					_selectedResourceNode.Remove();
 					
 					if (_stringResourceTextBox.Visible)
 					{
