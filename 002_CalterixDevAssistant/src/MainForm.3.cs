@@ -92,7 +92,7 @@ namespace Calterix.DevAssistant
         /// time. It has two levels: neutral resources, each holding its language-specific
         /// resources. Every node must have a non-null Tag.
         /// </summary>
-        private void SaveResourceHistory()
+        public void SaveResourceHistory()
         {
             System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
             xmlDocument.AppendChild(xmlDocument.CreateElement("resourcemanager"));

@@ -631,17 +631,22 @@ namespace Calterix.DevAssistant
 				
 				this._createdTimeValueLabel.Text = fi.CreationTime.ToString();
 				this._modifiedTimeValueLabel.Text = fi.LastWriteTime.ToString();
-				this._commentsTextBox.Text = rtn.Comments;
+				this._commentsTextBox.Text = _oldComments = rtn.Comments;
 			}
 		}
 
 		private void _btnOK_Click(object sender, System.EventArgs e)
 		{
+			(_node as ResourceTreeNode).Comments = this._commentsTextBox.Text;
 			// Rename only when the name differs ignoring case, matching the duplicate check. This
 			// requires the dialog's Owner to be a MainForm.
 			if (string.Compare(_oldName,_nameTextBox.Text, true) != 0)
 			{
 				(Owner as MainForm).RenameCurrentSelectedResourceNode(this._nameTextBox.Text);
+			}
+			else if (_oldComments != this._commentsTextBox.Text)
+			{
+				(Owner as MainForm).SaveResourceHistory();
 			}
 			this.Close();
 		}
