@@ -429,8 +429,8 @@ namespace Calterix.DevAssistant
             // Highlight new item
             item.Selected = true;
 
-            // Auto edit
-            item.BeginEdit();
+            // Auto edit once the menu has closed
+            BeginInvoke(new MethodInvoker(item.BeginEdit));
 
             // Flag resource modified
             this._resourceModified = true;

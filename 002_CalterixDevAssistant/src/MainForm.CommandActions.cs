@@ -94,7 +94,7 @@ namespace Calterix.DevAssistant
 				_resourceDetailListView.Items.Add(newImageResourItem);	
 
 				newImageResourItem.Selected = true;
-				newImageResourItem.BeginEdit();
+				BeginInvoke(new MethodInvoker(newImageResourItem.BeginEdit));
 				_resourceModified = true;
 			}
 		}
