@@ -79,9 +79,10 @@ namespace Calterix.DevAssistant.Components
 		public RegexTreeNode(XmlNode xmlNode)
 		{
 			_type	= RegexTreeNodeType.Folder;
-			// A missing name or createdAt element makes SelectSingleNode return null, and
-			// InnerText throws.
+			// A missing name, description or createdAt element makes SelectSingleNode return
+			// null, and InnerText throws.
 			Text	= xmlNode.SelectSingleNode("name").InnerText;
+			RegexDescription	= xmlNode.SelectSingleNode("description").InnerText;
 			// DateTime.Parse uses the current culture; it reads the "yyyy-MM-dd HH:mm:ss" form
 			// written by ToXmlElement.
 			CreatedDateTime	= DateTime.Parse(xmlNode.SelectSingleNode("createdAt").InnerText);
@@ -247,6 +248,7 @@ namespace Calterix.DevAssistant.Components
 
 			string name = library.SelectSingleNode("name").InnerText;
 			RegexTreeNode root = new RegexTreeNode(RegexTreeNodeType.Library, name);
+			root.RegexDescription	= library.SelectSingleNode("description").InnerText;
 			root.CreatedDateTime	= DateTime.Parse(library.SelectSingleNode("createdAt").InnerText);
 
 			// Loads folders to library
