@@ -11,10 +11,12 @@ namespace Calterix.Tests
 	public class RegexCheckerTests : DevAssistantTestBase
 	{
 		[Fact]
-		public void ALibrarySavedIsReadBackWithItsFoldersAndExpressions()
+		public void ALibrarySavedIsReadBackWithItsFoldersExpressionsAndDescriptions()
 		{
 			RegexTreeNode library = new RegexTreeNode(RegexTreeNodeType.Library, "Mine");
+			library.RegexDescription = "My expressions";
 			RegexTreeNode folder = new RegexTreeNode(RegexTreeNodeType.Folder, "Codes");
+			folder.RegexDescription = "Postal and product codes";
 			RegexTreeNode postal = new RegexTreeNode(RegexTreeNodeType.RegularExpression, "Postal code");
 			postal.RegexDefinition = @"^[A-Z]\d[A-Z] ?\d[A-Z]\d$";
 			postal.RegexDescription = "Canadian postal code";
@@ -25,7 +27,9 @@ namespace Calterix.Tests
 			RegexTreeNode loaded = RegexTreeNode.LoadRegexLibrary(Root + "Mine.regexlib");
 
 			RegexTreeNode expression = (RegexTreeNode)loaded.AllChildrenExpressions[0];
+			Assert.Equal("My expressions", loaded.RegexDescription);
 			Assert.Equal("Codes", loaded.Nodes[0].Text);
+			Assert.Equal("Postal and product codes", ((RegexTreeNode)loaded.Nodes[0]).RegexDescription);
 			Assert.Equal(postal.RegexDefinition, expression.RegexDefinition);
 			Assert.Equal("Canadian postal code", expression.RegexDescription);
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Resources;
 using System.Windows.Forms;
@@ -25,13 +26,18 @@ namespace Calterix.Tests
 		}
 
 		/// <summary>
-		/// A resource file with one string, opened in the Resource Manager's tree and selected.
+		/// A resource file with one string (and an image when named), opened in the Resource
+		/// Manager's tree and selected.
 		/// </summary>
-		private MainForm OpenStrings(string path)
+		private MainForm OpenStrings(string path, string imageName = null)
 		{
 			using (ResourceWriter writer = new ResourceWriter(path))
 			{
 				writer.AddResource("Title", "Hello world");
+				if (imageName != null)
+				{
+					writer.AddResource(imageName, new Bitmap(4, 3));
+				}
 			}
 			MainForm form = Start("Resource Manager");
 			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
@@ -63,6 +69,60 @@ namespace Calterix.Tests
 			Assert.False(File.Exists(Root + "Strings.resources"));
 			Assert.Equal(2, Read(Root + "Texts.resources").Count);
 			Assert.Equal(Root + "Texts.resources", Get<TreeView>(form, "_resourceNavigatorTreeView").Nodes[0].Tag);
+		}
+
+		[Fact]
+		public void ReplaceAllChangesAStringValueAndAnImageKeepsItsValue()
+		{
+			MainForm form = OpenStrings(Root + "Strings.resources", "HelloImage");
+			int found = -1;
+			using (new DialogDriver<ReplacementDialog>(dialog =>
+			{
+				Get<TextBox>(dialog, "_txtNewValue").Text = "Bye";
+				Get<TextBox>(dialog, "_txtOldValue").Text = "hello";
+				using (new DialogDriver<Form>(box => { }, "MessageBoxForm"))
+				using (new DialogDriver<Form>(box => { }, "MessageBoxForm"))
+				{
+					Call(dialog, "_btnReplaceAll_Click", null, EventArgs.Empty);
+					// A new find text searches the whole list again.
+					Get<TextBox>(dialog, "_txtOldValue").Text = "world";
+					found = (int)Call(dialog, "FindNext");
+				}
+			}))
+			{
+				Call(form, "ExecuteReplaceResourceCommand", new object[] { null });
+			}
+			Call(form, "ExecuteSaveResourceCommand", new object[] { null });
+
+			Hashtable saved = Read(Root + "Strings.resources");
+			Assert.Equal("Bye world", saved["Title"]);
+			Assert.IsType<Bitmap>(saved["ByeImage"]);
+			Assert.NotEqual(-1, found);
+		}
+
+		[Fact]
+		public void DeletingALanguageResourceRemovesItsFileNodeAndHistoryEntry()
+		{
+			MainForm form = OpenStrings(Root + "Strings.resources");
+			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
+			ResourceTreeNode language = new ResourceTreeNode(ResourceTreeNodeType.LanguageSpecificResource, "fr-FR");
+			language.Tag = Root + "Strings.fr-FR.resources";
+			new ResourceWriter(Root + "Strings.fr-FR.resources").Close();
+			tree.Nodes[0].Nodes.Add(language);
+			tree.SelectedNode = language;
+			tree.Focus();
+
+			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+			{
+				Call(form, "ExecuteDeleteResourceCommand", new object[] { null });
+			}
+
+			Assert.False(File.Exists(Root + "Strings.fr-FR.resources"));
+			Assert.Empty(tree.Nodes[0].Nodes);
+			string history = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource Manager/ResourceManager.history"));
+			Assert.Contains(Root + "Strings.resources", history);
+			Assert.DoesNotContain("fr-FR", history);
 		}
 
 		[Fact]
