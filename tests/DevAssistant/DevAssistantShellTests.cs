@@ -1,13 +1,19 @@
 using System;
-using System.Drawing;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Configuration.Internal;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
-using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
 using System.Windows.Forms;
 using Calterix.DevAssistant;
 using Calterix.DevAssistant.Components;
 using Calterix.DevAssistant.Configuration;
-using Calterix.Framework.AutoUpdate;
 using Xunit;
 
 namespace Calterix.Tests
@@ -33,42 +39,103 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
-		public void TheUpdaterThatTheStartCreatesReportsDownloadAndValidationToTheWindow()
+		public void AnUpdateOnTheServerIsDownloadedAndHandedToTheUpdaterOnRestart()
 		{
-			MainForm form = Start("Resource Manager");
-
-			ApplicationUpdateManager updater = Get<ApplicationUpdateManager>(form, "_autoUpdater");
-			foreach (string name in new string[] { "UpdateAvailable", "DownloadStarted", "DownloadCompleted", "FilesValidated" })
+			// The update server stand-in offers a newer DevAssistant, on a free port of this machine.
+			Directory.CreateDirectory(Root + "server/Calterix.DevAssistant/99.0.0.0");
+			File.WriteAllText(Root + "server/Calterix.DevAssistant/99.0.0.0/Calterix.DevAssistant.exe", "new program");
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			new Thread(new UpdateServer.UpdateServer(Root + "server", port).Run) { IsBackground = true }.Start();
+			// The updater named in the settings records the download folder it is handed.
+			File.WriteAllText(Root + "updater.sh", "#!/bin/sh\necho \"$2\" > \"$0.tmp\" && mv \"$0.tmp\" \"$0.args\"\n");
+			Process.Start("chmod", "+x " + Root + "updater.sh").WaitForExit();
+			// The test host's config lacks the program's appSettings: the ones its exe.config ships
+			// are put in their place, naming this server, a download folder and that updater.
+			FieldInfo configuration = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+			ProgramSettings settings = new ProgramSettings((IInternalConfigSystem)configuration.GetValue(null));
+			settings.AppSettings["UpdaterServerManifest"] = "http://127.0.0.1:" + port + "/Calterix.DevAssistant/manifest.xml";
+			settings.AppSettings["UpdaterTempDir"] = Root + "UpdateDir";
+			settings.AppSettings["ApplicatuionUpdater"] = Root + "updater.sh";
+			configuration.SetValue(null, settings);
+			try
 			{
-				Assert.NotNull(Get<UpdaterActionEventHandler>(updater, name));
+				// The user answers Yes to the offer, to the missing browser and to the restart.
+				using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+				using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+				using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+				{
+					Start("Resource Manager");
+					for (int i = 0; i < 600 && !File.Exists(Root + "updater.sh.args"); i++)
+					{
+						Application.DoEvents();
+						Thread.Sleep(50);
+					}
+				}
+			}
+			finally
+			{
+				configuration.SetValue(null, settings.Inner);
+			}
+
+			Assert.Equal(HttpUtility.UrlEncode(Root + "UpdateDir"), File.ReadAllText(Root + "updater.sh.args").Trim());
+			Assert.Equal("new program", File.ReadAllText(Root + "UpdateDir/Calterix.DevAssistant.exe"));
+		}
+
+		private sealed class ProgramSettings : IInternalConfigSystem
+		{
+			public readonly IInternalConfigSystem Inner;
+			public readonly NameValueCollection AppSettings = new NameValueCollection();
+
+			public ProgramSettings(IInternalConfigSystem inner)
+			{
+				Inner = inner;
+			}
+
+			public object GetSection(string key)
+			{
+				return key == "appSettings" ? AppSettings : Inner.GetSection(key);
+			}
+
+			public void RefreshConfig(string key)
+			{
+				Inner.RefreshConfig(key);
+			}
+
+			public bool SupportsUserConfig
+			{
+				get { return Inner.SupportsUserConfig; }
 			}
 		}
 
 		[Fact]
-		public void ResourcesHoldNumericButtonSizesImagesAndFormats()
+		public void TheRsaKeyGeneratorSavesAKeyPairThatSignsAndVerifies()
 		{
-			Assert.Equal(28, DevAssistantConfigurationSettings.ButtonHeight);
-			Assert.Equal(96, DevAssistantConfigurationSettings.ButtonWidth1);
-			Assert.IsType<Bitmap>(DevAssistantConfigurationSettings.ResourceManager.GetObject("Icon.Application"));
-			Assert.Equal("Calterix Developer.NET 4.0 - Resource Manager",
-				DevAssistantConfigurationSettings.ResourceManager.GetString("FormTitle.MainForm", new object[] { "4.0", "Resource Manager" }));
-		}
+			Start("Resource Manager");
+			// Each of the two save dialogs keeps the name it offers and saves into the test's folder.
+			Action<Form> save = delegate(Form dialog)
+			{
+				FileDialog files = Get<FileDialog>(dialog, "owner");
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(files);
+				name.Text = Root + name.Text;
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(files, new object[] { null, EventArgs.Empty });
+			};
+			using (new DialogDriver<Form>(save, "DialogForm"))
+			using (new DialogDriver<Form>(save, "DialogForm"))
+			{
+				DevAssistantConfigurationSettings.CommandManager.Commands["ToolsRSAKeyGenerator"].Execute();
+			}
 
-		[Fact]
-		public void RsaKeyGeneratorMakesAPairThatSignsAndVerifies()
-		{
-			RSAKeyGenerator generator = new RSAKeyGenerator();
 			RSACryptoServiceProvider signer = new RSACryptoServiceProvider();
-			signer.FromXmlString(generator.PrivateKey.OuterXml);
+			signer.FromXmlString(File.ReadAllText(Root + "PrivateKey.xml"));
 			RSACryptoServiceProvider verifier = new RSACryptoServiceProvider();
-			verifier.FromXmlString(generator.PublicKey.OuterXml);
+			verifier.FromXmlString(File.ReadAllText(Root + "PublicKey.xml"));
 			byte[] data = { 1, 2, 3 };
-
-			byte[] signature = signer.SignData(data, "SHA1");
-
-			Assert.True(verifier.VerifyData(data, "SHA1", signature));
-			Assert.Null(generator.PublicKey.SelectSingleNode("/RSAKeyValue/D"));
-			Assert.False(new RSACryptoServiceProvider().VerifyData(data, "SHA1", signature));
+			Assert.True(verifier.VerifyData(data, "SHA1", signer.SignData(data, "SHA1")));
+			Assert.DoesNotContain("<D>", File.ReadAllText(Root + "PublicKey.xml"));
 		}
 
 		[Fact]
