@@ -83,16 +83,13 @@ namespace Mshtml
 
 		/// <summary>
 		/// Like MSHTML's single-threaded document, the view is laid out on its own thread
-		/// whichever thread changed the document; on that thread, once for the changes made
-		/// before it goes back to its messages.
+		/// whichever thread changed the document, once for the changes made before that thread
+		/// goes back to its messages (a worker that changed it does not wait: under Mono a
+		/// worker waiting on Invoke while it reports progress to a dialog may never go on).
 		/// </summary>
 		private void DocumentChanged(object sender, EventArgs e)
 		{
-			if (InvokeRequired)
-			{
-				Invoke(new MethodInvoker(Render));
-			}
-			else if (!IsHandleCreated)
+			if (!IsHandleCreated)
 			{
 				Render();
 			}
