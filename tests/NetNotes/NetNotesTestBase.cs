@@ -21,11 +21,16 @@ namespace Calterix.Tests
 		private readonly string _keyName = "Software\\CalterixTests\\" + Guid.NewGuid().ToString("N");
 		private readonly ArrayList _forms = new ArrayList();
 		protected readonly string Root = Path.Combine(Path.GetTempPath(), "nn-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+		// The MAPI stand-in writes the program's mail here.
+		protected readonly string Mail;
 
 		protected NetNotesTestBase()
 		{
 			NetNotesConfigurationSettings.WindowsBaseKey = Registry.CurrentUser.CreateSubKey(_keyName);
 			Directory.CreateDirectory(Root);
+			Mail = Root + "mail";
+			Directory.CreateDirectory(Mail);
+			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", Mail);
 			// The program reads its cultures from its own .exe.config; the test host's config has
 			// no SupportedCultures section, so the list that NetNotes ships is put in its place.
 			SortedList cultures = new SortedList();
@@ -41,6 +46,7 @@ namespace Calterix.Tests
 			{
 				form.Dispose();
 			}
+			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", null);
 			NetNotesConfigurationSettings.WindowsBaseKey = Registry.CurrentUser;
 			Registry.CurrentUser.DeleteSubKeyTree(_keyName, false);
 			try { Directory.Delete(Root, true); } catch (IOException) { }

@@ -12,23 +12,8 @@ namespace Calterix.Tests
 	/// the mail stand-in writes each message as an .eml file (issue 11).
 	/// </summary>
 	[Collection("NetNotes registry")]
-	public class NetNotesEmailTests : NetNotesTestBase, IDisposable
+	public class NetNotesEmailTests : NetNotesTestBase
 	{
-		private readonly string _mail;
-
-		public NetNotesEmailTests()
-		{
-			_mail = Root + "mail";
-			Directory.CreateDirectory(_mail);
-			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", _mail);
-		}
-
-		void IDisposable.Dispose()
-		{
-			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", null);
-			Dispose();
-		}
-
 		private string MailOf(string node, bool link)
 		{
 			OpenAtStart(MakeLibrary("Work", "Beta"));
@@ -44,7 +29,7 @@ namespace Calterix.Tests
 			{
 				Run("EmailToFriends");
 			}
-			string[] mails = Directory.GetFiles(_mail, "*.eml");
+			string[] mails = Directory.GetFiles(Mail, "*.eml");
 			Assert.Single(mails);
 			return File.ReadAllText(mails[0]);
 		}

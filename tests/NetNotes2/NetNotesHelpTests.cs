@@ -15,26 +15,11 @@ namespace Calterix.Tests
 	/// toggles, the error report and the reload after a change on disk.
 	/// </summary>
 	[Collection("NetNotes registry")]
-	public class NetNotesHelpTests : NetNotesTestBase, IDisposable
+	public class NetNotesHelpTests : NetNotesTestBase
 	{
-		private readonly string _mail;
-
-		public NetNotesHelpTests()
-		{
-			_mail = Root + "mail";
-			Directory.CreateDirectory(_mail);
-			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", _mail);
-		}
-
-		void IDisposable.Dispose()
-		{
-			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", null);
-			Dispose();
-		}
-
 		private string TheMail()
 		{
-			string[] mails = Directory.GetFiles(_mail, "*.eml");
+			string[] mails = Directory.GetFiles(Mail, "*.eml");
 			Assert.Single(mails);
 			return File.ReadAllText(mails[0]);
 		}
