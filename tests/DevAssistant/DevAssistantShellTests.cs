@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
-using System.Configuration.Internal;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -52,16 +49,12 @@ namespace Calterix.Tests
 			// The updater named in the settings records the download folder it is handed.
 			File.WriteAllText(Root + "updater.sh", "#!/bin/sh\necho \"$2\" > \"$0.tmp\" && mv \"$0.tmp\" \"$0.args\"\n");
 			Process.Start("chmod", "+x " + Root + "updater.sh").WaitForExit();
-			// The test host's config lacks the program's appSettings: the ones its exe.config ships
-			// are put in their place, naming this server, a download folder and that updater.
-			FieldInfo configuration = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-			ProgramSettings settings = new ProgramSettings((IInternalConfigSystem)configuration.GetValue(null));
-			settings.AppSettings["UpdaterServerManifest"] = "http://127.0.0.1:" + port + "/Calterix.DevAssistant/manifest.xml";
-			settings.AppSettings["UpdaterTempDir"] = Root + "UpdateDir";
-			settings.AppSettings["ApplicatuionUpdater"] = Root + "updater.sh";
-			configuration.SetValue(null, settings);
-			try
+			// The program's appSettings name this server, a download folder and that updater.
+			using (ProgramSettings settings = new ProgramSettings())
 			{
+				settings.AppSettings["UpdaterServerManifest"] = "http://127.0.0.1:" + port + "/Calterix.DevAssistant/manifest.xml";
+				settings.AppSettings["UpdaterTempDir"] = Root + "UpdateDir";
+				settings.AppSettings["ApplicatuionUpdater"] = Root + "updater.sh";
 				// The user answers Yes to the offer, to the missing browser and to the restart.
 				using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
 				using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
@@ -75,39 +68,9 @@ namespace Calterix.Tests
 					}
 				}
 			}
-			finally
-			{
-				configuration.SetValue(null, settings.Inner);
-			}
 
 			Assert.Equal(HttpUtility.UrlEncode(Root + "UpdateDir"), File.ReadAllText(Root + "updater.sh.args").Trim());
 			Assert.Equal("new program", File.ReadAllText(Root + "UpdateDir/Calterix.DevAssistant.exe"));
-		}
-
-		private sealed class ProgramSettings : IInternalConfigSystem
-		{
-			public readonly IInternalConfigSystem Inner;
-			public readonly NameValueCollection AppSettings = new NameValueCollection();
-
-			public ProgramSettings(IInternalConfigSystem inner)
-			{
-				Inner = inner;
-			}
-
-			public object GetSection(string key)
-			{
-				return key == "appSettings" ? AppSettings : Inner.GetSection(key);
-			}
-
-			public void RefreshConfig(string key)
-			{
-				Inner.RefreshConfig(key);
-			}
-
-			public bool SupportsUserConfig
-			{
-				get { return Inner.SupportsUserConfig; }
-			}
 		}
 
 		[Fact]

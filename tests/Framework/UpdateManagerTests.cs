@@ -16,47 +16,7 @@ namespace Calterix.Tests
 		[InlineData(false)]
 		public void OnlyANewerVersionIsDownloadedIntoTempDirAndValidated(bool newer)
 		{
-			// The updater reads a program's appSettings: it runs in a domain of its own, with this configuration.
 			string root = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(root);
-			string config = Path.Combine(root, "App.config");
-			File.WriteAllText(config, string.Format("<configuration><appSettings><add key=\"UpdaterApplicationName\" value=\"App\" />" +
-				"<add key=\"UpdaterServerManifest\" value=\"{0}\" /><add key=\"UpdaterTempDir\" value=\"{1}\" /></appSettings></configuration>",
-				new Uri(Path.Combine(root, "manifest.xml")).AbsoluteUri, Path.Combine(root, "UpdateDir")));
-			AppDomainSetup setup = new AppDomainSetup();
-			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
-			setup.ConfigurationFile = config;
-			AppDomain domain = AppDomain.CreateDomain("Updater", null, setup);
-			try
-			{
-				domain.SetData("root", root);
-				domain.SetData("newer", newer);
-				domain.DoCallBack(new CrossAppDomainDelegate(CheckForUpdate));
-				string available = (string)domain.GetData("available");
-				string download = Path.Combine(root, "UpdateDir");
-				if (newer)
-				{
-					Assert.Equal(new string[] { "available " + available, "started", "completed", "validated App" }, (string[])domain.GetData("events"));
-					Assert.Equal("new program", File.ReadAllText(Path.Combine(download, "App.exe")));
-					Assert.Equal("new library", File.ReadAllText(Path.Combine(download, "bin", "Lib.dll")));
-				}
-				else
-				{
-					Assert.Empty((string[])domain.GetData("events"));
-					Assert.False(Directory.Exists(download));
-				}
-			}
-			finally
-			{
-				AppDomain.Unload(domain);
-				Directory.Delete(root, true);
-			}
-		}
-
-		private static void CheckForUpdate()
-		{
-			string root = (string)AppDomain.CurrentDomain.GetData("root");
-			bool newer = (bool)AppDomain.CurrentDomain.GetData("newer");
 			Version current = new Version(Application.ProductVersion);
 			string available = (newer ? new Version(current.Major + 1, 0, 0, 0) : current).ToString();
 			string server = Path.Combine(root, available);
@@ -65,24 +25,43 @@ namespace Calterix.Tests
 			File.WriteAllText(Path.Combine(server, "bin", "Lib.dll"), "new library");
 			File.WriteAllText(Path.Combine(root, "manifest.xml"), string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"{1}\">{2}{3}</manifest>",
 				available, new Uri(server + "/").AbsoluteUri, FileEntry(server, "App.exe"), FileEntry(server, "bin/Lib.dll")));
+			string download = Path.Combine(root, "UpdateDir");
 
-			ApplicationUpdateManager manager = new ApplicationUpdateManager();
 			ArrayList events = new ArrayList();
-			manager.UpdateAvailable += delegate(object sender, UpdaterActionEventArgs e) { events.Add("available " + e.ServerInformation.AvailableVersion); };
-			manager.DownloadStarted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("started"); };
-			manager.DownloadCompleted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("completed"); };
-			manager.FilesValidated += delegate(object sender, UpdaterActionEventArgs e) { events.Add("validated " + e.ApplicationName); manager.Stop(); };
-
-			// Start checks at once, then waits for the next check until Stop.
-			Thread thread = new Thread(manager.Start);
-			thread.Start();
-			if (!thread.Join(newer ? 60000 : 3000))
+			// The program's appSettings name the application, the manifest and the download folder.
+			using (ProgramSettings settings = new ProgramSettings())
 			{
-				manager.Stop();
-				thread.Join();
+				settings.AppSettings["UpdaterApplicationName"] = "App";
+				settings.AppSettings["UpdaterServerManifest"] = new Uri(Path.Combine(root, "manifest.xml")).AbsoluteUri;
+				settings.AppSettings["UpdaterTempDir"] = download;
+				ApplicationUpdateManager manager = new ApplicationUpdateManager();
+				manager.UpdateAvailable += delegate(object sender, UpdaterActionEventArgs e) { events.Add("available " + e.ServerInformation.AvailableVersion); };
+				manager.DownloadStarted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("started"); };
+				manager.DownloadCompleted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("completed"); };
+				manager.FilesValidated += delegate(object sender, UpdaterActionEventArgs e) { events.Add("validated " + e.ApplicationName); manager.Stop(); };
+
+				// Start checks at once, then waits for the next check until Stop.
+				Thread thread = new Thread(manager.Start);
+				thread.Start();
+				if (!thread.Join(newer ? 60000 : 3000))
+				{
+					manager.Stop();
+					thread.Join();
+				}
 			}
-			AppDomain.CurrentDomain.SetData("available", available);
-			AppDomain.CurrentDomain.SetData("events", (string[])events.ToArray(typeof(string)));
+
+			if (newer)
+			{
+				Assert.Equal(new object[] { "available " + available, "started", "completed", "validated App" }, events.ToArray());
+				Assert.Equal("new program", File.ReadAllText(Path.Combine(download, "App.exe")));
+				Assert.Equal("new library", File.ReadAllText(Path.Combine(download, "bin", "Lib.dll")));
+			}
+			else
+			{
+				Assert.Empty(events);
+				Assert.False(Directory.Exists(download));
+			}
+			Directory.Delete(root, true);
 		}
 
 		private static string FileEntry(string folder, string name)
