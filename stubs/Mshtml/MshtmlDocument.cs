@@ -46,6 +46,11 @@ namespace Mshtml
 		private int _selectionEnd = 0;
 		private Stack<object[]> _undo = new Stack<object[]>();
 		private Stack<object[]> _redo = new Stack<object[]>();
+		// The HTML last parsed and the commands (ExecCommand) applied to it since, or null once
+		// the document has changed otherwise: Undo replays them rather than each command keeping
+		// the whole document.
+		private string _parsed;
+		private List<object[]> _commands;
 		internal Control Owner;
 		internal Font DefaultFont = new Font("Arial", 10f);
 
@@ -125,6 +130,8 @@ namespace Mshtml
 			_dom = new Agility.HtmlDocument();
 			_dom.OptionWriteEmptyNodes = false;
 			_dom.LoadHtml(html == null ? "" : html);
+			_parsed = html;
+			_commands = new List<object[]>();
 			Agility.HtmlNode root = _dom.DocumentNode.SelectSingleNode("//html");
 			if (root == null)
 			{
@@ -345,6 +352,7 @@ namespace Mshtml
 		/// </summary>
 		internal void RecordUndo()
 		{
+			_commands = null;
 			_undo.Push(new object[] { OuterHtml, _selectionStart, _selectionEnd });
 			_redo.Clear();
 		}
@@ -367,19 +375,33 @@ namespace Mshtml
 			}
 			to.Push(new object[] { OuterHtml, _selectionStart, _selectionEnd });
 			object[] state = from.Pop();
-			Parse((string)state[0]);
+			Parse(state[0] != null ? (string)state[0] : Replay((string)state[3], (List<object[]>)state[5], (int)state[4]));
 			SetSelection((int)state[1], (int)state[2]);
 			OnChanged();
 		}
 
+		/// <summary>
+		/// The HTML that the first count of the commands made of the parsed HTML.
+		/// </summary>
+		private string Replay(string parsed, List<object[]> commands, int count)
+		{
+			MshtmlDocument copy = new MshtmlDocument(parsed, _url);
+			copy.DefaultFont = DefaultFont;
+			for (int i = 0; i < count; i++)
+			{
+				copy.ExecCommand((string)commands[i][0], commands[i][1], (int)commands[i][2], (int)commands[i][3]);
+			}
+			return copy.OuterHtml;
+		}
+
 		internal void Touch()
 		{
+			Invalidate();
 			OnChanged();
 		}
 
 		private void OnChanged()
 		{
-			Invalidate();
 			if (Changed != null)
 			{
 				Changed(this, EventArgs.Empty);
@@ -387,19 +409,27 @@ namespace Mshtml
 		}
 
 		/// <summary>
-		/// Splits the text node at the offset, so a run starts there.
+		/// Splits the text node at the offset, so a run starts there (the runs are kept: the two
+		/// nodes give the two runs a new walk would give).
 		/// </summary>
 		private void SplitAt(int offset)
 		{
-			foreach (TextRun run in Runs)
+			List<TextRun> runs = Runs;
+			for (int i = 0; i < runs.Count; i++)
 			{
+				TextRun run = runs[i];
 				if (!run.IsBlock && !run.IsBreak && offset > run.Start && offset < run.End)
 				{
 					int at = offset - run.Start;
-					SetText(run.Node, run.Text.Substring(0, at));
-					Agility.HtmlNode rest = _dom.CreateTextNode(Encode(run.Text.Substring(at)));
-					run.Node.ParentNode.InsertAfter(rest, run.Node);
-					Invalidate();
+					TextRun rest = new TextRun();
+					rest.Start = offset;
+					rest.IsPre = run.IsPre;
+					rest.Text = run.Text.Substring(at);
+					rest.Node = _dom.CreateTextNode(Encode(rest.Text));
+					run.Text = run.Text.Substring(0, at);
+					SetText(run.Node, run.Text);
+					run.Node.ParentNode.InsertAfter(rest.Node, run.Node);
+					runs.Insert(i + 1, rest);
 					return;
 				}
 			}
@@ -526,10 +556,20 @@ namespace Mshtml
 			string name = command.ToLower();
 			if ((name == "fontname" || name == "fontsize") && HasFont(start, end, name == "fontname", Convert.ToString(value)))
 			{
-				// The text already has that font: the document stays as it is.
+				// The text already has that font: the document stays as it is (but for the text
+				// nodes split at start and end, which a replay would not split).
+				_commands = null;
 				return true;
 			}
-			RecordUndo();
+			if (_commands == null)
+			{
+				RecordUndo();
+			}
+			else
+			{
+				_undo.Push(new object[] { null, _selectionStart, _selectionEnd, _parsed, _commands.Count, _commands });
+				_redo.Clear();
+			}
 			switch (name)
 			{
 				case "bold":
@@ -571,6 +611,15 @@ namespace Mshtml
 				default:
 					_undo.Pop();
 					return false;
+			}
+			if (_commands != null)
+			{
+				_commands.Add(new object[] { command, value, start, end });
+			}
+			// A font element put around a text node leaves the runs as they are.
+			if (name != "forecolor" && name != "backcolor" && name != "fontname" && name != "fontsize")
+			{
+				Invalidate();
 			}
 			OnChanged();
 			return true;
