@@ -8,8 +8,14 @@ namespace Calterix.Tests
 {
 	public class AutoUpdaterTests
 	{
-		[Fact]
-		public void UpdateFolderReplacesTheApplicationFilesAndIsDeleted()
+		/// <summary>
+		/// The update folder's files replace the application's, backed up first; when a copy fails
+		/// (here a file stands where the update has a folder) the backups are put back.
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void UpdateFolderReplacesTheApplicationFilesOrTheBackupsArePutBack(bool copyFails)
 		{
 			string root = Path.Combine(Path.GetTempPath(), "au-" + Guid.NewGuid().ToString("N"));
 			string app = Path.Combine(root, "app"), update = Path.Combine(root, "update");
@@ -23,6 +29,10 @@ namespace Calterix.Tests
 			File.WriteAllText(Path.Combine(app, "data.txt"), "old");
 			File.WriteAllText(Path.Combine(update, "data.txt"), "new");
 			File.WriteAllText(Path.Combine(update, "sub", "added.txt"), "added");
+			if (copyFails)
+			{
+				File.WriteAllText(Path.Combine(app, "sub"), "file");
+			}
 
 			ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}",
 				Path.Combine(app, Path.GetFileName(exe)),
@@ -42,9 +52,10 @@ namespace Calterix.Tests
 			}
 
 			Assert.False(Directory.Exists(update));
-			Assert.Equal("new", File.ReadAllText(Path.Combine(app, "data.txt")));
-			Assert.Equal("added", File.ReadAllText(Path.Combine(app, "sub", "added.txt")));
-			Assert.False(Directory.Exists(Path.Combine(app, "TempDir")));
+			Assert.Equal(copyFails ? "old" : "new", File.ReadAllText(Path.Combine(app, "data.txt")));
+			Assert.Equal(!copyFails, File.Exists(Path.Combine(app, "sub", "added.txt")));
+			// The backups' folder is gone.
+			Assert.Empty(Directory.GetFileSystemEntries(app, "TempDir*"));
 			Directory.Delete(root, true);
 		}
 	}

@@ -115,7 +115,7 @@ namespace Calterix.AutoUpdater
 		{
 			_upgraded = true;
 			string baseDir = AppDomain.CurrentDomain.BaseDirectory.ToString();
-			string tempDir = baseDir + @"TempDir\";
+			string tempDir = baseDir + "TempDir" + System.IO.Path.DirectorySeparatorChar;
 
 			_messageLabel.Text = "Checking settings...";
 			this.Cursor = Cursors.WaitCursor;
