@@ -7,9 +7,10 @@ using System.Reflection;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// The test host's config lacks a program's appSettings: while this lives, the ones its
-	/// exe.config ships are read in their place (ConfigurationManager.AppSettings answers with
-	/// AppSettings); every other section is read as before.
+	/// The test host's config lacks a program's appSettings: while this lives, ConfigurationManager.AppSettings
+	/// answers with AppSettings, which starts as the appSettings of the program's shipped exe.config (copied
+	/// beside the tests); a test overrides only what must point at this machine (the update server's address,
+	/// a temporary folder, an updater that would replace the test's own files). Every other section is read as before.
 	/// </summary>
 	internal sealed class ProgramSettings : IInternalConfigSystem, IDisposable
 	{
@@ -17,8 +18,12 @@ namespace Calterix.Tests
 		private readonly IInternalConfigSystem _inner;
 		public readonly NameValueCollection AppSettings = new NameValueCollection();
 
-		public ProgramSettings()
+		public ProgramSettings(Type program)
 		{
+			foreach (KeyValueConfigurationElement setting in ConfigurationManager.OpenExeConfiguration(program.Assembly.Location).AppSettings.Settings)
+			{
+				AppSettings[setting.Key] = setting.Value;
+			}
 			_inner = (IInternalConfigSystem)ConfigSystem.GetValue(null);
 			ConfigSystem.SetValue(null, this);
 		}

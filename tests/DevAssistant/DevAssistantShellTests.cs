@@ -49,8 +49,8 @@ namespace Calterix.Tests
 			// The updater named in the settings records the download folder it is handed.
 			File.WriteAllText(Root + "updater.sh", "#!/bin/sh\necho \"$2\" > \"$0.tmp\" && mv \"$0.tmp\" \"$0.args\"\n");
 			Process.Start("chmod", "+x " + Root + "updater.sh").WaitForExit();
-			// The program's appSettings name this server, a download folder and that updater.
-			using (ProgramSettings settings = new ProgramSettings())
+			// The program's shipped appSettings, pointed at this server, a download folder and that updater.
+			using (ProgramSettings settings = new ProgramSettings(typeof(MainForm)))
 			{
 				settings.AppSettings["UpdaterServerManifest"] = "http://127.0.0.1:" + port + "/Calterix.DevAssistant/manifest.xml";
 				settings.AppSettings["UpdaterTempDir"] = Root + "UpdateDir";
@@ -78,16 +78,8 @@ namespace Calterix.Tests
 		{
 			Start("Resource Manager");
 			// Each of the two save dialogs keeps the name it offers and saves into the test's folder.
-			Action<Form> save = delegate(Form dialog)
-			{
-				FileDialog files = Get<FileDialog>(dialog, "owner");
-				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-				ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(files);
-				name.Text = Root + name.Text;
-				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(files, new object[] { null, EventArgs.Empty });
-			};
-			using (new DialogDriver<Form>(save, "DialogForm"))
-			using (new DialogDriver<Form>(save, "DialogForm"))
+			using (ChooseFile(offered => Root + offered))
+			using (ChooseFile(offered => Root + offered))
 			{
 				DevAssistantConfigurationSettings.CommandManager.Commands["ToolsRSAKeyGenerator"].Execute();
 			}
@@ -104,47 +96,55 @@ namespace Calterix.Tests
 		[Fact]
 		public void GuidGeneratorShowsANewGuidInRegistryFormat()
 		{
-			using (GUIDGeneratorDialog dialog = new GUIDGeneratorDialog())
+			Start("Resource Manager");
+			string first = null, second = null;
+			using (new DialogDriver<GUIDGeneratorDialog>(delegate(GUIDGeneratorDialog dialog)
+				{
+					TextBox guid = Get<TextBox>(dialog, "_guidTextBox");
+					first = guid.Text;
+					Get<Button>(dialog, "_createButton").PerformClick();
+					second = guid.Text;
+				}))
 			{
-				TextBox guid = Get<TextBox>(dialog, "_guidTextBox");
-				string first = guid.Text;
-
-				Call(dialog, "_createButton_Click", null, EventArgs.Empty);
-
-				Assert.Matches(@"^\{[0-9A-F]{8}(-[0-9A-F]{4}){3}-[0-9A-F]{12}\}$", guid.Text);
-				Assert.NotEqual(first, guid.Text);
+				DevAssistantConfigurationSettings.CommandManager.Commands["ToolsGUIDGenerator"].Execute();
 			}
+
+			Assert.Matches(@"^\{[0-9A-F]{8}(-[0-9A-F]{4}){3}-[0-9A-F]{12}\}$", second);
+			Assert.NotEqual(first, second);
 		}
 
 		[Fact]
 		public void OptionsKeepTheUserOnAPageUntilItIsValidAndSaveItOnOk()
 		{
-			using (OptionsDialog dialog = new OptionsDialog("Language"))
+			Start("Resource Manager");
+			using (new DialogDriver<OptionsDialog>(delegate(OptionsDialog dialog)
+				{
+					TreeView pages = Get<TreeView>(dialog, "_optionsTreeView");
+					TreeNode thumbnails = Get<TreeNode>(dialog, "_thumbnailImageMakerGeneralNode");
+					TreeNode regex = Get<TreeNode>(dialog, "_regexCheckerGeneralNode");
+					pages.SelectedNode = thumbnails;
+
+					Get<TextBox>(dialog, "_widthTextBox").Text = "0";
+					pages.SelectedNode = regex;
+					Assert.Same(thumbnails, pages.SelectedNode);
+
+					Get<TextBox>(dialog, "_widthTextBox").Text = "120";
+					Get<TextBox>(dialog, "_heightTextBox").Text = "90";
+					pages.SelectedNode = regex;
+					Assert.Same(regex, pages.SelectedNode);
+
+					// The default library path of this machine is accepted; a name with '|' is not.
+					Get<TextBox>(dialog, "_defaultRegexLibraryTextBox").Text = "a|b.regexlib";
+					pages.SelectedNode = thumbnails;
+					Assert.Same(regex, pages.SelectedNode);
+					Get<TextBox>(dialog, "_defaultRegexLibraryTextBox").Text = Path.Combine(Root, "My Library.regexlib");
+					pages.SelectedNode = thumbnails;
+					Assert.Same(thumbnails, pages.SelectedNode);
+
+					Get<Button>(dialog, "_okButton").PerformClick();
+				}))
 			{
-				dialog.Show();
-				TreeView pages = Get<TreeView>(dialog, "_optionsTreeView");
-				TreeNode thumbnails = Get<TreeNode>(dialog, "_thumbnailImageMakerGeneralNode");
-				TreeNode regex = Get<TreeNode>(dialog, "_regexCheckerGeneralNode");
-				pages.SelectedNode = thumbnails;
-
-				Get<TextBox>(dialog, "_widthTextBox").Text = "0";
-				pages.SelectedNode = regex;
-				Assert.Same(thumbnails, pages.SelectedNode);
-
-				Get<TextBox>(dialog, "_widthTextBox").Text = "120";
-				Get<TextBox>(dialog, "_heightTextBox").Text = "90";
-				pages.SelectedNode = regex;
-				Assert.Same(regex, pages.SelectedNode);
-
-				// The default library path of this machine is accepted; a name with '|' is not.
-				Get<TextBox>(dialog, "_defaultRegexLibraryTextBox").Text = "a|b.regexlib";
-				pages.SelectedNode = thumbnails;
-				Assert.Same(regex, pages.SelectedNode);
-				Get<TextBox>(dialog, "_defaultRegexLibraryTextBox").Text = Path.Combine(Root, "My Library.regexlib");
-				pages.SelectedNode = thumbnails;
-				Assert.Same(thumbnails, pages.SelectedNode);
-
-				Call(dialog, "_okButton_Click", null, EventArgs.Empty);
+				DevAssistantConfigurationSettings.CommandManager.Commands["ToolsOptions"].Execute();
 			}
 
 			Assert.Equal("120", Stored(@"\Thumbnail Image Maker", "DefaultThumbnailImageWidth"));

@@ -37,6 +37,12 @@ namespace Calterix.Tests
 			SetStatic(typeof(DevAssistantOptionSettings), "_defaultThumbailImageHeight", -1);
 			SetStatic(typeof(DevAssistantConfigurationSettings), "_lastOpenedRegexLibrary", null);
 			DevAssistantConfigurationSettings.ApplyCulture(DevAssistantConfigurationSettings.CurrentCulture);
+			// Mono's file dialog opens on the Desktop when the folder it showed last (an earlier test's) is
+			// gone, and stops on an error message if there is no Desktop folder.
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+			// The tools keep their history beside the program: each test starts as a first start does.
+			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource Manager/ResourceManager.history"));
+			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Thumbnail Image Maker/ThumbnailImageMaker.history"));
 		}
 
 		public void Dispose()
@@ -66,6 +72,31 @@ namespace Calterix.Tests
 			form.Show();
 			Application.DoEvents();
 			return form;
+		}
+
+		/// <summary>
+		/// Runs a command as its menu item does: the statuses are updated, then it executes.
+		/// </summary>
+		protected static void Run(string command)
+		{
+			DevAssistantConfigurationSettings.CommandManager.UpdateCommandStatus();
+			DevAssistantConfigurationSettings.CommandManager.Commands[command].Execute();
+		}
+
+		/// <summary>
+		/// Answers the next file dialog as a user would: types the name made from the one it offers,
+		/// then clicks Open or Save.
+		/// </summary>
+		internal static DialogDriver<Form> ChooseFile(Func<string, string> name)
+		{
+			return new DialogDriver<Form>(delegate(Form dialog)
+			{
+				FileDialog files = Get<FileDialog>(dialog, "owner");
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				ComboBox box = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(files);
+				box.Text = name(box.Text);
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(files, new object[] { null, EventArgs.Empty });
+			}, "DialogForm");
 		}
 
 		protected static T Get<T>(object target, string field)

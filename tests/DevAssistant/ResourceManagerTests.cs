@@ -26,8 +26,8 @@ namespace Calterix.Tests
 		}
 
 		/// <summary>
-		/// A resource file with one string (and an image when named), opened in the Resource
-		/// Manager's tree and selected.
+		/// A resource file with one string (and an image when named), opened with the Resource
+		/// Manager's File > Open, which selects it.
 		/// </summary>
 		private MainForm OpenStrings(string path, string imageName = null)
 		{
@@ -40,13 +40,16 @@ namespace Calterix.Tests
 				}
 			}
 			MainForm form = Start("Resource Manager");
-			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
-			tree.Nodes.Clear();
-			ResourceTreeNode node = new ResourceTreeNode(ResourceTreeNodeType.NeutralResource, "Strings");
-			node.Tag = path;
-			tree.Nodes.Add(node);
-			tree.SelectedNode = node;
+			Open(path);
 			return form;
+		}
+
+		private static void Open(string path)
+		{
+			using (ChooseFile(offered => path))
+			{
+				Run("OpenResource");
+			}
 		}
 
 		[Fact]
@@ -68,7 +71,7 @@ namespace Calterix.Tests
 
 			Assert.False(File.Exists(Root + "Strings.resources"));
 			Assert.Equal(2, Read(Root + "Texts.resources").Count);
-			Assert.Equal(Root + "Texts.resources", Get<TreeView>(form, "_resourceNavigatorTreeView").Nodes[0].Tag);
+			Assert.Equal(Root + "Texts.resources", Get<TreeView>(form, "_resourceNavigatorTreeView").SelectedNode.Tag);
 		}
 
 		[Fact]
@@ -105,11 +108,9 @@ namespace Calterix.Tests
 		{
 			MainForm form = OpenStrings(Root + "Strings.resources");
 			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
-			ResourceTreeNode language = new ResourceTreeNode(ResourceTreeNodeType.LanguageSpecificResource, "fr-FR");
-			language.Tag = Root + "Strings.fr-FR.resources";
+			TreeNode strings = tree.SelectedNode;
 			new ResourceWriter(Root + "Strings.fr-FR.resources").Close();
-			tree.Nodes[0].Nodes.Add(language);
-			tree.SelectedNode = language;
+			Open(Root + "Strings.fr-FR.resources");
 			tree.Focus();
 
 			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
@@ -119,10 +120,10 @@ namespace Calterix.Tests
 			}
 
 			Assert.False(File.Exists(Root + "Strings.fr-FR.resources"));
-			Assert.Empty(tree.Nodes[0].Nodes);
+			Assert.Empty(strings.Nodes);
 			string history = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource Manager/ResourceManager.history"));
 			Assert.Contains(Root + "Strings.resources", history);
-			Assert.DoesNotContain("fr-FR", history);
+			Assert.DoesNotContain(Root + "Strings.fr-FR", history);
 		}
 
 		[Fact]

@@ -12,36 +12,42 @@ namespace Calterix.Tests
 	public class ThumbnailMakerTests : DevAssistantTestBase
 	{
 		/// <summary>
-		/// A folder node holding two 400x300 images, as Quick Open builds it.
+		/// Starts the Thumbnail Image Maker and opens two 400x300 images of the test's folder with
+		/// File > Open Selected Images; the folder node is selected.
 		/// </summary>
-		private ThumbnailTreeNode Folder()
+		private MainForm OpenImages()
 		{
-			ThumbnailTreeNode folder = new ThumbnailTreeNode(ThumbnailTreeNodeType.Folder, "pics");
-			folder.Tag = Root.TrimEnd(Path.DirectorySeparatorChar);
 			foreach (string name in new string[] { "a.jpg", "b.png" })
 			{
 				using (Bitmap image = new Bitmap(400, 300))
 				{
 					image.Save(Root + name, name.EndsWith("jpg") ? ImageFormat.Jpeg : ImageFormat.Png);
 				}
-				ThumbnailTreeNode original = new ThumbnailTreeNode(ThumbnailTreeNodeType.OriginalImage, name);
-				original.Tag = Root + name;
-				folder.Nodes.Add(original);
 			}
-			return folder;
+			MainForm form = Start("Thumbnail Image Maker");
+			using (ChooseFile(offered => "\"" + Root + "a.jpg\" \"" + Root + "b.png\""))
+			{
+				Run("OpenSelectedImages");
+			}
+			return form;
 		}
 
 		[Fact]
 		public void CreateWritesThumbnailsOfTheChosenSizeAndQuickDeleteRemovesThem()
 		{
-			ThumbnailTreeNode folder = Folder();
-			using (CreateThumbnailDialog dialog = new CreateThumbnailDialog(folder))
+			MainForm form = OpenImages();
+			ThumbnailTreeNode folder = (ThumbnailTreeNode)Get<TreeView>(form, "_thumbnailNavigatorTreeView").SelectedNode;
+			using (new DialogDriver<CreateThumbnailDialog>(delegate(CreateThumbnailDialog dialog)
+				{
+					Get<TextBox>(dialog, "_widthTextBox").Text = "64";
+					Get<TextBox>(dialog, "_heightTextBox").Text = "48";
+					Get<Button>(dialog, "_createButton").PerformClick();
+				}))
 			{
-				Get<TextBox>(dialog, "_widthTextBox").Text = "64";
-				Get<TextBox>(dialog, "_heightTextBox").Text = "48";
-				Call(dialog, "_createButton_Click", null, EventArgs.Empty);
+				Run("CreateThumbnails");
 			}
 
+			Assert.Equal(2, folder.Nodes.Count);
 			ThumbnailTreeNode thumbnail = (ThumbnailTreeNode)folder.Nodes[0].Nodes[0];
 			Assert.True(thumbnail.IsThumbnail);
 			Assert.Equal("64x48", thumbnail.Text);
@@ -52,12 +58,14 @@ namespace Calterix.Tests
 			}
 			Assert.Equal(2, Directory.GetFiles(Root + "64x48").Length);
 
-			using (QuickDeleteThumbnailsDialog dialog = new QuickDeleteThumbnailsDialog(folder))
+			using (new DialogDriver<QuickDeleteThumbnailsDialog>(delegate(QuickDeleteThumbnailsDialog dialog)
+				{
+					Assert.Equal("64x48", Get<ComboBox>(dialog, "_dimensionComboBox").Text);
+					Get<CheckBox>(dialog, "_deleteFileCheckBox").Checked = true;
+					Get<Button>(dialog, "_okButton").PerformClick();
+				}))
 			{
-				Assert.Equal("64x48", Get<ComboBox>(dialog, "_dimensionComboBox").Text);
-				Get<CheckBox>(dialog, "_deleteFileCheckBox").Checked = true;
-				Call(dialog, "_okButton_Click", null, EventArgs.Empty);
-				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				Run("QuickDeleteThumbnails");
 			}
 
 			Assert.Empty(folder.Nodes[0].Nodes);
@@ -67,23 +75,18 @@ namespace Calterix.Tests
 		[Fact]
 		public void TheHistoryBringsBackFoldersOriginalsAndThumbnails()
 		{
-			MainForm form = Start("Thumbnail Image Maker");
-			TreeView tree = Get<TreeView>(form, "_thumbnailNavigatorTreeView");
-			tree.Nodes.Clear();
-			ThumbnailTreeNode folder = Folder();
-			tree.Nodes.Add(folder);
-			using (CreateThumbnailDialog dialog = new CreateThumbnailDialog(folder))
+			OpenImages();
+			using (new DialogDriver<CreateThumbnailDialog>(delegate(CreateThumbnailDialog dialog) { Get<Button>(dialog, "_createButton").PerformClick(); }))
 			{
-				Call(dialog, "_createButton_Click", null, EventArgs.Empty);
+				Run("CreateThumbnails");
 			}
 
-			form.SaveThumbnailHistory();
-			Get<TreeView>(form, "_thumbnailNavigatorTreeView").Nodes.Clear();
-			typeof(MainForm).GetField("_thumbnailHistoryLoaded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, false);
-			Call(form, "LoadThumbnailHistory");
+			// The program starts again and reads the history.
+			TreeView tree = Get<TreeView>(Start("Thumbnail Image Maker"), "_thumbnailNavigatorTreeView");
 
 			ThumbnailTreeNode loaded = (ThumbnailTreeNode)tree.Nodes[tree.Nodes.Count - 1];
 			Assert.True(loaded.IsFolder);
+			Assert.Equal(Root.TrimEnd(Path.DirectorySeparatorChar), loaded.Tag);
 			Assert.True(((ThumbnailTreeNode)loaded.Nodes[1]).IsOriginal);
 			ThumbnailTreeNode thumbnail = (ThumbnailTreeNode)loaded.Nodes[1].Nodes[0];
 			Assert.True(thumbnail.IsThumbnail);

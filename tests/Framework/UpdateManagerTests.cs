@@ -11,34 +11,38 @@ namespace Calterix.Tests
 {
 	public class UpdateManagerTests
 	{
+		/// <summary>
+		/// Nothing is downloaded for a version that is not newer; a newer one whose file differs from
+		/// the manifest's SHA-256 (same size, other content) is downloaded, then discarded unvalidated.
+		/// </summary>
 		[Theory]
-		[InlineData(true)]
 		[InlineData(false)]
-		public void OnlyANewerVersionIsDownloadedIntoTempDirAndValidated(bool newer)
+		[InlineData(true)]
+		public void NothingIsLeftOfAnOldVersionOrOfADownloadThatFailsItsHash(bool newer)
 		{
 			string root = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"));
 			Version current = new Version(Application.ProductVersion);
 			string available = (newer ? new Version(current.Major + 1, 0, 0, 0) : current).ToString();
 			string server = Path.Combine(root, available);
-			Directory.CreateDirectory(Path.Combine(server, "bin"));
+			Directory.CreateDirectory(server);
 			File.WriteAllText(Path.Combine(server, "App.exe"), "new program");
-			File.WriteAllText(Path.Combine(server, "bin", "Lib.dll"), "new library");
-			File.WriteAllText(Path.Combine(root, "manifest.xml"), string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"{1}\">{2}{3}</manifest>",
-				available, new Uri(server + "/").AbsoluteUri, FileEntry(server, "App.exe"), FileEntry(server, "bin/Lib.dll")));
+			string entry = FileEntry(server, "App.exe");
+			File.WriteAllText(Path.Combine(server, "App.exe"), "bad program");
+			File.WriteAllText(Path.Combine(root, "manifest.xml"), string.Format("<manifest application=\"App\" version=\"{0}\" downloadUrl=\"{1}\">{2}</manifest>",
+				available, new Uri(server + "/").AbsoluteUri, entry));
 			string download = Path.Combine(root, "UpdateDir");
 
 			ArrayList events = new ArrayList();
-			// The program's appSettings name the application, the manifest and the download folder.
-			using (ProgramSettings settings = new ProgramSettings())
+			// NetNotes' shipped appSettings, pointed at this manifest and a download folder.
+			using (ProgramSettings settings = new ProgramSettings(typeof(Calterix.NetNotes.MainForm)))
 			{
-				settings.AppSettings["UpdaterApplicationName"] = "App";
 				settings.AppSettings["UpdaterServerManifest"] = new Uri(Path.Combine(root, "manifest.xml")).AbsoluteUri;
 				settings.AppSettings["UpdaterTempDir"] = download;
 				ApplicationUpdateManager manager = new ApplicationUpdateManager();
 				manager.UpdateAvailable += delegate(object sender, UpdaterActionEventArgs e) { events.Add("available " + e.ServerInformation.AvailableVersion); };
 				manager.DownloadStarted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("started"); };
-				manager.DownloadCompleted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("completed"); };
-				manager.FilesValidated += delegate(object sender, UpdaterActionEventArgs e) { events.Add("validated " + e.ApplicationName); manager.Stop(); };
+				manager.DownloadCompleted += delegate(object sender, UpdaterActionEventArgs e) { events.Add("completed"); manager.Stop(); };
+				manager.FilesValidated += delegate(object sender, UpdaterActionEventArgs e) { events.Add("validated"); };
 
 				// Start checks at once, then waits for the next check until Stop.
 				Thread thread = new Thread(manager.Start);
@@ -50,17 +54,8 @@ namespace Calterix.Tests
 				}
 			}
 
-			if (newer)
-			{
-				Assert.Equal(new object[] { "available " + available, "started", "completed", "validated App" }, events.ToArray());
-				Assert.Equal("new program", File.ReadAllText(Path.Combine(download, "App.exe")));
-				Assert.Equal("new library", File.ReadAllText(Path.Combine(download, "bin", "Lib.dll")));
-			}
-			else
-			{
-				Assert.Empty(events);
-				Assert.False(Directory.Exists(download));
-			}
+			Assert.Equal(newer ? new object[] { "available " + available, "started", "completed" } : new object[0], events.ToArray());
+			Assert.False(Directory.Exists(download));
 			Directory.Delete(root, true);
 		}
 

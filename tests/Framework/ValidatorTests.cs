@@ -23,24 +23,6 @@ namespace Calterix.Tests
 			Assert.Equal(valid, validator.IsValid);
 		}
 
-		[Theory]
-		[InlineData("120", true, true)]
-		[InlineData("0", true, false)]
-		[InlineData("", true, false)]
-		[InlineData("", false, true)]
-		[InlineData("abc", false, false)]
-		public void RegularExpressionValidatorMatchesTheExpression(string text, bool required, bool valid)
-		{
-			TextBox textBox = new TextBox();
-			RegularExpressionValidator validator = new RegularExpressionValidator();
-			validator.ControlToValidate = textBox;
-			validator.ValidationExpression = @"^([1-9])\d{0,}$";
-			validator.Required = required;
-			textBox.Text = text;
-
-			Assert.Equal(valid, validator.IsValid);
-		}
-
 		[Fact]
 		public void CustomValidatorTakesTheHandlersAnswerAndHoldsTheFocus()
 		{

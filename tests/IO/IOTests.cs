@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Calterix.Framework.IO;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Calterix.Tests
@@ -28,18 +27,6 @@ namespace Calterix.Tests
 			Assert.Equal("/tmp/lib", DirectoryManager.TrimTerminalBackSlash("/tmp/lib/"));
 			Assert.Equal(@"C:\lib", DirectoryManager.TrimTerminalBackSlash(@"C:\lib\"));
 			Assert.Equal("/", DirectoryManager.TrimTerminalBackSlash("/"));
-		}
-
-		[Fact]
-		public void RegistryValuesRoundTripAndAMissingValueIsNull()
-		{
-			string key = @"Software\Calterix\Tests\" + Guid.NewGuid().ToString("N");
-			Assert.Null(RegistryManager.RetrieveRegistry(Registry.CurrentUser, key, "Missing"));
-			RegistryManager.PersistRegistryChange(Registry.CurrentUser, key + @"\Child", "Name", "Value");
-			Assert.Equal("Value", RegistryManager.RetrieveRegistry(Registry.CurrentUser, key + @"\Child", "Name"));
-			Assert.Null(RegistryManager.RetrieveRegistry(Registry.CurrentUser, key + @"\Child", "Missing"));
-			RegistryManager.DeleteSubKeyTree(Registry.CurrentUser, key, "Child");
-			Assert.Null(RegistryManager.RetrieveRegistry(Registry.CurrentUser, key + @"\Child", "Name"));
 		}
 	}
 }

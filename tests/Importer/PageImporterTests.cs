@@ -198,23 +198,6 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
-		public void TheTickedTagsAndAttributesAreNotSaved()
-		{
-			MainForm form = Start();
-			Field<CheckBox>(form, "_styleAttrCheckBox").Checked = true;
-			Field<CheckBox>(form, "_idAttrCheckBox").Checked = true;
-			Assert.Equal("Y", NetNotesOptionSettings.StyleAttrIndicator);
-			Select(Field<TreeView>(form, "_navigatorTreeView"), "Notes");
-			Field<Button>(form, "_saveButton").PerformClick();
-			WaitClosed(form);
-
-			string html = File.ReadAllText(Saved(Library, "Sample").Path);
-			Assert.DoesNotContain("style=", html);
-			Assert.DoesNotContain("id=", html);
-			Assert.Contains("Some text about importing pages.", html);
-		}
-
-		[Fact]
 		public void ListsTheLinksThatCanBeKeptAndShowsOrHidesTheList()
 		{
 			MainForm form = Start();

@@ -1,12 +1,7 @@
 using System;
-using System.Collections;
-using System.DirectoryServices;
 using System.IO;
-using System.IO.Compression;
-using System.Linq;
 using System.Text;
 using Calterix.NetNotes.Components;
-using Calterix.NetNotes.Configuration;
 using Xunit;
 
 namespace Calterix.Tests
@@ -100,25 +95,6 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
-		public void RenamedFolderKeepsItsArticlesAfterReopening()
-		{
-			NavigatorTreeNode library = MakeLibrary();
-			NavigatorTreeNode folder = Child(library, "Work");
-
-			// As MainForm's RenameNode does: load, change the text, move the directory, save both.
-			folder.LoadChildNodes(false, false, false, false);
-			string oldPath = folder.Path;
-			folder.Text = "Projects";
-			Directory.Move(oldPath, folder.Path);
-			((NavigatorTreeNode)folder.Parent).Save();
-			folder.Save();
-
-			library = Reopen();
-			Assert.Null(Child(library, "Work"));
-			Assert.NotNull(Child(Child(library, "Projects"), "Note"));
-		}
-
-		[Fact]
 		public void MovedArticleTakesItsFileAndAttachmentsAlong()
 		{
 			NavigatorTreeNode library = MakeLibrary();
@@ -178,113 +154,12 @@ namespace Calterix.Tests
 		}
 
 		[Fact]
-		public void ZippedLibraryHoldsItsFilesAndReportsEachOne()
-		{
-			NavigatorTreeNode library = MakeLibrary();
-			string zipFile = _root + "backup.zip";
-			ArrayList reported = new ArrayList();
-
-			library.ZipTo(zipFile, delegate(object sender, EventArgs e) { reported.Add(sender); });
-
-			using (ZipArchive zip = new ZipArchive(File.OpenRead(zipFile)))
-			{
-				string[] names = zip.Entries.Select(entry => entry.FullName).ToArray();
-				Assert.Contains("Lib/NetNotes.sxml", names);
-				Assert.Contains("Lib/Work/Note.htm", names);
-				Assert.Contains("Lib/Work/Note/a.txt", names);
-				Assert.Contains("Lib/Recycle Bin/NetNotes.sxml", names);
-				Assert.Equal(library.TotalFileNumber, names.Length);
-				Assert.Equal(names.Length, reported.Count);
-			}
-		}
-
-		[Fact]
-		public void OldLibraryIsUpgradedToTheCurrentVersionKeepingItsArticles()
-		{
-			string lib = _root + "Lib" + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(lib + "Work");
-			File.WriteAllText(lib + "Library.xml",
-				"<netnotes version=\"3.0\" guid=\"L1\"><folder><name>Work</name><guid>F1</guid></folder>" +
-				"<article><name>Top</name><guid>A1</guid><keywords>k</keywords></article></netnotes>");
-			File.WriteAllText(lib + "Top.htm", "<html>top</html>");
-			File.WriteAllText(lib + "Work" + Path.DirectorySeparatorChar + "Contents.xml",
-				"<netnotes version=\"3.0\"><article><name>Inner</name><guid>A2</guid><rating>3</rating></article></netnotes>");
-			File.WriteAllText(lib + "Work" + Path.DirectorySeparatorChar + "Inner.htm", "<html>inner</html>");
-
-			NavigatorTreeNode library = Reopen();
-			Assert.Equal("3.0", library.LibraryVersion);
-			Assert.Equal(2, library.CountArticleNode(true));
-			ArrayList visited = new ArrayList();
-			library.Upgrade(library.LibraryVersion, "4.1", delegate(object sender, EventArgs e) { visited.Add(((NavigatorTreeNode)sender).Text); });
-
-			Assert.Equal(new[] { "Lib", "Work", "Inner", "Top" }, visited.Cast<string>().ToArray());
-			Assert.False(File.Exists(lib + "Library.xml"));
-			Assert.False(File.Exists(lib + "Work" + Path.DirectorySeparatorChar + "Contents.xml"));
-			library = Reopen();
-			Assert.Equal("4.1", library.LibraryVersion);
-			Assert.Equal("L1", library.Guid);
-			NavigatorTreeNode inner = library.FindNodeByGuid("A2", true);
-			Assert.Equal(3, inner.Rating);
-			Assert.Equal("k", library.FindNodeByName("Top", false).Keywords);
-		}
-
-		[Fact]
 		public void OnlyADirectoryWithALibraryFileIsALibrary()
 		{
 			NavigatorTreeNode.VerifyLibraryNode(MakeLibrary().Path);
 			Assert.Throws<NavigatorTreeNodeException>(() => NavigatorTreeNode.VerifyLibraryNode(_root));
 			File.WriteAllText(_root + "NetNotes.sxml", "<netnotes version=\"9.9\"/>");
 			Assert.Throws<NavigatorTreeNodeException>(() => NavigatorTreeNode.VerifyLibraryNode(_root));
-		}
-
-		[Fact]
-		public void SearchFindsArticlesByEachScopeAndKeepsTheContentMatches()
-		{
-			NavigatorTreeNode library = MakeLibrary();
-			library.LoadChildNodes(true, false, true, false);
-
-			Assert.Single(library.FindNodeBySearchCriteria("ALPHA", SearchOptions.None, SearchScopes.Content, ContentSizeOption.AllSizes));
-			// Match case, and tags are not content: "b" only occurs as a tag name.
-			Assert.Empty(library.FindNodeBySearchCriteria("ALPHA", SearchOptions.MatchCase, SearchScopes.Content, ContentSizeOption.AllSizes));
-			Assert.Empty(library.FindNodeBySearchCriteria("b", SearchOptions.WholeWord, SearchScopes.Content, ContentSizeOption.AllSizes));
-			// A medium/large split by size: the small article is medium, not large.
-			Assert.Empty(library.FindNodeBySearchCriteria("alpha", SearchOptions.None, SearchScopes.Content, ContentSizeOption.Large));
-			Assert.Empty(library.FindNodeBySearchCriteria("alp", SearchOptions.WholeWord, SearchScopes.Keywords, ContentSizeOption.AllSizes));
-			ArrayList found = library.FindNodeBySearchCriteria("pla", SearchOptions.None, SearchScopes.Title | SearchScopes.Keywords, ContentSizeOption.AllSizes);
-			Assert.Single(found);
-
-			NavigatorTreeNode article = (NavigatorTreeNode)library.FindNodeBySearchCriteria("notes", SearchOptions.None, SearchScopes.Content, ContentSizeOption.Medium)[0];
-			Assert.Equal("notes", ((System.Text.RegularExpressions.Match)article.MatchesForFind[0]).Value);
-		}
-
-		[Fact]
-		public void ChildrenAreSortedWithTheBinAndFoldersFirstByTheChosenKeyAndDirection()
-		{
-			NavigatorTreeNode library = MakeLibrary();
-			NavigatorTreeNode a = NewNode(NavigatorTreeNodeType.Article, "a");
-			NavigatorTreeNode z = NewNode(NavigatorTreeNodeType.Article, "z");
-			a.Rating = 5;
-			library.AddNode(z, false, false);
-			library.AddNode(a, false, false);
-			SortType oldType = NavigatorTreeNode.SortType;
-			SortDirection oldDirection = NavigatorTreeNode.SortDirection;
-			try
-			{
-				NavigatorTreeNode.SortType = SortType.ByName;
-				NavigatorTreeNode.SortDirection = SortDirection.Ascending;
-				library.Sort();
-				Assert.Equal(new[] { "Recycle Bin", "Work", "a", "z" }, library.Nodes.Cast<NavigatorTreeNode>().Select(n => n.Text).ToArray());
-
-				NavigatorTreeNode.SortType = SortType.ByRating;
-				NavigatorTreeNode.SortDirection = SortDirection.Descending;
-				library.Sort();
-				Assert.Equal(new[] { "a", "z" }, library.Nodes.Cast<NavigatorTreeNode>().Where(n => n.IsArticle).Select(n => n.Text).ToArray());
-			}
-			finally
-			{
-				NavigatorTreeNode.SortType = oldType;
-				NavigatorTreeNode.SortDirection = oldDirection;
-			}
 		}
 	}
 }

@@ -82,6 +82,48 @@ namespace Calterix.Tests
 			Assert.Equal(path, NetNotesConfigurationSettings.LatestOpenedLibrary);
 		}
 
+		/// <summary>
+		/// File > New > Library into a root folder that does not exist (Yes: it is made), then over an
+		/// existing folder: No keeps it and the dialog open, Yes replaces it.
+		/// </summary>
+		[Fact]
+		public void ANewLibraryMakesItsRootFolderAndReplacesAFolderOnlyWhenAskedTo()
+		{
+			OpenAtStart(MakeLibrary("Work"));
+			MainForm form = Start();
+			Directory.CreateDirectory(Root + "Old");
+			File.WriteAllText(Root + "Old/keep.txt", "kept");
+			string[] roots = { Root + "More", Root, Root };
+			string[] names = { "Fresh", "Old", "Old" };
+			DialogResult[] answers = { DialogResult.Yes, DialogResult.No, DialogResult.Yes };
+			bool[] open = new bool[3];
+			for (int i = 0; i < 3; i++)
+			{
+				using (new Answer(answers[i]))
+				using (new DialogDriver<NewLibraryDialog>(delegate(NewLibraryDialog dialog)
+					{
+						((TextBox)Field(dialog, "_libraryRootDirTextBox")).Text = roots[i];
+						((TextBox)Field(dialog, "_libraryNameTextBox")).Text = names[i];
+						Call(dialog, "_createButton_Click", dialog, EventArgs.Empty);
+						open[i] = dialog.Visible;
+					}))
+				{
+					Run("FileNewLibrary");
+				}
+				if (i == 1)
+				{
+					Assert.True(open[1]);
+					Assert.True(File.Exists(Root + "Old/keep.txt"));
+				}
+			}
+
+			Assert.False(open[0] || open[2]);
+			Assert.True(File.Exists(Root + "More/Fresh/NetNotes.sxml"));
+			Assert.False(File.Exists(Root + "Old/keep.txt"));
+			Assert.True(File.Exists(Root + "Old/NetNotes.sxml"));
+			Assert.Equal(Root + "Old", form.CurrentLibraryNode.Path);
+		}
+
 		[Fact]
 		public void OpenLibraryDialogAndTheRecentMenuOpenLibraries()
 		{
@@ -240,7 +282,9 @@ namespace Calterix.Tests
 				Run("EmptyRecycleBin");
 			}
 			Assert.False(File.Exists(Path.Combine(bin, "Two.htm")));
-			Assert.Equal(0, new NavigatorTreeNode(path).GetRecycleBinNode().Nodes.Count);
+			NavigatorTreeNode emptied = new NavigatorTreeNode(path).GetRecycleBinNode();
+			emptied.LoadChildNodes(false, false, false, false);
+			Assert.Equal(0, emptied.Nodes.Count);
 		}
 
 		[Fact]

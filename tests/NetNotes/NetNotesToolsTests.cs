@@ -69,20 +69,11 @@ namespace Calterix.Tests
 		[Fact]
 		public void SendFeedbackLeavesAMessageToSupportWithTheMailClient()
 		{
-			string mail = Path.Combine(Root, "mail");
-			Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", mail);
-			try
-			{
-				OpenAtStart(MakeLibrary("Work"));
-				Start();
-				Run("HelpSendFeedback");
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("CALTERIX_MAIL_DIR", null);
-			}
+			OpenAtStart(MakeLibrary("Work"));
+			Start();
+			Run("HelpSendFeedback");
 
-			string message = File.ReadAllText(Directory.GetFiles(mail, "*.eml")[0]);
+			string message = File.ReadAllText(Directory.GetFiles(Mail, "*.eml")[0]);
 			Assert.Contains("To: support@calterix.example", message);
 			Assert.Contains("Subject: Feedback - Calterix NetNotes", message);
 		}

@@ -81,25 +81,19 @@ namespace Calterix.Tests
 			MainForm form = StartWork();
 			string[] panes = { "_mainToolBar", "_navigatorBarView", "_searchResultPanel", "_theStatusBar" };
 			string[] commands = { "ViewToolBar", "ViewNavigator", "ViewSearchResult", "ViewStatusBar" };
+			string[] ticks = { "_toolBarMainMenuItem", "_navigatorMainMenuItem", "_searchResultsMainMenuItem", "_statusBarMainMenuItem" };
 			for (int i = 0; i < panes.Length; i++)
 			{
 				Control pane = (Control)Field(form, panes[i]);
+				MenuItem tick = (MenuItem)Field(form, ticks[i]);
 				bool shown = pane.Visible;
 				Run(commands[i]);
 				Assert.Equal(!shown, pane.Visible);
+				Assert.Equal(!shown, tick.Checked);
 				Run(commands[i]);
 				Assert.Equal(shown, pane.Visible);
+				Assert.Equal(shown, tick.Checked);
 			}
-		}
-
-		[Fact]
-		public void TheToolBarMenuTickFollowsTheToolBar()
-		{
-			MainForm form = StartWork();
-			MenuItem item = (MenuItem)Field(form, "_toolBarMainMenuItem");
-			item.PerformClick();
-			Assert.False(((Control)Field(form, "_mainToolBar")).Visible);
-			Assert.False(item.Checked);
 		}
 
 		[Fact]
