@@ -427,6 +427,7 @@ namespace Calterix.DevAssistant
             this._resourceDetailListView.Items.Add(item);
 
             // Highlight new item
+            this._resourceDetailListView.SelectedItems.Clear();
             item.Selected = true;
 
             // Auto edit once the menu has closed

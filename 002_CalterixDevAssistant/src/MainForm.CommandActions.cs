@@ -93,6 +93,7 @@ namespace Calterix.DevAssistant
 
 				_resourceDetailListView.Items.Add(newImageResourItem);	
 
+				_resourceDetailListView.SelectedItems.Clear();
 				newImageResourItem.Selected = true;
 				BeginInvoke(new MethodInvoker(newImageResourItem.BeginEdit));
 				_resourceModified = true;

@@ -2,10 +2,12 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using Calterix.DevAssistant;
 using Calterix.DevAssistant.Components;
+using Calterix.DevAssistant.Configuration;
 using Xunit;
 
 namespace Calterix.Tests
@@ -137,6 +139,59 @@ namespace Calterix.Tests
 			Assert.Equal(-1, find("Hell", RichTextBoxFinds.WholeWord));
 			Assert.Equal(0, find("world", RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase));
 			Assert.Equal(-1, find("w.rld", RichTextBoxFinds.None));
+		}
+
+		/// <summary>
+		/// Picks the file in the open dialog that the command shows, as a user would.
+		/// </summary>
+		private void Choose(MainForm form, string command, string path)
+		{
+			using (new DialogDriver<Form>(delegate(Form dialog)
+			{
+				FileDialog files = Get<FileDialog>(dialog, "owner");
+				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(files)).Text = path;
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(files, new object[] { null, EventArgs.Empty });
+			}, "DialogForm"))
+			{
+				// Mono's file dialogs start in the folder that the last one remembered and hang when
+				// it is gone: this test's folder, deleted at its end, is not remembered.
+				Get<FileDialog>(form, "_selectFileDialog").RestoreDirectory = true;
+				DevAssistantConfigurationSettings.CommandManager.Commands[command].Execute();
+			}
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void ANameThatExistsTypedAfterAddImageIsRefusedAndSaveKeepsEveryItem()
+		{
+			using (ResourceWriter writer = new ResourceWriter(Root + "Shop.resources"))
+			{
+				foreach (string item in new string[] { "Brand", "Cart", "Farewell", "Welcome" })
+				{
+					writer.AddResource(item, item + " text");
+				}
+			}
+			new Bitmap(4, 3).Save(Root + "logo.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+			MainForm form = Start("Resource Manager");
+			Choose(form, "OpenResource", Root + "Shop.resources");
+			ListView items = Get<ListView>(form, "_resourceDetailListView");
+			items.FindItemWithText("Cart").Selected = true;
+			Choose(form, "AddImage", Root + "logo.bmp");
+
+			// The new name's edit box is open: type "cart" and press Enter.
+			TextBox name = Get<TextBox>(Get<Control>(items, "item_control"), "edit_text_box");
+			name.Text = "cart";
+			using (DialogDriver<Form> duplicate = new DialogDriver<Form>(message => { }, "MessageBoxForm"))
+			{
+				Call(name, "OnKeyDown", new KeyEventArgs(Keys.Return));
+				Assert.True(duplicate.Shown);
+			}
+			DevAssistantConfigurationSettings.CommandManager.Commands["SaveResource"].Execute();
+
+			Hashtable saved = Read(Root + "Shop.resources");
+			Assert.Equal(5, saved.Count);
+			Assert.IsType<Bitmap>(saved["logo.bmp"]);
 		}
 	}
 }
