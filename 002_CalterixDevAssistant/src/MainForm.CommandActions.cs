@@ -504,7 +504,12 @@ namespace Calterix.DevAssistant
 						FileManager.Delete(_selectedResourceNode.Tag.ToString());
 					}
 
+					TreeNode neighbourNode = (_selectedResourceNode.NextNode != null) ? _selectedResourceNode.NextNode : ((_selectedResourceNode.PrevNode != null) ? _selectedResourceNode.PrevNode : _selectedResourceNode.Parent);
 					_selectedResourceNode.Remove();
+					if (_resourceNavigatorTreeView.SelectedNode == null)
+					{
+						_resourceNavigatorTreeView.SelectedNode = neighbourNode;
+					}
 					
 					if (_stringResourceTextBox.Visible)
 					{

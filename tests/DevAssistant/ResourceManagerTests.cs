@@ -193,5 +193,35 @@ namespace Calterix.Tests
 			Assert.Equal(5, saved.Count);
 			Assert.IsType<Bitmap>(saved["logo.bmp"]);
 		}
+
+		[Fact]
+		public void DeletingTheBottomResourceShowsTheOneAboveIt()
+		{
+			using (ResourceWriter writer = new ResourceWriter(Root + "Shop.resources"))
+			{
+				writer.AddResource("Cart", "Cart text");
+			}
+			using (ResourceWriter writer = new ResourceWriter(Root + "Menu.resources"))
+			{
+				writer.AddResource("Open", "Open");
+				writer.AddResource("Quit", "Quit");
+			}
+			MainForm form = Start("Resource Manager");
+			Choose(form, "OpenResource", Root + "Shop.resources");
+			Choose(form, "OpenResource", Root + "Menu.resources");
+			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
+			tree.Focus();
+
+			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+			{
+				DevAssistantConfigurationSettings.CommandManager.Commands["DeleteResource"].Execute();
+			}
+
+			Assert.False(File.Exists(Root + "Menu.resources"));
+			Assert.Equal("Shop", tree.SelectedNode?.Text);
+			Assert.Equal("Cart", Get<ListView>(form, "_resourceDetailListView").Items[0].Text);
+			Assert.Equal("Shop: 1 items", Get<StatusBarPanel>(form, "_activityStatusBarPanel").Text);
+		}
 	}
 }
