@@ -480,7 +480,12 @@ namespace Calterix.NetNotes
 				// The path is kept before the node is removed, for matching the favourites entry
 				// afterwards.
 				string strLibraryNodePath = _currentLibraryNode.Path;
+				TreeNode neighbourNode = (_currentLibraryNode.NextNode != null) ? _currentLibraryNode.NextNode : ((_currentLibraryNode.PrevNode != null) ? _currentLibraryNode.PrevNode : _currentLibraryNode.Parent);
 				_trvNavigator.Nodes.Remove(_currentLibraryNode);
+				if (_trvNavigator.SelectedNode == null)
+				{
+					_trvNavigator.SelectedNode = neighbourNode;
+				}
 
 				// Only the first favourite whose path matches, ignoring case, is removed along
 				// with its recent-article menu items; breaking out also avoids changing the

@@ -370,5 +370,30 @@ namespace Calterix.Tests
 			}
 			Assert.False(File.Exists(Path.Combine(path, "Notes/New Page.htm")));
 		}
+
+		[Fact]
+		public void ClosingTheBottomLibraryGoesOnInTheOneAboveIt()
+		{
+			string alpha = MakeLibrary("Alpha");
+			string gamma = MakeLibrary("Gamma");
+			OpenAtStart(alpha);
+			MainForm form = Start();
+			using (new DialogDriver<OpenLibraryDialog>(delegate(OpenLibraryDialog dialog)
+				{
+					((TextBox)Field(dialog, "_libraryPathTextBox")).Text = gamma;
+					Call(dialog, "_openButton_Click", dialog, EventArgs.Empty);
+				}))
+			{
+				Run("FileOpenLibrary");
+			}
+			Select(form, (NavigatorTreeNode)form.NavigatorTreeView.Nodes[1]);
+
+			Run("FileCloseLibrary");
+			Assert.Equal(alpha, ((NavigatorTreeNode)form.NavigatorTreeView.SelectedNode)?.Path);
+			Assert.Equal(alpha, form.CurrentLibraryNode.Path);
+			Run("FileNewFolder");
+			Assert.True(File.Exists(Path.Combine(alpha, "New Folder/NetNotes.sxml")));
+			Assert.False(Directory.Exists(Path.Combine(gamma, "New Folder")));
+		}
 	}
 }
