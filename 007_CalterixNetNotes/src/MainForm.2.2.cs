@@ -482,7 +482,7 @@ namespace Calterix.NetNotes
 				string strLibraryNodePath = _currentLibraryNode.Path;
 				TreeNode neighbourNode = (_currentLibraryNode.NextNode != null) ? _currentLibraryNode.NextNode : ((_currentLibraryNode.PrevNode != null) ? _currentLibraryNode.PrevNode : _currentLibraryNode.Parent);
 				_trvNavigator.Nodes.Remove(_currentLibraryNode);
-				if (_trvNavigator.SelectedNode == null)
+				if (_trvNavigator.SelectedNode == null || _trvNavigator.SelectedNode.TreeView == null)
 				{
 					_trvNavigator.SelectedNode = neighbourNode;
 				}

@@ -371,8 +371,10 @@ namespace Calterix.Tests
 			Assert.False(File.Exists(Path.Combine(path, "Notes/New Page.htm")));
 		}
 
-		[Fact]
-		public void ClosingTheBottomLibraryGoesOnInTheOneAboveIt()
+		[Theory]
+		[InlineData(null)]
+		[InlineData("Gamma/Notes")]
+		public void ClosingTheBottomLibraryGoesOnInTheOneAboveIt(string selected)
 		{
 			string alpha = MakeLibrary("Alpha");
 			string gamma = MakeLibrary("Gamma");
@@ -386,14 +388,15 @@ namespace Calterix.Tests
 			{
 				Run("FileOpenLibrary");
 			}
-			Select(form, (NavigatorTreeNode)form.NavigatorTreeView.Nodes[1]);
+			// The library itself, or a folder in it.
+			Select(form, selected == null ? form.CurrentLibraryNode : Find(form, selected));
 
 			Run("FileCloseLibrary");
 			Assert.Equal(alpha, ((NavigatorTreeNode)form.NavigatorTreeView.SelectedNode)?.Path);
 			Assert.Equal(alpha, form.CurrentLibraryNode.Path);
 			Run("FileNewFolder");
 			Assert.True(File.Exists(Path.Combine(alpha, "New Folder/NetNotes.sxml")));
-			Assert.False(Directory.Exists(Path.Combine(gamma, "New Folder")));
+			Assert.False(Directory.Exists(Path.Combine(gamma, "New Folder")) || Directory.Exists(Path.Combine(gamma, "Notes/New Folder")));
 		}
 	}
 }
