@@ -486,6 +486,8 @@ namespace Calterix.NetNotes
 				{
 					_trvNavigator.SelectedNode = neighbourNode;
 				}
+				// The look-in list is rebuilt from the libraries left, as opening one does.
+				InitializeLookInTreeComboBox();
 
 				// Only the first favourite whose path matches, ignoring case, is removed along
 				// with its recent-article menu items; breaking out also avoids changing the

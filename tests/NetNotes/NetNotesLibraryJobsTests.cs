@@ -394,6 +394,7 @@ namespace Calterix.Tests
 			Run("FileCloseLibrary");
 			Assert.Equal(alpha, ((NavigatorTreeNode)form.NavigatorTreeView.SelectedNode)?.Path);
 			Assert.Equal(alpha, form.CurrentLibraryNode.Path);
+			Assert.Single(((Calterix.Framework.WinForms.TreeComboBox)Field(form, "_lookInTreeComboBox")).TreeDropDown.Nodes);
 			Run("FileNewFolder");
 			Assert.True(File.Exists(Path.Combine(alpha, "New Folder/NetNotes.sxml")));
 			Assert.False(Directory.Exists(Path.Combine(gamma, "New Folder")) || Directory.Exists(Path.Combine(gamma, "Notes/New Folder")));
