@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using Calterix.DevAssistant;
@@ -141,27 +140,6 @@ namespace Calterix.Tests
 			Assert.Equal(-1, find("w.rld", RichTextBoxFinds.None));
 		}
 
-		/// <summary>
-		/// Picks the file in the open dialog that the command shows, as a user would.
-		/// </summary>
-		private void Choose(MainForm form, string command, string path)
-		{
-			using (new DialogDriver<Form>(delegate(Form dialog)
-			{
-				FileDialog files = Get<FileDialog>(dialog, "owner");
-				BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(files)).Text = path;
-				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", flags).Invoke(files, new object[] { null, EventArgs.Empty });
-			}, "DialogForm"))
-			{
-				// Mono's file dialogs start in the folder that the last one remembered and hang when
-				// it is gone: this test's folder, deleted at its end, is not remembered.
-				Get<FileDialog>(form, "_selectFileDialog").RestoreDirectory = true;
-				DevAssistantConfigurationSettings.CommandManager.Commands[command].Execute();
-			}
-			Application.DoEvents();
-		}
-
 		[Fact]
 		public void ANameThatExistsTypedAfterAddImageIsRefusedAndSaveKeepsEveryItem()
 		{
@@ -174,10 +152,14 @@ namespace Calterix.Tests
 			}
 			new Bitmap(4, 3).Save(Root + "logo.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
 			MainForm form = Start("Resource Manager");
-			Choose(form, "OpenResource", Root + "Shop.resources");
+			Open(Root + "Shop.resources");
 			ListView items = Get<ListView>(form, "_resourceDetailListView");
 			items.FindItemWithText("Cart").Selected = true;
-			Choose(form, "AddImage", Root + "logo.bmp");
+			using (ChooseFile(offered => Root + "logo.bmp"))
+			{
+				Run("AddImage");
+			}
+			Application.DoEvents();
 
 			// The new name's edit box is open: type "cart" and press Enter.
 			TextBox name = Get<TextBox>(Get<Control>(items, "item_control"), "edit_text_box");
@@ -187,7 +169,7 @@ namespace Calterix.Tests
 				Call(name, "OnKeyDown", new KeyEventArgs(Keys.Return));
 				Assert.True(duplicate.Shown);
 			}
-			DevAssistantConfigurationSettings.CommandManager.Commands["SaveResource"].Execute();
+			Run("SaveResource");
 
 			Hashtable saved = Read(Root + "Shop.resources");
 			Assert.Equal(5, saved.Count);
@@ -207,15 +189,15 @@ namespace Calterix.Tests
 				writer.AddResource("Quit", "Quit");
 			}
 			MainForm form = Start("Resource Manager");
-			Choose(form, "OpenResource", Root + "Shop.resources");
-			Choose(form, "OpenResource", Root + "Menu.resources");
+			Open(Root + "Shop.resources");
+			Open(Root + "Menu.resources");
 			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
 			tree.Focus();
 
 			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
 			using (new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
 			{
-				DevAssistantConfigurationSettings.CommandManager.Commands["DeleteResource"].Execute();
+				Run("DeleteResource");
 			}
 
 			Assert.False(File.Exists(Root + "Menu.resources"));
