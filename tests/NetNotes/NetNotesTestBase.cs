@@ -151,6 +151,7 @@ namespace Calterix.Tests
 		{
 			private readonly Timer _timer = new Timer();
 			private readonly DialogResult _result;
+			private Form _answered;
 			public readonly ArrayList Texts = new ArrayList();
 
 			public Answer(DialogResult result)
@@ -165,10 +166,21 @@ namespace Calterix.Tests
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+					if (form.GetType().Name == "MessageBoxForm" && form.Visible && form != _answered)
 					{
 						Texts.Add(MessageText(form));
-						form.DialogResult = _result;
+						_answered = form;
+						// A box that a worker thread shows is answered on that thread: under Mono,
+						// closing it from this one can deadlock the two threads' X11 calls.
+						if (form.InvokeRequired)
+						{
+							Form box = form;
+							form.BeginInvoke(new MethodInvoker(delegate { box.DialogResult = _result; }));
+						}
+						else
+						{
+							form.DialogResult = _result;
+						}
 						return;
 					}
 				}
