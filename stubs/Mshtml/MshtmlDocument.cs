@@ -556,20 +556,22 @@ namespace Mshtml
 			string name = command.ToLower();
 			if ((name == "fontname" || name == "fontsize") && HasFont(start, end, name == "fontname", Convert.ToString(value)))
 			{
-				// The text already has that font: the document stays as it is (but for the text
-				// nodes split at start and end, which a replay would not split).
-				_commands = null;
+				// The text already has that font: the document stays as it is, but for the text
+				// nodes split at start and end, which a replay splits likewise.
+				if (_commands != null)
+				{
+					_commands.Add(new object[] { command, value, start, end });
+				}
 				return true;
 			}
 			if (_commands == null)
 			{
-				RecordUndo();
+				// The document as it is becomes the HTML that this and the next commands' Undo
+				// replays from.
+				Parse(OuterHtml);
 			}
-			else
-			{
-				_undo.Push(new object[] { null, _selectionStart, _selectionEnd, _parsed, _commands.Count, _commands });
-				_redo.Clear();
-			}
+			_undo.Push(new object[] { null, _selectionStart, _selectionEnd, _parsed, _commands.Count, _commands });
+			_redo.Clear();
 			switch (name)
 			{
 				case "bold":
