@@ -614,10 +614,7 @@ namespace Mshtml
 					_undo.Pop();
 					return false;
 			}
-			if (_commands != null)
-			{
-				_commands.Add(new object[] { command, value, start, end });
-			}
+			_commands.Add(new object[] { command, value, start, end });
 			// A font element put around a text node leaves the runs as they are.
 			if (name != "forecolor" && name != "backcolor" && name != "fontname" && name != "fontsize")
 			{
