@@ -111,18 +111,46 @@ namespace Calterix.AutoUpdater
 			_upgradeThread.Start();
 		}
 
+		private delegate void SetTextHandler( Control control, string text );
+		private delegate void SetCursorHandler( Cursor cursor );
+		private delegate void SetEnabledHandler( Control control, bool enabled );
+
+		private void SetText( Control control, string text )
+		{
+			if( InvokeRequired )
+				Invoke( new SetTextHandler( SetText ), new object[] { control, text } );
+			else
+				control.Text = text;
+		}
+
+		private void SetCursor( Cursor cursor )
+		{
+			if( InvokeRequired )
+				Invoke( new SetCursorHandler( SetCursor ), new object[] { cursor } );
+			else
+				this.Cursor = cursor;
+		}
+
+		private void SetEnabled( Control control, bool enabled )
+		{
+			if( InvokeRequired )
+				Invoke( new SetEnabledHandler( SetEnabled ), new object[] { control, enabled } );
+			else
+				control.Enabled = enabled;
+		}
+
 		private void Upgrade()
 		{
 			_upgraded = true;
 			string baseDir = AppDomain.CurrentDomain.BaseDirectory.ToString();
 			string tempDir = baseDir + "TempDir" + System.IO.Path.DirectorySeparatorChar;
 
-			_messageLabel.Text = "Checking settings...";
-			this.Cursor = Cursors.WaitCursor;
+			SetText( _messageLabel, "Checking settings..." );
+			SetCursor( Cursors.WaitCursor );
 			System.Threading.Thread.Sleep( 3000 );
-			this.Cursor = Cursors.Default;
+			SetCursor( Cursors.Default );
 
-			_messageLabel.Text = "Copying files...";
+			SetText( _messageLabel, "Copying files..." );
 			System.Threading.Thread.Sleep( 1000 );
 
 			// 複製應用程式檔案 (覆蓋舊檔案)。
@@ -131,7 +159,7 @@ namespace Calterix.AutoUpdater
 			{
 				try
 				{
-					_messageLabel.Text = "Copy file: " + file;
+					SetText( _messageLabel, "Copy file: " + file );
 
 					// 取得目的檔案。
 					string source = file.Replace( _updatePath, baseDir );
@@ -178,11 +206,11 @@ namespace Calterix.AutoUpdater
 				if( Directory.Exists( tempDir ) )
 					Directory.Delete( tempDir, true );
 
-				_messageLabel.Text = "The upgrade have been done successfully.";
+				SetText( _messageLabel, "The upgrade have been done successfully." );
 			}
 			else
 			{
-				_messageLabel.Text = "Failed to upgrade the application, the upgrade will be undone.";
+				SetText( _messageLabel, "Failed to upgrade the application, the upgrade will be undone." );
 				// Undo counts as done unless a restore copy fails. No backups means an empty list
 				// and a reported success.
 				_undone = true;
@@ -193,7 +221,7 @@ namespace Calterix.AutoUpdater
 				{
 					try
 					{
-						_messageLabel.Text = "Undo the upgrade: " + file;
+						SetText( _messageLabel, "Undo the upgrade: " + file );
 
 						// 取得目的檔案。
 						string source = file.Replace( tempDir, baseDir );
@@ -217,19 +245,19 @@ namespace Calterix.AutoUpdater
 
 				if( _undone )
 				{
-					_messageLabel.Text = "Undo the upgrade has been done.";
+					SetText( _messageLabel, "Undo the upgrade has been done." );
 				}
 				else
 				{
-					_messageLabel.Text = "Failed to undo the upgrade, please download and install the application again.";
+					SetText( _messageLabel, "Failed to undo the upgrade, please download and install the application again." );
 				}
 
 				// After a failed upgrade the button only closes the helper and never restarts the
 				// application.
-				_startButton.Text = "Close";
+				SetText( _startButton, "Close" );
 			}
 
-			_startButton.Enabled = true;
+			SetEnabled( _startButton, true );
 		}
 
 		public static string[] GetFiles( string path, bool recursive )
