@@ -248,11 +248,12 @@ namespace Calterix.DevAssistant
 
 		private void _resourceNavigatorTreeView_BeforeSelect(object sender, TreeViewCancelEventArgs e)
 		{
-			// The flag is cleared before asking, so choosing No discards the pending change and
+			// The flags are cleared before asking, so choosing No discards the pending change and
 			// moving on does not ask again.
-			if(_resourceModified)
+			if(_resourceModified || _stringResourceModified)
 			{
 				_resourceModified = false;
+				_stringResourceModified = false;
 				string message = string.Empty;
 				string caption = string.Empty;
 
@@ -374,12 +375,11 @@ namespace Calterix.DevAssistant
 							
 							if(parentNode != null)
 							{
-								// The sibling loop also visits the node being renamed, so a
-								// case-only rename of a node to its own current text is reported
-								// as a duplicate.
+								// The sibling loop skips the node being renamed, so a case-only
+								// rename of a node to its own current text is allowed.
 								foreach(ResourceTreeNode node in parentNode.Nodes)
 								{
-									if(string.Compare(node.Text, e.Label, true) == 0)
+									if(node != selectedNode && string.Compare(node.Text, e.Label, true) == 0)
 									{							
 										throw new DevAssistantTreeNodeException("Duplicate name");							
 									}
@@ -393,7 +393,7 @@ namespace Calterix.DevAssistant
 								{
 									foreach(ResourceTreeNode node in selectedNode.TreeView.Nodes)
 									{
-										if(string.Compare(node.Text, e.Label, true) == 0)
+										if(node != selectedNode && string.Compare(node.Text, e.Label, true) == 0)
 										{							
 											throw new DevAssistantTreeNodeException("Duplicate name");							
 										}

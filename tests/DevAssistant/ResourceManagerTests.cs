@@ -72,7 +72,33 @@ namespace Calterix.Tests
 
 			Assert.False(File.Exists(Root + "Strings.resources"));
 			Assert.Equal(2, Read(Root + "Texts.resources").Count);
-			Assert.Equal(Root + "Texts.resources", Get<TreeView>(form, "_resourceNavigatorTreeView").SelectedNode.Tag);
+			TreeView tree = Get<TreeView>(form, "_resourceNavigatorTreeView");
+			Assert.Equal(Root + "Texts.resources", tree.SelectedNode.Tag);
+
+			// Changing only the case is no duplicate of the node itself.
+			using (DialogDriver<Form> error = new DialogDriver<Form>(box => { }, "MessageBoxForm"))
+			{
+				Call(form, "_resourceNavigatorTreeView_AfterLabelEdit", tree, new NodeLabelEditEventArgs(tree.SelectedNode, "texts"));
+				Assert.False(error.Shown);
+			}
+			Assert.Equal(Root + "texts.resources", tree.SelectedNode.Tag);
+		}
+
+		[Fact]
+		public void AStringEditedBeforeAnotherResourceIsOpenedIsSavedWhenAsked()
+		{
+			MainForm form = OpenStrings(Root + "Strings.resources");
+			Get<ListView>(form, "_resourceDetailListView").Items[0].Selected = true;
+			Get<TextBox>(form, "_stringResourceTextBox").Text = "Hello there";
+			new ResourceWriter(Root + "Other.resources").Close();
+
+			using (DialogDriver<Form> ask = new DialogDriver<Form>(box => box.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+			{
+				Open(Root + "Other.resources");
+				Assert.True(ask.Shown);
+			}
+
+			Assert.Equal("Hello there", Read(Root + "Strings.resources")["Title"]);
 		}
 
 		[Fact]
