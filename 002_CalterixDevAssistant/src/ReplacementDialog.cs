@@ -410,7 +410,14 @@ namespace Calterix.DevAssistant
 				options |= RegexOptions.IgnoreCase;
 
 			// The find text is used as a regular expression pattern, not as literal text.
-			regex = new Regex(findWhat, options);
+			try
+			{
+				regex = new Regex(findWhat, options);
+			}
+			catch(ArgumentException)
+			{
+				return matchPos;
+			}
 
 			do
 			{
@@ -574,7 +581,14 @@ namespace Calterix.DevAssistant
 
 				// Whole-word wrapping is not applied here. _replaceWith is a Regex substitution
 				// string, so "$" sequences in it refer to groups.
-				regex = new Regex(_findWhat, options);
+				try
+				{
+					regex = new Regex(_findWhat, options);
+				}
+				catch(ArgumentException)
+				{
+					return FindNext();
+				}
 				string newTextInNameColumn = regex.Replace(oldTextInNameColumn, _replaceWith);
 
 				// First check whether there is any duplicated names.
@@ -605,7 +619,7 @@ namespace Calterix.DevAssistant
 					}
 					else
 					{
-						((MainForm) this.Owner).StringResourceModified = false;
+						// Nothing changed, so the owner's modified flag keeps its current value.
 					}
 
 					DevAssistantConfigurationSettings.CommandManager.UpdateCommandStatus();

@@ -105,7 +105,7 @@ namespace Calterix.Tests
 		public void ReplaceAllChangesAStringValueAndAnImageKeepsItsValue()
 		{
 			MainForm form = OpenStrings(Root + "Strings.resources", "HelloImage");
-			int found = -1;
+			int found = -1, notFound = 0;
 			using (new DialogDriver<ReplacementDialog>(dialog =>
 			{
 				Get<TextBox>(dialog, "_txtNewValue").Text = "Bye";
@@ -118,6 +118,12 @@ namespace Calterix.Tests
 					Get<TextBox>(dialog, "_txtOldValue").Text = "world";
 					found = (int)Call(dialog, "FindNext");
 				}
+				// Find text that is no pattern finds nothing.
+				using (new DialogDriver<Form>(box => { }, "MessageBoxForm"))
+				{
+					Get<TextBox>(dialog, "_txtOldValue").Text = "world(";
+					notFound = (int)Call(dialog, "FindNext");
+				}
 			}))
 			{
 				Call(form, "ExecuteReplaceResourceCommand", new object[] { null });
@@ -128,6 +134,7 @@ namespace Calterix.Tests
 			Assert.Equal("Bye world", saved["Title"]);
 			Assert.IsType<Bitmap>(saved["ByeImage"]);
 			Assert.NotEqual(-1, found);
+			Assert.Equal(-1, notFound);
 		}
 
 		[Fact]
