@@ -254,9 +254,9 @@ namespace Calterix.DevAssistant.Configuration
 		{
 			try
 			{
-				// A missing or non-numeric resource makes Convert throw, and the constant is used
+				// A missing or non-numeric resource makes int.Parse throw, and the constant is used
 				// instead. Each size falls back on its own.
-				ButtonHeight = System.Convert.ToInt32(ResourceManager.GetString("Button.Height"));
+				ButtonHeight = int.Parse(ResourceManager.GetString("Button.Height"));
 			}
 			catch
 			{
@@ -265,7 +265,7 @@ namespace Calterix.DevAssistant.Configuration
 
 			try
 			{
-				ButtonWidth1 = System.Convert.ToInt32(ResourceManager.GetString("Button.Width1"));
+				ButtonWidth1 = int.Parse(ResourceManager.GetString("Button.Width1"));
 			}
 			catch
 			{
@@ -274,7 +274,7 @@ namespace Calterix.DevAssistant.Configuration
 			
 			try
 			{
-				ButtonWidth2 = System.Convert.ToInt32(ResourceManager.GetString("Button.Width2"));
+				ButtonWidth2 = int.Parse(ResourceManager.GetString("Button.Width2"));
 			}
 			catch
 			{
