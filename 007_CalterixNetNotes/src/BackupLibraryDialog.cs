@@ -174,7 +174,12 @@ namespace Calterix.NetNotes
 
 		protected override void OnClosing( System.ComponentModel.CancelEventArgs e )
 		{
-			_closeButton.PerformClick();
+			if( _inProgress )
+			{
+				e.Cancel = true;
+				_closeButton.PerformClick();
+			}
+			base.OnClosing( e );
 		}
 		#endregion
 
@@ -442,7 +447,7 @@ namespace Calterix.NetNotes
 		{
 			_inProgress = true;
 			
-			this.Cursor	= Cursors.WaitCursor;
+			Invoke( new SetCursorHandler( SetCursor ), new object[] { Cursors.WaitCursor } );
 
 			string	_message = "";
 			string	_title = "";
@@ -463,7 +468,7 @@ namespace Calterix.NetNotes
 					_message = NetNotesConfigurationSettings.ResourceManager.GetString("Message.BackupLibraryCancelled");
 					_title = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Information");
 				  
-					MessageBox.Show( this, _message, _title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					ShowMessage( _message, _title, MessageBoxIcon.Information );
 				}
 				else
 				{
@@ -471,14 +476,14 @@ namespace Calterix.NetNotes
 					_message = NetNotesConfigurationSettings.ResourceManager.GetString("Message.BackupLibraryFailed");
 					_title = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error");
 				  
-					MessageBox.Show( this, _message, _title, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+					ShowMessage( _message, _title, MessageBoxIcon.Stop );
 				}
 			}
 			finally
 			{
 				_inProgress = false;
 
-				this.Cursor	= Cursors.Default;
+				Invoke( new SetCursorHandler( SetCursor ), new object[] { Cursors.Default } );
 				
 				if( _isDone )
 				{
@@ -486,7 +491,7 @@ namespace Calterix.NetNotes
 										_zipFilePath );
 					_title = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Information");
 				  
-					MessageBox.Show( this, _message, _title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					ShowMessage( _message, _title, MessageBoxIcon.Information );
 				}
 				else if( FileManager.Exists( _zipFilePath ) )
 				{
@@ -499,11 +504,9 @@ namespace Calterix.NetNotes
 					}
 				}
 
-				_backupButton.Enabled		= true;
-				_theProgressBar.Visible		= false;
 				// The dialog closes after every run, whether it succeeded, failed or was
 				// cancelled.
-				Close();
+				Invoke( new MethodInvoker( EndBackup ) );
 			}
 		}
 
@@ -534,8 +537,39 @@ namespace Calterix.NetNotes
 
 		private void UpdateTheProgressBar( object sender , EventArgs e )
 		{
+			if( InvokeRequired )
+			{
+				Invoke( new EventHandler( UpdateTheProgressBar ), new object[] { sender, e } );
+				return;
+			}
 			_currentProgressValue++;
 			_theProgressBar.Value = _currentProgressValue;
+		}
+
+		private delegate void SetCursorHandler( Cursor cursor );
+
+		private void SetCursor( Cursor cursor )
+		{
+			this.Cursor = cursor;
+		}
+
+		private delegate void ShowMessageHandler( string message, string title, MessageBoxIcon icon );
+
+		private void ShowMessage( string message, string title, MessageBoxIcon icon )
+		{
+			if( InvokeRequired )
+			{
+				Invoke( new ShowMessageHandler( ShowMessage ), new object[] { message, title, icon } );
+				return;
+			}
+			MessageBox.Show( this, message, title, MessageBoxButtons.OK, icon );
+		}
+
+		private void EndBackup()
+		{
+			_backupButton.Enabled		= true;
+			_theProgressBar.Visible		= false;
+			Close();
 		}
 
 		private bool VerifyLibraryRootDir()
