@@ -297,18 +297,29 @@ namespace Calterix.NetNotes
 				// location nor name was changed, source and destination are the same path.
 				string tmpDestination = String.Format("{0}\\{1}", this._articleNode.AttachmentPath, this._nameTextBox.Text.Trim());
 				DirectoryManager.Create(this._articleNode.AttachmentPath, false);
-				// Copy errors are ignored. Success is judged only by whether the destination
-				// exists afterwards, so a file already at that path also counts as success.
+				string tmpCopySource = this._locationTextBox.Text.Trim() + this._nameTextBox.Text.Trim();
+				if (String.Compare(this._locationTextBox.Text, String.Format("{0}\\", this._articleNode.AttachmentPath), true) == 0)
+				{
+					tmpCopySource = HttpUtility.HtmlDecode(HttpUtility.UrlDecode(this._attachmentLink.href)).Substring(8).Replace("/", DirectoryManager.DirectorySeparatorChar);
+				}
+				// Copy errors are caught, and a file already at the destination is not
+				// overwritten. Success needs the copy to finish, or source and destination to be
+				// the same path, and the destination to exist afterwards.
+				bool tmpCopied = false;
 				try
 				{
-					FileManager.Copy(this._locationTextBox.Text.Trim() + this._nameTextBox.Text.Trim(), tmpDestination);
+					if (String.Compare(tmpCopySource, tmpDestination, true) != 0)
+					{
+						System.IO.File.Copy(tmpCopySource, tmpDestination, false);
+					}
+					tmpCopied = true;
 				}
 				catch
 				{
 				}
 				finally
 				{
-					if (FileManager.Exists(tmpDestination))
+					if (tmpCopied && FileManager.Exists(tmpDestination))
 					{
 						// .NET's URI class normalizes all URIs and replaces
 						// DirectorySeparatorChars with UrlDirectorySeparatorChars.
@@ -352,16 +363,21 @@ namespace Calterix.NetNotes
 					DirectoryManager.Create(this._articleNode.AttachmentPath, false);
 					string tmpFileName = tmpHref.Substring(tmpHref.LastIndexOf(DirectoryManager.DirectorySeparatorChar)+1);
 					string tmpDestination = String.Format("{0}\\{1}", this._articleNode.AttachmentPath, tmpFileName);
+					bool tmpCopied = false;
 					try
 					{
-						FileManager.Copy(tmpHref, tmpDestination);
+						if (String.Compare(tmpHref, tmpDestination, true) != 0)
+						{
+							System.IO.File.Copy(tmpHref, tmpDestination, false);
+						}
+						tmpCopied = true;
 					}
 					catch
 					{
 					}
 					finally
 					{
-						if (FileManager.Exists(tmpDestination))
+						if (tmpCopied && FileManager.Exists(tmpDestination))
 						{
 							// The prefixed GUID marks the anchor as an attachment for later edits.
 							// It is also the Name used to find this record again on rename.

@@ -52,26 +52,52 @@ namespace Calterix.Tests
 			return article.Attachments[0];
 		}
 
-		[Fact]
-		public void ALinkToALocalFileBecomesAnAttachment()
+		/// <summary>Clicks on the link's text, types into the link dialog's box and presses OK.</summary>
+		private static void EditLink(MainForm form, string text, string box, string typed)
 		{
-			MainForm form = StartWithArticle("<a href=\"http://example.com/\">report</a>");
-			string file = Path.Combine(Root, "report.txt");
-			File.WriteAllText(file, "data");
-			Run("ViewEditMode");
-			ClickOn(form, "report");
+			ClickOn(form, text);
 			using (new DialogDriver<EditAttachmentLinkDialog>(delegate(EditAttachmentLinkDialog dialog)
 			{
-				((TextBox)Field(dialog, "_newLinkTextBox")).Text = file;
+				((TextBox)Field(dialog, box)).Text = typed;
 				Call(dialog, "_okButton_Click", dialog, EventArgs.Empty);
 				dialog.DialogResult = DialogResult.OK;
 			}))
 			{
 				Run("EditAttachmentLink");
 			}
+		}
+
+		private MainForm AttachReport()
+		{
+			MainForm form = StartWithArticle("<a href=\"http://example.com/\">report</a>");
+			string file = Path.Combine(Root, "report.txt");
+			File.WriteAllText(file, "data");
+			Run("ViewEditMode");
+			EditLink(form, "report", "_newLinkTextBox", file);
+			return form;
+		}
+
+		[Fact]
+		public void ALinkToALocalFileBecomesAnAttachment()
+		{
+			MainForm form = AttachReport();
 			Assert.Equal("data", File.ReadAllText(Path.Combine(_library, "Notes/Beta/report.txt")));
 			Assert.Contains("CalterixNetNotes-", File.ReadAllText(Path.Combine(_library, "Notes/Beta.htm")));
 			Assert.Equal("Beta/report.txt", AttachmentAfterRestart(form).Uri);
+		}
+
+		[Fact]
+		public void AnAttachmentIsRenamed()
+		{
+			MainForm form = AttachReport();
+			using (DialogDriver<Form> error = new DialogDriver<Form>(box => { }, "MessageBoxForm"))
+			{
+				EditLink(form, "report", "_nameTextBox", "summary.txt");
+				Assert.False(error.Shown);
+			}
+			Assert.Equal("data", File.ReadAllText(Path.Combine(_library, "Notes/Beta/summary.txt")));
+			Assert.False(File.Exists(Path.Combine(_library, "Notes/Beta/report.txt")));
+			Assert.Equal("Beta/summary.txt", AttachmentAfterRestart(form).Uri);
 		}
 
 		[Fact]
