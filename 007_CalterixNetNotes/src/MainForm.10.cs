@@ -604,7 +604,7 @@ namespace Calterix.NetNotes
                 DialogResult res = DialogResult.Yes;
                 // The user is asked only when a latest path was recorded but failed to open. With
                 // no recorded path, res stays Yes and the default library is tried without asking.
-                if (strLibPath.Length > 0)
+                if (strLibPath != null && strLibPath.Length > 0)
                 {
                     // "\n" is passed as a format argument so the resource text can place a line
                     // break.
