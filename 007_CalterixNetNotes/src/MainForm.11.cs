@@ -210,6 +210,12 @@ namespace Calterix.NetNotes
 									OnClosing(e);
 								}
 							}
+							else
+							{
+								message = NetNotesConfigurationSettings.ResourceManager.GetString("Message.OperationFailed");
+								this.ReportError(ex, message);
+								e.Cancel = true;
+							}
 						}
 					}
 				}
