@@ -180,10 +180,9 @@ namespace Calterix.NetNotes
 				{
 					foreach (NavigatorTreeNode favoriteArticleNode in favoriteLibNode.Nodes)
 					{
-						// Dereferences _currentSelectedNode, so a navigator node must be selected
-						// before the favorites tab is shown. The break leaves only the inner loop,
-						// so the outer loop goes on through the other libraries.
-						if (favoriteArticleNode.Guid == _currentSelectedNode.Guid)
+						// Nothing is pointed to when no navigator node is selected. The break leaves
+						// only the inner loop, so the outer loop goes on through the other libraries.
+						if (_currentSelectedNode != null && favoriteArticleNode.Guid == _currentSelectedNode.Guid)
 						{
 							_favoritesTreeView.SelectedNode = favoriteArticleNode;
 							break;
