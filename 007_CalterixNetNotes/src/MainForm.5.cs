@@ -368,9 +368,9 @@ namespace Calterix.NetNotes {
 
         public void UpdateEditCopyCommand(Command cmd)
         {
-            // Copy also depends on the selected node being an article, so _currentSelectedNode
-            // must not be null when commands are updated.
-            cmd.Enabled = _articleEditor.CanCopy && _currentSelectedNode.IsArticle;
+            // Copy also depends on the selected node being an article, so it stays disabled while
+            // no node is selected.
+            cmd.Enabled = _articleEditor.CanCopy && _currentSelectedNode != null && _currentSelectedNode.IsArticle;
         }
 
         public void ExecuteEditPasteCommand(Command cmd)
@@ -717,6 +717,7 @@ namespace Calterix.NetNotes {
                                                                   this,
                                                                   new StatusChangedEventArgs(message)});
 
+                this.Invoke((MethodInvoker)delegate {
                 // Search is enabled again only when the text box still holds non-blank text.
                 if (_lookForTextBox.Text.Trim().Length > 0)
                 {
@@ -741,6 +742,7 @@ namespace Calterix.NetNotes {
                 {
                     _searchInResultsCheckBox.Enabled = false;
                 }
+                });
 
             }
 
@@ -770,12 +772,16 @@ namespace Calterix.NetNotes {
 
                 #endregion
 
-                // Items are removed while the list is walked. The index is stepped back after each
-                // removal so that the item moving into the freed slot is not skipped. For example,
-                // if item 2 is removed, the old item 3 becomes item 2 and is checked next.
-                for (int i = 0; i < _searchResultsListView.Items.Count; i++)
+                // The items are copied on the UI thread and walked from that copy, so removals from
+                // the list do not shift the walk and no item is skipped.
+                ListViewItem[] items = null;
+                this.Invoke((MethodInvoker)delegate {
+                    items = new ListViewItem[_searchResultsListView.Items.Count];
+                    _searchResultsListView.Items.CopyTo(items, 0);
+                });
+                for (int i = 0; i < items.Length; i++)
                 {
-                    ListViewItem item = _searchResultsListView.Items[i];
+                    ListViewItem item = items[i];
                     // Each item's Tag is expected to hold the NavigatorTreeNode set by
                     // AddSearchResult.
                     NavigatorTreeNode node = item.Tag as NavigatorTreeNode;
@@ -816,8 +822,7 @@ namespace Calterix.NetNotes {
 
                     if (!isFound)
                     {
-                        _searchResultsListView.Items.Remove(item);
-                        i--;
+                        this.Invoke((MethodInvoker)delegate { _searchResultsListView.Items.Remove(item); });
                     }
                     else
                     {
@@ -837,6 +842,7 @@ namespace Calterix.NetNotes {
             {
                 _inProgress = false;
 
+                this.Invoke((MethodInvoker)delegate {
                 if (_lookForTextBox.Text.Trim().Length > 0)
                 {
                     _searchButton.Enabled = true;
@@ -862,6 +868,7 @@ namespace Calterix.NetNotes {
                 }
 
                 #endregion
+                });
 
                 string message;
                 if (iscanceled)
