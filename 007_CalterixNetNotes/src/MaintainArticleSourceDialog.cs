@@ -473,7 +473,11 @@ namespace Calterix.NetNotes {
 					Encoding.UTF8.GetBytes(html.DocumentNode.OuterHtml));
 				this._newArticleHash = Convert.ToBase64String(htmlHashArray);
 				this._origArticleHash = this._newArticleHash;
-			} catch {
+			} catch (Exception exception) {
+				NetNotesConfigurationSettings.LogManager.Publish(exception);
+				MessageBox.Show(this, exception.Message,
+					NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error"),
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} finally {
 				((MainForm)this.Owner).ExecuteContentRefreshCommand(null);
 			}
@@ -784,6 +788,8 @@ namespace Calterix.NetNotes {
 		/// the end.
 		/// </summary>
 		private void _findNextButton_Click(object sender, System.EventArgs eArgs){
+			if (_searchEndIndex > _articleRichTextBox.Text.Length) _searchEndIndex = _articleRichTextBox.Text.Length;
+			if (_searchStart > _searchEndIndex) _searchStart = _searchEndIndex;
 			int pos = _searchStart;
 			if (_searchStart>=0 && _findWhat.Length>0 && _searchEndIndex>=_searchStart) {
 				pos = _articleRichTextBox.Find(_findWhat,_searchStart,_searchEndIndex,_searchOpton);
@@ -1127,8 +1133,8 @@ namespace Calterix.NetNotes {
 		}
 
 		protected override void OnClosing(CancelEventArgs e) {
-			// Yes saves before the form closes, and No discards the edits. The close itself is
-			// never cancelled.
+			// Yes saves before the form closes, and No discards the edits. The close is
+			// cancelled only when the save fails.
 			if (this.IsDirty){
 				string message=String.Empty;
 				string caption=String.Empty;
@@ -1138,6 +1144,9 @@ namespace Calterix.NetNotes {
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (result==DialogResult.Yes) {
 					this.Save();
+					if (this.IsDirty) {
+						e.Cancel = true;
+					}
 				}
 			}
 		}
