@@ -231,8 +231,14 @@ namespace Calterix.NetNotes
 				// cast to MainForm, so the dialog must be shown with a MainForm owner.
 				_node.WireNodeCountingEventHandler(new EventHandler(UpdateSizeAndContainsText));
 				((MainForm)this.Owner).NavigatorTreeView.BeginUpdate();
-				_node.CountNode();
-				((MainForm)this.Owner).NavigatorTreeView.EndUpdate();
+				try
+				{
+					_node.CountNode();
+				}
+				finally
+				{
+					((MainForm)this.Owner).NavigatorTreeView.EndUpdate();
+				}
 			}
 			catch {}
 			finally{
@@ -244,6 +250,11 @@ namespace Calterix.NetNotes
 
 		private void UpdateSizeAndContainsText(object sender, EventArgs e)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new EventHandler(UpdateSizeAndContainsText), new object[] { sender, e });
+				return;
+			}
 			Components.NavigatorTreeNode node = sender as Components.NavigatorTreeNode;
 			if (node.IsArticle)
 			{
@@ -835,8 +846,14 @@ namespace Calterix.NetNotes
 				// no-rating label.
 				if (_oldRatingInStrng != this._ratingTextBox.Text.Trim())
 				{
-					_node.Changed = true;
-					_node.Rating = Convert.ToInt16(this._ratingTextBox.Text.Trim());
+					try
+					{
+						_node.Rating = Convert.ToInt16(this._ratingTextBox.Text.Trim());
+						_node.Changed = true;
+					}
+					catch (FormatException)
+					{
+					}
 				}
 			} 
 			else if (_oldComments != this._commentsTextBox.Text.Trim())
