@@ -206,36 +206,50 @@ namespace Calterix.NetNotes
             // The flag is set before any work so OnClosing refuses to close the dialog for the
             // whole upgrade, including the title bar's close box.
             _inProgress = true;
-            _messageLabel.Text = string.Format(NetNotesConfigurationSettings.ResourceManager.GetString("Message.UpgradeLibrary"), _libNode.Text);
-            Cursor = Cursors.WaitCursor;
-            // Only article nodes advance the bar (see UpdateTheProgressBar), so the maximum is the
-            // article count; folders change only the message.
-            _theProgressBar.Maximum = _libNode.CountArticleNode(true);
 
             bool successful = true;
 
             try
             {
+                Invoke(new MethodInvoker(delegate
+                {
+                    _messageLabel.Text = string.Format(NetNotesConfigurationSettings.ResourceManager.GetString("Message.UpgradeLibrary"), _libNode.Text);
+                    Cursor = Cursors.WaitCursor;
+                    // Only article nodes advance the bar (see UpdateTheProgressBar), so the maximum is the
+                    // article count; folders change only the message.
+                    _theProgressBar.Maximum = _libNode.CountArticleNode(true);
+                }));
                 // Recursive to upgrade a library.
                 switch (_caller)
                 {
                     case "NetNotes":
                         _libNode.Upgrade(_libNode.LibraryVersion, NetNotesConfigurationSettings.CurrentLibraryVersion, new EventHandler(UpdateTheProgressBar));
                         // Must resync the favoites to match the new article guids.
-                        MainForm mainForm = this.Owner as MainForm;
-                        mainForm.UpgradeFavorite(_libNode.Path);
+                        Invoke(new MethodInvoker(delegate
+                        {
+                            MainForm mainForm = this.Owner as MainForm;
+                            mainForm.UpgradeFavorite(_libNode.Path);
+                        }));
                         break;
                     case "Importer":
-                        MainForm importer = this.Owner as MainForm;
+                        MainForm importer = null;
                         // The library version is read before Upgrade runs, so favourites are
                         // loaded with the version the library had before the upgrade.
                         string version = _libNode.LibraryVersion;
-                        NavigatorTreeNode note = importer.LoadFavorites(version, _libNode.Path);
+                        NavigatorTreeNode note = null;
+                        Invoke(new MethodInvoker(delegate
+                        {
+                            importer = this.Owner as MainForm;
+                            note = importer.LoadFavorites(version, _libNode.Path);
+                        }));
                         // Favourites are loaded before the upgrade and re-linked after it, because
                         // the upgrade gives articles new guids.
                         _libNode.Upgrade(version, NetNotesConfigurationSettings.CurrentLibraryVersion, new EventHandler(UpdateTheProgressBar));      
                         // Must resync the favoites to match the new article guids.
-                        importer.UpgradeFavorite(note);
+                        Invoke(new MethodInvoker(delegate
+                        {
+                            importer.UpgradeFavorite(note);
+                        }));
                        break;
                 }
 
@@ -246,19 +260,25 @@ namespace Calterix.NetNotes
                 // written only when this flag is still true.
                 successful = false;
                 NetNotesConfigurationSettings.LogManager.Publish(exp);
-                _messageLabel.Text = NetNotesConfigurationSettings.ResourceManager.GetString("Message.UpgradeLibraryFailed");
+                Invoke(new MethodInvoker(delegate
+                {
+                    _messageLabel.Text = NetNotesConfigurationSettings.ResourceManager.GetString("Message.UpgradeLibraryFailed");
+                }));
             }
             finally
             {
-                Cursor = Cursors.Default;
-                if (successful)
-                {
-                    _messageLabel.Text = NetNotesConfigurationSettings.ResourceManager.GetString("Message.UpgradeLibrarySucceeded");
-                }		
                 // Cleared in finally so the dialog can always be closed once the worker ends,
                 // whether or not the upgrade failed.
                 _inProgress = false;		
-                _closeButton.Enabled = true;
+                Invoke(new MethodInvoker(delegate
+                {
+                    Cursor = Cursors.Default;
+                    if (successful)
+                    {
+                        _messageLabel.Text = NetNotesConfigurationSettings.ResourceManager.GetString("Message.UpgradeLibrarySucceeded");
+                    }		
+                    _closeButton.Enabled = true;
+                }));
             }
         }
 
@@ -267,6 +287,11 @@ namespace Calterix.NetNotes
         /// </summary>
         private void UpdateTheProgressBar(object sender, EventArgs e)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler(UpdateTheProgressBar), new object[] { sender, e });
+                return;
+            }
             NavigatorTreeNode node = (sender as NavigatorTreeNode);
             if (node.IsArticle)
             {
