@@ -420,9 +420,18 @@ namespace Calterix.NetNotes.Components
 				
 				mapiEmailer.AddRecipient("support@vendor.example", null, false);
 
-				// The dialog closes only after Send returns. An exception from Send is not caught
-				// here.
-				mapiEmailer.Send();
+				// The dialog closes only after Send returns. An exception from Send is logged and
+				// shown, and the dialog stays open.
+				try
+				{
+					mapiEmailer.Send();
+				}
+				catch (Exception sendException)
+				{
+					NetNotesConfigurationSettings.LogManager.Publish(sendException);
+					MessageBox.Show(this, sendException.Message, NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 
 				this.Close();
 			}
