@@ -43,6 +43,8 @@ namespace Calterix.NetNotes.Components
 		private bool								_inProgress = false;
 		private string								_zipFilePath = string.Empty;
 
+		private delegate void FinishBackupHandler(string message, string caption, MessageBoxIcon icon);
+
 		public BackupLibraryDialog(NavigatorTreeNode node)
 		{
 			//
@@ -356,6 +358,9 @@ namespace Calterix.NetNotes.Components
 				// Join blocks until the worker has run its catch and finally blocks.
 				_backupThread.Abort();
 				_backupThread.Join();
+				// The worker has posted its end (the cancelled message, then Close), which runs
+				// here, before the dialog closes.
+				Application.DoEvents();
 				// Clearing the field means a second close or cancel does not abort again.
 				_backupThread = null;
 			}
@@ -434,6 +439,7 @@ namespace Calterix.NetNotes.Components
 		{
 			string		message = "";
 			string		caption = "";
+			MessageBoxIcon	icon = MessageBoxIcon.None;
 			
 			// AbortBackupThread only acts while this flag is true, so it is set on the worker
 			// before zipping begins.
@@ -452,14 +458,14 @@ namespace Calterix.NetNotes.Components
 				{
 					message = NetNotesConfigurationSettings.ResourceManager.GetString("Message.BackupLibraryCancelled");
 					caption = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Information");
-					MessageBox.Show(this, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					icon = MessageBoxIcon.Information;
 				}
 				else
 				{
 					NetNotesConfigurationSettings.LogManager.Publish(exception);
 					message = NetNotesConfigurationSettings.ResourceManager.GetString("Message.BackupLibraryFailed");
 					caption = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error");
-					MessageBox.Show(this, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					icon = MessageBoxIcon.Error;
 				}
 			}
 			finally
@@ -469,7 +475,7 @@ namespace Calterix.NetNotes.Components
 				{
 					message = string.Format(NetNotesConfigurationSettings.ResourceManager.GetString("Message.BackupLibrarySucceeded"), _zipFilePath);
 					caption = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Information");
-					MessageBox.Show(this, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					icon = MessageBoxIcon.Information;
 				}
 				else if(FileManager.Exists(_zipFilePath))
 				{
@@ -481,11 +487,17 @@ namespace Calterix.NetNotes.Components
 					{
 					}
 				}
-				this._backupButton.Enabled = true;
-				this._theProgressBar.Visible = false;
 				// The dialog closes after every outcome, whether success, cancel or failure.
-				this.Close();
+				this.BeginInvoke(new FinishBackupHandler(this.FinishBackup), new object[]{message, caption, icon});
 			}
+		}
+
+		private void FinishBackup(string message, string caption, MessageBoxIcon icon)
+		{
+			MessageBox.Show(this, message, caption, MessageBoxButtons.OK, icon);
+			this._backupButton.Enabled = true;
+			this._theProgressBar.Visible = false;
+			this.Close();
 		}
 
 		private void _pathTextBox_TextChanged(object sender, System.EventArgs e)
@@ -506,6 +518,11 @@ namespace Calterix.NetNotes.Components
 
 		private void UpdateTheProgressBar(object sender, EventArgs e)
 		{
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new EventHandler(this.UpdateTheProgressBar), new object[]{sender, e});
+				return;
+			}
 			// The sender's text names the item being zipped.
 			this._fileLabel.Text = sender.ToString();
 			this._currentProgressValue += 1;	
