@@ -87,8 +87,15 @@ namespace Calterix.NetNotes.PageImporter {
 
 				// A folder that does not exist on disk yet is only renamed in the tree, with no
 				// move attempted.
-				if (Directory.Exists(oldFolderPath))
-					Directory.Move(oldFolderPath, newFolderPath);
+				if (Directory.Exists(oldFolderPath)) {
+					try {
+						Directory.Move(oldFolderPath, newFolderPath);
+					}
+					catch {
+						node.Text = oldName;
+						throw;
+					}
+				}
 
 				// The timestamps come from the moved directory, so they reflect the file system
 				// rather than the time of the rename.
