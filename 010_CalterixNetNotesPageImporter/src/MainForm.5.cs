@@ -55,8 +55,8 @@ namespace Calterix.NetNotes.PageImporter {
 				return;
 			}
 
-			// BeginUpdate is matched by EndUpdate only on the success path below; if any step
-			// throws, the catch reports the error without calling EndUpdate.
+			// BeginUpdate is matched by EndUpdate on the success path below; if any step
+			// throws, the catch calls EndUpdate and reports the error.
 			_navigatorTreeView.BeginUpdate();	
 			
 			try {
@@ -96,6 +96,7 @@ namespace Calterix.NetNotes.PageImporter {
 			}
 
 			catch ( Exception exc ) {
+				_navigatorTreeView.EndUpdate();
 				string msg2 = NetNotesConfigurationSettings.ResourceManager.GetString( "Message.OperationFailed" ); 
 				ReportError( exc, msg2 ); 
 			}
@@ -811,11 +812,11 @@ namespace Calterix.NetNotes.PageImporter {
 
 		private void _navigatorTreeView_KeyUp(object sender, KeyEventArgs e) {
 			// The Delete key goes through the same confirm-and-delete path as the delete command,
-			// but it does not check whether that command is currently enabled.
+			// except on the library and recycle bin nodes, which cannot be deleted.
 			if ( e.KeyCode == Keys.Delete ) {
 				NavigatorTreeNode thisNode = _navigatorTreeView.SelectedNode as NavigatorTreeNode;
 
-				if ( thisNode != null ) {
+				if ( thisNode != null && ! thisNode.IsRecyleBin && ! thisNode.IsLibrary ) {
 					ExecuteDeleteContentsCommand( _commandManager.Commands[ "DeleteContentsCommand" ] );
 				}
 			}
