@@ -161,8 +161,11 @@ namespace Calterix.NetNotes.PageImporter
 
 			// The page address comes only from the first command-line argument; index 0 of
 			// GetCommandLineArgs is the program path. With no argument, or one that is not an
-			// absolute URI, the constructor throws before the form is shown.
-			_baseUri = new Uri( args[1] );
+			// absolute URI, the page address stays empty and links are left as they are.
+			if ( args.Length > 1 )
+			{
+				Uri.TryCreate( args[1], UriKind.Absolute, out _baseUri );
+			}
 
             // Data from active document
 			string clipboardData = string.Empty;
@@ -235,7 +238,7 @@ namespace Calterix.NetNotes.PageImporter
 			{
 				this._titleTextBox.Text = args[2].ToString().Trim();
 			}
-			this._addressTextBox.Text = _baseUri.ToString();
+			this._addressTextBox.Text = _baseUri != null ? _baseUri.ToString() : string.Empty;
 
 			// Loaded only after cleaning and address rewriting, so the editor shows the final
 			// HTML.

@@ -123,9 +123,16 @@ namespace Calterix.Tests
 	[Collection("NetNotes registry")]
 	public class PageImporterTests : ImporterTestBase
 	{
-		private MainForm Start()
+		private MainForm Start(bool withAddress = true)
 		{
-			mono_runtime_set_main_args(3, new string[] { "Calterix.NetNotes.PageImporter.exe", PageUrl, "Sample" });
+			if (withAddress)
+			{
+				mono_runtime_set_main_args(3, new string[] { "Calterix.NetNotes.PageImporter.exe", PageUrl, "Sample" });
+			}
+			else
+			{
+				mono_runtime_set_main_args(1, new string[] { "Calterix.NetNotes.PageImporter.exe" });
+			}
 			Clipboard.SetDataObject(Page, true);
 			MainForm form = new MainForm();
 			Forms.Add(form);
@@ -162,6 +169,11 @@ namespace Calterix.Tests
 			Assert.Contains("src=\"" + new Uri(Root + "page/pic.png").AbsoluteUri + "\"", html);
 			Assert.Contains("href=\"" + new Uri(Root + "page/doc.txt").AbsoluteUri + "\"", html);
 			Assert.Equal("Sample", Field<TextBox>(form, "_titleTextBox").Text);
+
+			// Started with no address, the page keeps its own addresses.
+			form = Start(false);
+			Assert.Equal(string.Empty, Field<TextBox>(form, "_addressTextBox").Text);
+			Assert.Contains("src=\"pic.png\"", EditorHtml(form));
 		}
 
 		[Fact]
