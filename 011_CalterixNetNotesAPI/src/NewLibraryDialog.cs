@@ -405,7 +405,23 @@ namespace Calterix.NetNotesAPI
 					{
 						// Answering Yes deletes the existing library folder and everything under
 						// it before the new library is created.
-						Directory.Delete(libPathName, true);
+						try
+						{
+							Directory.Delete(libPathName, true);
+						}
+						catch
+						{
+							isCreate = false;
+
+							message = NetNotesConfigurationSettings.ResourceManager.GetString(
+								"Message.LibraryCreationFailed");
+
+							caption = NetNotesConfigurationSettings.ResourceManager.GetString(
+								"Message.Error");
+
+							MessageBox.Show(this, message, caption, MessageBoxButtons.OK, 
+								MessageBoxIcon.Error);
+						}
 					}
 					else
 					{
