@@ -304,6 +304,7 @@ namespace Calterix.NetNotesAPI
             libraryPath = DirectoryManager.TrimTerminalBackSlash(libraryPath);// remove the last backward slash in the path
 
             string previousOpenedLibrary = String.Empty;
+            string previousDefaultLibrary = NetNotesOptionSettings.DefaultLibrary;
             if (((SaveHtmlDialog)this.Owner).CurrentLibraryNode != null)
             {
                 previousOpenedLibrary = ((SaveHtmlDialog)this.Owner).CurrentLibraryNode.Path;
@@ -340,11 +341,11 @@ namespace Calterix.NetNotesAPI
                 {
                     Cursor.Current = Cursors.Default;
 
-                    // The default was set above before the failure, so it is cleared to empty
-                    // here.
+                    // The default may have been set above before the failure, so the earlier
+                    // value is restored here.
                     if (this._setAsDefaultLibraryCheckBox.Checked == true)
                     {
-                        NetNotesOptionSettings.DefaultLibrary = "";
+                        NetNotesOptionSettings.DefaultLibrary = previousDefaultLibrary;
                     }
 
                     // A path that failed to open is dropped from the recent list.
