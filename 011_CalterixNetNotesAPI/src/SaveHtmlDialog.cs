@@ -176,6 +176,10 @@ namespace Calterix.NetNotesAPI
     protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
     {
       _cancelButton.PerformClick();
+      if (this._inProgress)
+      {
+        e.Cancel = true;
+      }
     }
 
     /// <summary>
@@ -2396,10 +2400,7 @@ namespace Calterix.NetNotesAPI
     {
       bool articleSaved = false;
       bool articleInfoSaved = false;
-      this.Cursor = Cursors.WaitCursor;
-      this._inProgress = true;
-      this._cancelButton.Enabled = true;
-      this._commandManager.UpdateCommandStatus();
+      this.Invoke(new MethodInvoker(this.BeginSavePage));
 
       string message = "";
       string caption = "";
@@ -2411,7 +2412,7 @@ namespace Calterix.NetNotesAPI
 
         // Links must be marked before saving, because SaveAsInDesignMode selects attachments by
         // the prefix written here.
-        this.MarkSelectedAttachments();
+        this.Invoke(new MethodInvoker(this.MarkSelectedAttachments));
         articleSaved = this._articleEditor.SaveAsInDesignMode(
           this._newAritcleNode,
           this.ConcatRemovalHtmlTags(),
@@ -2456,13 +2457,38 @@ namespace Calterix.NetNotesAPI
         {
           message = NetNotesConfigurationSettings.ResourceManager.GetString("Message.SaveArticleFailed");
           caption = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error");
-          MessageBox.Show(this, message, caption, 
-            MessageBoxButtons.OK, MessageBoxIcon.Error);
+          this.Invoke(new SaveMessageHandler(this.ShowSaveMessage), new object[] {message, caption});
         }
       }
       finally
       {
         // Cleanup
+        this.Invoke(new SavePageFinishedHandler(this.EndSavePage), new object[] {articleSaved, articleInfoSaved});
+      }
+    }
+
+    private delegate void SavePageFinishedHandler(bool articleSaved, bool articleInfoSaved);
+    private delegate void SaveMessageHandler(string message, string caption);
+
+    private void BeginSavePage()
+    {
+      this.Cursor = Cursors.WaitCursor;
+      this._inProgress = true;
+      this._cancelButton.Enabled = true;
+      this._commandManager.UpdateCommandStatus();
+    }
+
+    private void ShowSaveMessage(string message, string caption)
+    {
+      MessageBox.Show(this, message, caption, 
+        MessageBoxButtons.OK, MessageBoxIcon.Error);
+    }
+
+    private void EndSavePage(bool articleSaved, bool articleInfoSaved)
+    {
+      string message = "";
+      string caption = "";
+      {
         this._descStatusBarPanel.Text = NetNotesConfigurationSettings.ResourceManager.GetString("Message.Ready");
         this._inProgress = false;
         this._commandManager.UpdateCommandStatus();
@@ -3359,7 +3385,7 @@ namespace Calterix.NetNotesAPI
     }
 
     /// <summary>
-    /// The Delete key runs the delete command directly, without checking its enabled state.
+    /// The Delete key runs the delete command only when its status handler enables it.
     /// </summary>
     private void _navigatorTreeView_KeyUp(object sender, KeyEventArgs e)
     {
@@ -3368,7 +3394,12 @@ namespace Calterix.NetNotesAPI
         NavigatorTreeNode node = this._navigatorTreeView.SelectedNode as NavigatorTreeNode;
         if (node != null)
         {
-          this.ExecuteDeleteContentsCommand(this._commandManager.Commands["DeleteContentsCommand"]);
+          Calterix.Framework.WinForms.Command deleteCmd = this._commandManager.Commands["DeleteContentsCommand"];
+          this.UpdateDeleteContentsCommand(deleteCmd);
+          if (deleteCmd.Enabled)
+          {
+            this.ExecuteDeleteContentsCommand(deleteCmd);
+          }
         }
       }
     }
@@ -3803,6 +3834,11 @@ namespace Calterix.NetNotesAPI
 
     public void UpdateStatusBar(object sender, StatusChangedEventArgs e)
     {
+      if (this.InvokeRequired)
+      {
+        this.Invoke(new StatusChangedEventHander(this.UpdateStatusBar), new object[] {sender, e});
+        return;
+      }
       this._descStatusBarPanel.Text = e.Message;
     }
 
@@ -3812,6 +3848,11 @@ namespace Calterix.NetNotesAPI
     /// </summary>
     public void UpdateProgressInStatusBar(object sender, Calterix.NetNotes.Components.ArticleEditorStatusChangedEventArgs e)
     {
+      if (this.InvokeRequired)
+      {
+        this.Invoke(new ArticleEditorStatusStatusChangedEventHander(this.UpdateProgressInStatusBar), new object[] {sender, e});
+        return;
+      }
       if (e.ProgressMax != 0)
       {
         this._progress = e.Progress;
