@@ -115,10 +115,15 @@ namespace Calterix.Framework.Resources
 					string culture = CreateWriterByCulture(file, out resourceId);
 
 					FileStream fs = File.OpenRead(file);
-					// Only one Read call into 65535 bytes is made, so longer pages are truncated
-					// and the stored byte count is whatever that call returned.
-					byte[] buffer = new byte[65535];
-					int read = fs.Read(buffer, 0, 65535);
+					// Read calls repeat until the whole page is in the buffer, and the stored
+					// byte count is the total those calls returned.
+					byte[] buffer = new byte[fs.Length];
+					int read = 0;
+					int count;
+					while (read < buffer.Length && (count = fs.Read(buffer, read, buffer.Length - read)) > 0)
+					{
+						read += count;
+					}
 					byte[] b = new byte[read];
 					System.Array.Copy(buffer, b, read);
 
