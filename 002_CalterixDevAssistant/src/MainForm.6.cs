@@ -472,7 +472,14 @@ namespace Calterix.DevAssistant
 			}
 			// The pattern is built again on every Find Next, so a change to the options or the
 			// text takes effect on the next click.
-			currRegex = new Regex(findWhat, regexOption);
+			try
+			{
+				currRegex = new Regex(findWhat, regexOption);
+			}
+			catch (ArgumentException)
+			{
+				return retIndex;
+			}
 
 			//search for the pattern from the searchStart value to the end of the Regex library or the foundIt is equal to true
 			do
