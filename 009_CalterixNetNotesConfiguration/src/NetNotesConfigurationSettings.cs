@@ -459,7 +459,7 @@ namespace Calterix.NetNotes.Configuration
 
 			try
 			{
-				ButtonHeight = Convert.ToInt32(ResourceManager.GetString("Button.Height"));
+				ButtonHeight = int.Parse(ResourceManager.GetString("Button.Height"));
 			}
 			catch
 			{
@@ -468,7 +468,7 @@ namespace Calterix.NetNotes.Configuration
 
 			try
 			{
-				ButtonWidth1 = Convert.ToInt32(ResourceManager.GetString("Button.Width1"));
+				ButtonWidth1 = int.Parse(ResourceManager.GetString("Button.Width1"));
 			}
 			catch
 			{
@@ -477,7 +477,7 @@ namespace Calterix.NetNotes.Configuration
 
 			try
 			{
-				ButtonWidth2 = Convert.ToInt32(ResourceManager.GetString("Button.Width2"));
+				ButtonWidth2 = int.Parse(ResourceManager.GetString("Button.Width2"));
 			}
 			catch
 			{
@@ -486,7 +486,7 @@ namespace Calterix.NetNotes.Configuration
 
 			try
 			{
-				StatusBarHeight = Convert.ToInt32(ResourceManager.GetString("Settings.StatusBarHeight"));
+				StatusBarHeight = int.Parse(ResourceManager.GetString("Settings.StatusBarHeight"));
 			}
 			catch
 			{
