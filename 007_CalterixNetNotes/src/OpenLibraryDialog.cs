@@ -302,6 +302,7 @@ namespace Calterix.NetNotes
       libPath = DirectoryManager.TrimTerminalBackSlash(libPath);
 
       string originalPath = string.Empty;
+      string originalDefaultLibrary = NetNotesOptionSettings.DefaultLibrary;
 
       // Owner must be the MainForm that showed this dialog; this cast runs outside the try, so a
       // missing or different owner throws here. The path is read before InitNavigator replaces the
@@ -336,11 +337,11 @@ namespace Calterix.NetNotes
         {
           Cursor.Current = Cursors.Default;
 
-          // The default is cleared whenever the box was checked, even if the failure came before
-          // it was set.
+          // The default may have been set above before the failure, so the earlier value is
+          // restored.
           if (_setAsDefaultLibraryCheckBox.Checked)
           {
-            NetNotesOptionSettings.DefaultLibrary = "";
+            NetNotesOptionSettings.DefaultLibrary = originalDefaultLibrary;
           }
 
           NetNotesConfigurationSettings.RemoveRecentOpenedLibrary(libPath);
