@@ -407,7 +407,15 @@ namespace Calterix.DevAssistant
 			emailer.AddRecipient("support@calterix.example", null, false);
 			// The message is sent through MAPI with only a subject and one recipient. There is no
 			// body and no attachment.
-			emailer.Send();
+			try
+			{
+				emailer.Send();
+			}
+			catch(Exception sendException)
+			{
+				DevAssistantConfigurationSettings.LogManager.Publish(sendException);
+				MessageBox.Show(this, sendException.Message, DevAssistantConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		public void ExecuteHelpAboutCommand(Framework.WinForms.Command cmd)

@@ -429,7 +429,15 @@ namespace Calterix.NetNotes
             Framework.Mail.MapiEmailer email= new Framework.Mail.MapiEmailer();
             email.Subject = string.Format("Feedback - {0} {1}.{2}",strAppName, appVersion.Major.ToString(), appVersion.Minor.ToString());
             email.AddRecipient("support@calterix.example", null, false);
-            email.Send();
+            try
+            {
+                email.Send();
+            }
+            catch (Exception sendException)
+            {
+                NetNotesConfigurationSettings.LogManager.Publish(sendException);
+                MessageBox.Show(this, sendException.Message, NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         public void ExecuteHelpRegistrationCommand(Command cmd)
         {

@@ -284,7 +284,16 @@ namespace Calterix.NetNotes.Components
 			emailer.Subject = String.Format("Error Report - {0} {1}.{2}", applicationTitle, ver.Major.ToString(), ver.Minor.ToString());
 			emailer.Body = errorReport;
 			emailer.AddRecipient("support@noteapp.example", null, false);
-			emailer.Send();
+			try
+			{
+				emailer.Send();
+			}
+			catch (Exception sendException)
+			{
+				NetNotesConfigurationSettings.LogManager.Publish(sendException);
+				MessageBox.Show(this, sendException.Message, NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 
 			Application.Exit();
 

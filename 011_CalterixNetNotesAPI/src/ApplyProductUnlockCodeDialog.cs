@@ -432,10 +432,19 @@ namespace Calterix.NetNotesAPI
 					this._productIdTextBox.Text.Trim(),
 					this._computerIdTextBox.Text.Trim());
 				emailer.AddRecipient("administrator@vendor.example", null, false);
-				emailer.Send();
+				try
+				{
+					emailer.Send();
+				}
+				catch (Exception sendException)
+				{
+					NetNotesConfigurationSettings.LogManager.Publish(sendException);
+					MessageBox.Show(this, sendException.Message, NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 
 				// The dialog closes only after Send returns; if validation fails, nothing happens
-				// and the dialog stays open.
+				// and the dialog stays open. A failed send is shown and the dialog stays open too.
 				this.Close();
 			}
 		}
