@@ -11,7 +11,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' library, folder and article jobs (issue 10), each run from the program's start
+	/// NetNotes' library, folder and article jobs, each run from the program's start
 	/// through its own commands and dialogs, on libraries made for the test.
 	/// </summary>
 	[Collection("NetNotes registry")]

@@ -9,7 +9,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' Options dialog, and its feedback mail (issue 4's NetNotes side), run from the
+	/// NetNotes' Options dialog, and its feedback mail, run from the
 	/// program's start.
 	/// </summary>
 	[Collection("NetNotes registry")]

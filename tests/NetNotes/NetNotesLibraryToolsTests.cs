@@ -13,7 +13,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' library tools (issue 11): save as a new library, back up to zip, merge (all and
+	/// NetNotes' library tools: save as a new library, back up to zip, merge (all and
 	/// by drag and drop), archive from the merge dialog, upgrade an older library when opened.
 	/// </summary>
 	[Collection("NetNotes registry")]

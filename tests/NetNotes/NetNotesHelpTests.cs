@@ -11,7 +11,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' help and view jobs (issue 11): registration, unlock-code request, About, view
+	/// NetNotes' help and view jobs: registration, unlock-code request, About, view
 	/// toggles, the error report and the reload after a change on disk.
 	/// </summary>
 	[Collection("NetNotes registry")]

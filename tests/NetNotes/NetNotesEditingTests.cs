@@ -9,7 +9,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' editing jobs beyond typing (issue 11): keywords from the selection, save as a new
+	/// NetNotes' editing jobs beyond typing: keywords from the selection, save as a new
 	/// article, the HTML source dialog, find and replace.
 	/// </summary>
 	[Collection("NetNotes registry")]

@@ -9,7 +9,7 @@ namespace Calterix.Tests
 {
 	/// <summary>
 	/// NetNotes e-mails an article (zipped), its link, or a folder (zipped) through MapiEmailer;
-	/// the mail stand-in writes each message as an .eml file (issue 11).
+	/// the mail stand-in writes each message as an .eml file.
 	/// </summary>
 	[Collection("NetNotes registry")]
 	public class NetNotesEmailTests : NetNotesTestBase

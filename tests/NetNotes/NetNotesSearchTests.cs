@@ -11,7 +11,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' search bar and the navigator's sort (issue 11), run as the user does from the start.
+	/// NetNotes' search bar and the navigator's sort, run as the user does from the start.
 	/// </summary>
 	[Collection("NetNotes registry")]
 	public class NetNotesSearchTests : NetNotesTestBase

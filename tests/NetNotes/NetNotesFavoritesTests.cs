@@ -9,7 +9,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' favourites, recent articles and the last opened folder (issue 11), from the start.
+	/// NetNotes' favourites, recent articles and the last opened folder, from the start.
 	/// </summary>
 	[Collection("NetNotes registry")]
 	public class NetNotesFavoritesTests : NetNotesTestBase

@@ -12,7 +12,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// NetNotes' attachments (issue 11): attach a local file through the link dialog, download a
+	/// NetNotes' attachments: attach a local file through the link dialog, download a
 	/// linked file into the article, save an attachment to disk; each read back after a restart.
 	/// </summary>
 	[Collection("NetNotes registry")]
