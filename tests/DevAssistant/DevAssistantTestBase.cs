@@ -11,7 +11,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// What the DevAssistant (002-004) tests share: a registry key of their own (as
+	/// What the DevAssistant tests share: a registry key of their own (as
 	/// DevAssistantConfigurationSettings.WindowsBaseKey), a folder of their own, and MainForm
 	/// started as Main starts it. The settings are static, so these tests run one at a time.
 	/// </summary>

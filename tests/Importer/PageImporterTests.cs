@@ -14,7 +14,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// What the importer tests (010 and 011) share: each test has its own registry key and folder,
+	/// What the PageImporter and NetNotesAPI tests share: each test has its own registry key and folder,
 	/// with a library "Lib" (opened as the latest library) and the page (page.html beside pic.png
 	/// and doc.txt).
 	/// </summary>
@@ -65,7 +65,7 @@ namespace Calterix.Tests
 			try { Directory.Delete(Root, true); } catch (IOException) { }
 		}
 
-		/// <summary>A library made with 008's NavigatorTreeNode: a recycle bin and a folder "Notes".</summary>
+		/// <summary>A library made with NetNotes.Components' NavigatorTreeNode: a recycle bin and a folder "Notes".</summary>
 		internal string MakeLibrary(string name)
 		{
 			NavigatorTreeNode library = new NavigatorTreeNode(Guid.NewGuid().ToString(), NavigatorTreeNodeType.Library, name);
@@ -117,7 +117,7 @@ namespace Calterix.Tests
 	}
 
 	/// <summary>
-	/// The PageImporter (010) started as a user starts it: the page's address and title on its
+	/// The PageImporter started as a user starts it: the page's address and title on its
 	/// command line, the page's HTML on the clipboard, the latest library opened.
 	/// </summary>
 	[Collection("NetNotes registry")]

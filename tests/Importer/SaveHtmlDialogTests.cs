@@ -9,7 +9,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// The NetNotesAPI (011) save-page dialog, handed a page as the example (the browser's part)
+	/// The NetNotesAPI save-page dialog, handed a page as the example (the browser's part)
 	/// hands it: the page written into the mshtml stand-in's document at its address.
 	/// </summary>
 	[Collection("NetNotes registry")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// The NetNotes library on disk (008 NavigatorTreeNode): each test makes its own library in a
+	/// The NetNotes library on disk (NetNotes.Components' NavigatorTreeNode): each test makes its own library in a
 	/// temporary directory, works on it the way NetNotes' MainForm does and reopens it from disk.
 	/// </summary>
 	[Collection("NetNotes registry")]

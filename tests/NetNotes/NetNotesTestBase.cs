@@ -12,7 +12,7 @@ using Microsoft.Win32;
 namespace Calterix.Tests
 {
 	/// <summary>
-	/// What the NetNotes (007) tests share: each test has its own registry key (as
+	/// What the NetNotes tests share: each test has its own registry key (as
 	/// NetNotesConfigurationSettings.WindowsBaseKey) and its own folder of libraries, starts
 	/// NetNotes' MainForm as the program does, and runs its commands as the menus do.
 	/// </summary>
