@@ -450,7 +450,7 @@ namespace Calterix.NetNotes.PageImporter {
 				// The wait for the thread to stop is bounded at 12 seconds, so closing never
 				// blocks indefinitely.
 				_downloadThread.Abort();
-				_downloadThread.Join(12000);
+				_downloadThread.Join(NetNotesConstants.ThreadTimeout2);
 				_downloadThread = null;
 			}
 		}

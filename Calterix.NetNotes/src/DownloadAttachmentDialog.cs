@@ -493,7 +493,7 @@ namespace Calterix.NetNotes
 				_downloadThread != null)
 			{
 				_downloadThread.Abort();
-				_downloadThread.Join(12000);
+				_downloadThread.Join(NetNotesConstants.ThreadTimeout2);
 
 				_downloadThread = null;
 			}

@@ -51,7 +51,7 @@ namespace Calterix.NetNotes
 				_searchThread.Abort();
 				// 一般专家推荐Join的调用应有一个有效的参数，表示Join应等待
 				// 的最长时间。
-				_searchThread.Join(6000);
+				_searchThread.Join(NetNotesConstants.ThreadTimeout1);
 
 				// 可见把该变量置为null，前提必须_searchThread.Join调用成功返回
 				_searchThread = null;

@@ -102,7 +102,7 @@ namespace Calterix.NetNotes
 				_searchThread.Abort();
        
 				// wait for up to 6 seconds for the thread to abort.
-				_searchThread.Join(6000); 
+				_searchThread.Join(NetNotesConstants.ThreadTimeout1); 
        
 				_searchThread = null;
 			}
