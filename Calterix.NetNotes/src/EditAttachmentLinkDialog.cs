@@ -297,10 +297,18 @@ namespace Calterix.NetNotes
 				// location nor name was changed, source and destination are the same path.
 				string tmpDestination = String.Format("{0}\\{1}", this._articleNode.AttachmentPath, this._nameTextBox.Text.Trim());
 				DirectoryManager.Create(this._articleNode.AttachmentPath, false);
+				// .NET's URI class normalizes all URIs and replaces
+				// DirectorySeparatorChars with UrlDirectorySeparatorChars.
+				// Restore the directory separators.
+				string tmpSource = HttpUtility.HtmlDecode(HttpUtility.UrlDecode(this._attachmentLink.href));
+
+				string tmpPath = tmpSource.Substring(8); // Remove file:///
+				tmpPath = tmpPath.Replace("/", DirectoryManager.DirectorySeparatorChar);
+				// The attachment's own file is copied unless Replace With chose another one.
 				string tmpCopySource = this._locationTextBox.Text.Trim() + this._nameTextBox.Text.Trim();
 				if (String.Compare(this._locationTextBox.Text, String.Format("{0}\\", this._articleNode.AttachmentPath), true) == 0)
 				{
-					tmpCopySource = HttpUtility.HtmlDecode(HttpUtility.UrlDecode(this._attachmentLink.href)).Substring(8).Replace("/", DirectoryManager.DirectorySeparatorChar);
+					tmpCopySource = tmpPath;
 				}
 				// Copy errors are caught, and a file already at the destination is not
 				// overwritten. Success needs the copy to finish, or source and destination to be
@@ -321,13 +329,6 @@ namespace Calterix.NetNotes
 				{
 					if (tmpCopied && FileManager.Exists(tmpDestination))
 					{
-						// .NET's URI class normalizes all URIs and replaces
-						// DirectorySeparatorChars with UrlDirectorySeparatorChars.
-						// Restore the directory separators.
-						string tmpSource = HttpUtility.HtmlDecode(HttpUtility.UrlDecode(this._attachmentLink.href));
-
-						string tmpPath = tmpSource.Substring(8); // Remove file:///
-						tmpPath = tmpPath.Replace("/", DirectoryManager.DirectorySeparatorChar);
 						// The old file is deleted only when its path differs from the destination,
 						// ignoring case. Keeping the name, or changing only its case, leaves the
 						// file in place.

@@ -225,21 +225,20 @@ namespace Calterix.NetNotes
                     case "NetNotes":
                         _libNode.Upgrade(_libNode.LibraryVersion, NetNotesConfigurationSettings.CurrentLibraryVersion, new EventHandler(UpdateTheProgressBar));
                         // Must resync the favoites to match the new article guids.
+                        MainForm mainForm = this.Owner as MainForm;
                         Invoke(new MethodInvoker(delegate
                         {
-                            MainForm mainForm = this.Owner as MainForm;
                             mainForm.UpgradeFavorite(_libNode.Path);
                         }));
                         break;
                     case "Importer":
-                        MainForm importer = null;
+                        MainForm importer = this.Owner as MainForm;
                         // The library version is read before Upgrade runs, so favourites are
                         // loaded with the version the library had before the upgrade.
                         string version = _libNode.LibraryVersion;
                         NavigatorTreeNode note = null;
                         Invoke(new MethodInvoker(delegate
                         {
-                            importer = this.Owner as MainForm;
                             note = importer.LoadFavorites(version, _libNode.Path);
                         }));
                         // Favourites are loaded before the upgrade and re-linked after it, because
