@@ -183,12 +183,15 @@ namespace Calterix.Tests
 					writer.AddResource(item, item + " text");
 				}
 			}
-			new Bitmap(4, 3).Save(Root + "logo.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+			// The image is kept out of the folder that the file dialog shows (Shop's): Mono's dialog
+			// makes thumbnails there on a thread that can deadlock with an Open clicked at once.
+			Directory.CreateDirectory(Root + "art");
+			new Bitmap(4, 3).Save(Root + "art/logo.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
 			MainForm form = Start("Resource Manager");
 			Open(Root + "Shop.resources");
 			ListView items = Get<ListView>(form, "_resourceDetailListView");
 			items.FindItemWithText("Cart").Selected = true;
-			using (ChooseFile(offered => Root + "logo.bmp"))
+			using (ChooseFile(offered => Root + "art/logo.bmp"))
 			{
 				Run("AddImage");
 			}
