@@ -243,8 +243,9 @@ namespace Calterix.DevAssistant
 				{
 					image.Save(fileName);      
 				} 
-				catch (Exception) 
+				catch (Exception ex) 
 				{
+					MessageBox.Show(this, ex.Message, DevAssistantConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
@@ -282,14 +283,13 @@ namespace Calterix.DevAssistant
 						string fileName = _saveFileDialog.FileName;
 
 						_resourceNavigatorTreeView.SelectedNode.Tag = fileName;
-						// OpenOrCreate does not truncate. A shorter output leaves old trailing
-						// bytes from the previous file behind.
-						fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
+						// Create truncates, so a shorter output leaves none of the old file behind.
+						fs = new FileStream(fileName, FileMode.Create, FileAccess.Write);
 					}
 				}
 				else
 				{
-					fs = new FileStream(_resourceNavigatorTreeView.SelectedNode.Tag.ToString(), FileMode.OpenOrCreate, FileAccess.Write);
+					fs = new FileStream(_resourceNavigatorTreeView.SelectedNode.Tag.ToString(), FileMode.Create, FileAccess.Write);
 				}
 
 				// Reached when the user cancels the save dialog; nothing is written and the
@@ -311,9 +311,14 @@ namespace Calterix.DevAssistant
 						iResWriter.AddResource(item.SubItems[0].Text.ToString(), item.Tag);
 					}
 
+					// The flags are cleared only when every item was added; a failure keeps
+					// them set, so the list can still be saved.
+					_resourceModified = false;
+					_stringResourceModified = false;
 				}
-				catch 
+				catch (Exception ex)
 				{
+					MessageBox.Show(this, ex.Message, DevAssistantConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				finally
 				{
@@ -321,10 +326,6 @@ namespace Calterix.DevAssistant
 					{
 						iResWriter.Close();
 					}
-					// The flags are cleared in finally, so they are reset even when writing
-					// throws.
-					_resourceModified = false;
-					_stringResourceModified = false;
 				}
 			}
 		}
@@ -372,6 +373,7 @@ namespace Calterix.DevAssistant
 				fs = new FileStream(newFileName, FileMode.Create, FileAccess.Write);
 
 				IResourceWriter iResWriter = null;
+				bool written = false;
 				try 
 				{	
 					iResWriter = new ResourceWriter(fs);
@@ -380,9 +382,11 @@ namespace Calterix.DevAssistant
 					{
 						iResWriter.AddResource(item.SubItems[0].Text.ToString(), item.Tag);
 					}
+					written = true;
 				}
-				catch 
+				catch (Exception ex)
 				{
+					MessageBox.Show(this, ex.Message, DevAssistantConfigurationSettings.ResourceManager.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				finally
 				{
@@ -391,11 +395,19 @@ namespace Calterix.DevAssistant
 						iResWriter.Close();
 					}
 
-					// The old file is deleted in finally, so it is removed even if writing the new
-					// file failed.
-					FileManager.Delete(fileName);
-					_resourceModified = false;
-					_stringResourceModified = false;
+					// The old file is deleted only when the new file was written; otherwise the
+					// node keeps its name and file.
+					if (written)
+					{
+						FileManager.Delete(fileName);
+						_resourceModified = false;
+						_stringResourceModified = false;
+					}
+				}
+
+				if (!written)
+				{
+					return;
 				}
 
 				_resourceNavigatorTreeView.BeginUpdate();

@@ -459,6 +459,8 @@ namespace Calterix.DevAssistant
 			Regex currRegex = null;
 
 			RegexOptions regexOption = RegexOptions.Compiled;
+			// The search text is escaped, so it matches literally and not as a pattern.
+			findWhat = Regex.Escape(findWhat);
 			if ((searchOption & RichTextBoxFinds.WholeWord) == RichTextBoxFinds.WholeWord)
 			{
 				//Regular expression for finding pattern with starting with a space or starting with a no-word character,

@@ -401,6 +401,9 @@ namespace Calterix.DevAssistant
 			Regex regex       = null;
 			RegexOptions options = RegexOptions.Compiled;
 
+			// The search text is escaped, so it matches literally and not as a pattern.
+			findWhat = Regex.Escape(findWhat);
+
 			// Wraps the pattern so "Save" becomes "(^|\W+)Save(\W+|$)". That matches "File.Save"
 			// but not "SaveAs".
 			if((searchOption & RichTextBoxFinds.WholeWord) == RichTextBoxFinds.WholeWord)
@@ -409,7 +412,6 @@ namespace Calterix.DevAssistant
 			if((searchOption & RichTextBoxFinds.MatchCase) != RichTextBoxFinds.MatchCase)
 				options |= RegexOptions.IgnoreCase;
 
-			// The find text is used as a regular expression pattern, not as literal text.
 			try
 			{
 				regex = new Regex(findWhat, options);
@@ -583,7 +585,7 @@ namespace Calterix.DevAssistant
 				// string, so "$" sequences in it refer to groups.
 				try
 				{
-					regex = new Regex(_findWhat, options);
+					regex = new Regex(Regex.Escape(_findWhat), options);
 				}
 				catch(ArgumentException)
 				{

@@ -404,54 +404,58 @@ namespace Calterix.NetNotes
 			}
 			finally
 			{
-				string questionMessage = string.Empty;
-				string questionCaption = string.Empty;
-				if (result == true)
+				// The end is shown on the dialog's own thread, not the download's.
+				this.BeginInvoke((MethodInvoker)delegate
 				{
-					questionMessage = NetNotesConfigurationSettings.ResourceManager.GetString("Message.AttachmentDownloadSucceed");
-					questionCaption= NetNotesConfigurationSettings.ResourceManager.GetString("Message.Information");
+					string questionMessage = string.Empty;
+					string questionCaption = string.Empty;
+					if (result == true)
+					{
+						questionMessage = NetNotesConfigurationSettings.ResourceManager.GetString("Message.AttachmentDownloadSucceed");
+						questionCaption= NetNotesConfigurationSettings.ResourceManager.GetString("Message.Information");
 
-					MessageBox.Show(
-						this,
-						questionMessage,
-						questionCaption,
-						MessageBoxButtons.OK,
-						MessageBoxIcon.Information);
-				}
-				else
-				{
-					// The folder is removed only when it holds no files, so existing attachments
-					// are kept. Only an empty folder left by Create goes.
-					if (DirectoryManager.GetFiles(
+						MessageBox.Show(
+							this,
+							questionMessage,
+							questionCaption,
+							MessageBoxButtons.OK,
+							MessageBoxIcon.Information);
+					}
+					else
+					{
+						// The folder is removed only when it holds no files, so existing attachments
+						// are kept. Only an empty folder left by Create goes.
+						if (DirectoryManager.GetFiles(
+									string.Concat(
+										_articleNode.AttachmentPath,
+										DirectoryManager.DirectorySeparatorChar),
+									false).Length == 0)
+						{
+							DirectoryManager.Delete(
 								string.Concat(
 									_articleNode.AttachmentPath,
 									DirectoryManager.DirectorySeparatorChar),
-								false).Length == 0)
-					{
-						DirectoryManager.Delete(
-							string.Concat(
-								_articleNode.AttachmentPath,
-								DirectoryManager.DirectorySeparatorChar),
-							true);
+								true);
+						}
+
+						questionMessage = NetNotesConfigurationSettings.ResourceManager.GetString("Message.AttachmentDownloadFailed");
+						questionCaption= NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error");
+
+						MessageBox.Show(
+							this,
+							questionMessage,
+							questionCaption,
+							MessageBoxButtons.OK,
+							MessageBoxIcon.Error);
 					}
 
-					questionMessage = NetNotesConfigurationSettings.ResourceManager.GetString("Message.AttachmentDownloadFailed");
-					questionCaption= NetNotesConfigurationSettings.ResourceManager.GetString("Message.Error");
+					// Cleared before Close, because Close runs OnClosing and AbortDownloadThread,
+					// which would otherwise abort the download thread again.
+					_inProgress = false;
 
-					MessageBox.Show(
-						this,
-						questionMessage,
-						questionCaption,
-						MessageBoxButtons.OK,
-						MessageBoxIcon.Error);
-				}
-
-				// Cleared before Close, because Close runs OnClosing and AbortDownloadThread,
-				// which would otherwise abort this same thread.
-				_inProgress = false;
-
-				this._okButton.Enabled = true;
-				this.Close();
+					this._okButton.Enabled = true;
+					this.Close();
+				});
 			}
 		}
 
@@ -494,6 +498,8 @@ namespace Calterix.NetNotes
 			{
 				_downloadThread.Abort();
 				_downloadThread.Join(NetNotesConstants.ThreadTimeout2);
+				// The worker has posted its end (its message, then Close), which runs here.
+				Application.DoEvents();
 
 				_downloadThread = null;
 			}
@@ -555,14 +561,19 @@ namespace Calterix.NetNotes
 			BINDSTATUS ulStatusCode,
 			string szStatusText)
 		{
-			// Maximum starts at 100 and is set once, from the first report with a known total.
-			if (ulProgressMax != 0 &&
-				_theProgressBar.Maximum == 100)
+			// The download reports from its worker; the bar is set on the dialog's own thread.
+			this.BeginInvoke((MethodInvoker)delegate
 			{
-				_theProgressBar.Maximum = Convert.ToInt32(ulProgressMax);
-			}
+				// Maximum starts at 100 and is set once, from the first report with a known total.
+				// With no total, or past it, the bar stays full.
+				if (ulProgressMax != 0 &&
+					_theProgressBar.Maximum == 100)
+				{
+					_theProgressBar.Maximum = Convert.ToInt32(ulProgressMax);
+				}
 
-			_theProgressBar.Value = Convert.ToInt32(ulProgress);
+				_theProgressBar.Value = Math.Min(Convert.ToInt32(ulProgress), _theProgressBar.Maximum);
+			});
 		}
 
 		public void OnStopBinding(uint hresult, string szError)

@@ -55,10 +55,6 @@ namespace Calterix.NetNotes
                         && !to.IsDescendantOf(from))
                     {
                         #region Move Node
-                        // Pending edits in the article editor are thrown away before the move, so
-                        // a save cannot write to the article's old location.
-                        _articleEditor.DiscardChange();
-
                         if (from.IsLibrary || from.IsRecyleBin)
                         {
                             string message = string.Empty;
@@ -116,6 +112,9 @@ namespace Calterix.NetNotes
                                 // looked up again under the target afterwards and may not be the
                                 // same object as from.
                                 string guid = from.Guid;
+                                // Pending edits in the article editor are thrown away before the
+                                // move, so a save cannot write to the article's old location.
+                                _articleEditor.DiscardChange();
                                 NavigatorTreeNode.MoveNode(from, to, false);
                                 NavigatorTreeNode node = to.FindNodeByGuid(guid, false);
                                 SynchronizeFavorites(node);

@@ -61,6 +61,11 @@ namespace Calterix.Tests
 			Call(form, "_searchButton_Click", null, EventArgs.Empty);
 			Assert.Equal("Found 'https://www.example.com/a' at: line 1, column 4.\nFound 'http://b.example.org' at: line 2, column 4.",
 				Get<RichTextBox>(form, "_matchResultRichTextBox").Text.Replace("\r", ""));
+
+			// Find in the library matches the text literally.
+			Call(form, "ExecuteFindRegexCommand", new object[] { null });
+			Assert.Equal(2, (int)Call(form, "FindNextInRegexLibrary", "IPv4 address", 0, RichTextBoxFinds.None));
+			Assert.Equal(-1, (int)Call(form, "FindNextInRegexLibrary", "IPv4.address", 0, RichTextBoxFinds.None));
 		}
 	}
 }

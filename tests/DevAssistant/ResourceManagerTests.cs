@@ -67,6 +67,11 @@ namespace Calterix.Tests
 			Hashtable saved = Read(Root + "Strings.resources");
 			Assert.Equal("Hello world", saved["Title"]);
 			Assert.Equal("Added value", saved["[name]"]);
+			// A shorter list saved over the file leaves none of the old bytes behind.
+			long before = new FileInfo(Root + "Strings.resources").Length;
+			Get<TextBox>(form, "_stringResourceTextBox").Text = "A";
+			Call(form, "ExecuteSaveResourceCommand", new object[] { null });
+			Assert.True(new FileInfo(Root + "Strings.resources").Length < before);
 
 			form.RenameCurrentSelectedResourceNode("Texts");
 
@@ -118,10 +123,10 @@ namespace Calterix.Tests
 					Get<TextBox>(dialog, "_txtOldValue").Text = "world";
 					found = (int)Call(dialog, "FindNext");
 				}
-				// Find text that is no pattern finds nothing.
+				// The find text is matched literally.
 				using (new DialogDriver<Form>(box => { }, "MessageBoxForm"))
 				{
-					Get<TextBox>(dialog, "_txtOldValue").Text = "world(";
+					Get<TextBox>(dialog, "_txtOldValue").Text = "w.rld";
 					notFound = (int)Call(dialog, "FindNext");
 				}
 			}))

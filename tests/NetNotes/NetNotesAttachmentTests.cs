@@ -109,7 +109,8 @@ namespace Calterix.Tests
 			ThreadPool.QueueUserWorkItem(delegate
 			{
 				HttpListenerContext context = server.GetContext();
-				byte[] data = Encoding.ASCII.GetBytes("remote data");
+				// Sent with no length, and longer than the progress bar's first maximum (100).
+				byte[] data = Encoding.ASCII.GetBytes("remote data".PadRight(300, '.'));
 				context.Response.OutputStream.Write(data, 0, data.Length);
 				context.Response.Close();
 				context = server.GetContext();
@@ -123,7 +124,8 @@ namespace Calterix.Tests
 				// The editor's view is shown again from its own thread, not the download's.
 				bool otherThread = false;
 				View(form).Invalidated += delegate { otherThread |= View(form).InvokeRequired; };
-				using (new Answer(DialogResult.OK))
+				Answer answer = new Answer(DialogResult.OK);
+				using (answer)
 				using (new DialogDriver<DownloadAttachmentDialog>(delegate(DownloadAttachmentDialog dialog)
 				{
 					Call(dialog, "_okButton_Click", dialog, EventArgs.Empty);
@@ -138,7 +140,10 @@ namespace Calterix.Tests
 					Run("SaveAttachmentAs");
 				}
 				Assert.False(otherThread);
-				Assert.Equal("remote data", File.ReadAllText(Path.Combine(_library, "Notes/Beta/paper.txt")));
+				// The dialog's message is shown from its own thread too.
+				Assert.Single(answer.Texts);
+				Assert.False(answer.OnOtherThread);
+				Assert.Equal("remote data".PadRight(300, '.'), File.ReadAllText(Path.Combine(_library, "Notes/Beta/paper.txt")));
 				Assert.Contains("href=\"Beta/paper.txt\"", File.ReadAllText(Path.Combine(_library, "Notes/Beta.htm")));
 				Assert.Equal(AttachmentType.File, AttachmentAfterRestart(form).AttachmentType);
 			}

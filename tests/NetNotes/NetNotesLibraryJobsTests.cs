@@ -236,7 +236,7 @@ namespace Calterix.Tests
 		[Fact]
 		public void DraggingAnArticleOntoAFolderMovesIt()
 		{
-			string path = MakeLibrary("Work", "Diary");
+			string path = MakeLibrary("Work", "Diary", "Memo");
 			OpenAtStart(path);
 			MainForm form = Start();
 			Select(form, Find(form, "Work/Notes"));
@@ -247,11 +247,22 @@ namespace Calterix.Tests
 			Application.DoEvents();
 
 			typeof(MainForm).GetField("_mouseButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, MouseButtons.Left);
-			Rectangle bounds = target.Bounds;
-			Point screen = form.NavigatorTreeView.PointToScreen(new Point(bounds.Left + 2, bounds.Top + bounds.Height / 2));
-			DataObject data = new DataObject(typeof(NavigatorTreeNode).FullName, article);
-			Call(form, "_trvNavigator_DragDrop", form.NavigatorTreeView, new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move));
+			Action<NavigatorTreeNode> dropOn = delegate(NavigatorTreeNode to)
+			{
+				Rectangle bounds = to.Bounds;
+				Point screen = form.NavigatorTreeView.PointToScreen(new Point(bounds.Left + 2, bounds.Top + bounds.Height / 2));
+				DataObject data = new DataObject(typeof(NavigatorTreeNode).FullName, article);
+				Call(form, "_trvNavigator_DragDrop", form.NavigatorTreeView, new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move));
+			};
 
+			// A drop onto an article moves nothing and keeps the open article's edits.
+			Select(form, article);
+			Run("ViewEditMode");
+			Assert.True(form.ArticleEditor.Replace("Text", "Changed text", false, false, false));
+			dropOn(Find(form, "Work/Notes/Memo"));
+			Assert.True(form.ArticleEditor.IsDirty);
+
+			dropOn(target);
 			Assert.True(File.Exists(Path.Combine(path, "Notes/New Folder/Diary.htm")));
 			Assert.False(File.Exists(Path.Combine(path, "Notes/Diary.htm")));
 		}

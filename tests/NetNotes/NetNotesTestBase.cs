@@ -153,6 +153,7 @@ namespace Calterix.Tests
 			private readonly DialogResult _result;
 			private Form _answered;
 			public readonly ArrayList Texts = new ArrayList();
+			public bool OnOtherThread;
 
 			public Answer(DialogResult result)
 			{
@@ -170,6 +171,7 @@ namespace Calterix.Tests
 					{
 						Texts.Add(MessageText(form));
 						_answered = form;
+						OnOtherThread |= form.InvokeRequired;
 						// A box that a worker thread shows is answered on that thread: under Mono,
 						// closing it from this one can deadlock the two threads' X11 calls.
 						if (form.InvokeRequired)
