@@ -474,14 +474,7 @@ namespace Calterix.DevAssistant
 			}
 			// The pattern is built again on every Find Next, so a change to the options or the
 			// text takes effect on the next click.
-			try
-			{
-				currRegex = new Regex(findWhat, regexOption);
-			}
-			catch (ArgumentException)
-			{
-				return retIndex;
-			}
+			currRegex = new Regex(findWhat, regexOption);
 
 			//search for the pattern from the searchStart value to the end of the Regex library or the foundIt is equal to true
 			do

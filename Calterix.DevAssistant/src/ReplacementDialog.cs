@@ -412,14 +412,7 @@ namespace Calterix.DevAssistant
 			if((searchOption & RichTextBoxFinds.MatchCase) != RichTextBoxFinds.MatchCase)
 				options |= RegexOptions.IgnoreCase;
 
-			try
-			{
-				regex = new Regex(findWhat, options);
-			}
-			catch(ArgumentException)
-			{
-				return matchPos;
-			}
+			regex = new Regex(findWhat, options);
 
 			do
 			{
@@ -583,14 +576,7 @@ namespace Calterix.DevAssistant
 
 				// Whole-word wrapping is not applied here. _replaceWith is a Regex substitution
 				// string, so "$" sequences in it refer to groups.
-				try
-				{
-					regex = new Regex(Regex.Escape(_findWhat), options);
-				}
-				catch(ArgumentException)
-				{
-					return FindNext();
-				}
+				regex = new Regex(Regex.Escape(_findWhat), options);
 				string newTextInNameColumn = regex.Replace(oldTextInNameColumn, _replaceWith);
 
 				// First check whether there is any duplicated names.
